@@ -1,0 +1,10 @@
+using System.Web;
+using System.Web.Mvc;
+
+namespace DrariRex.WCF {
+	public class FilterConfig {
+		public static void RegisterGlobalFilters(GlobalFilterCollection filters) {
+			filters.Add(new HandleErrorAttribute());
+		}
+	}
+}

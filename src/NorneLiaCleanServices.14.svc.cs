@@ -1,0 +1,430 @@
+namespace DrariRex.WCF
+{
+  using System;
+  using System.Collections.Generic;
+  using System.Data;
+  using System.Data.SqlClient;
+  using System.Globalization;
+  using System.ServiceModel;
+  using System.Threading;
+
+  using DrariRex.BOJ;
+  using DrariRex.DTO;
+  using DrariRex.DTO.Common;
+  using DrariRex.WSBLL;
+  using DrariRex.WSTOOLS;
+
+  using clsCinetpay_success = DrariRex.DTO.clsCinetpay_success;
+  using clsObjetEnvoi = DrariRex.BOJ.clsObjetEnvoi;
+  using clsObjetRetour = DrariRex.BOJ.clsObjetRetour;
+
+  public partial class NorneLiaCleanServices : INorneLiaCleanServices
+  {
+    public clsCinetpay_success pvgMajCinetpaySuccess(List<clsCinetpay_success> Objets)
+    {
+      clsObjetRetour vpiObjetRetour = new clsObjetRetour();
+      clsObjetEnvoi vpiObjetEnvoi = new clsObjetEnvoi();
+      vpiObjetEnvoi.OE_D = System.Configuration.ConfigurationManager.AppSettings["OE_D"];
+      vpiObjetEnvoi.OE_X = System.Configuration.ConfigurationManager.AppSettings["OE_X"];
+      clsDonnee.vogCleCryptage = vpiObjetEnvoi.OE_D;
+      clsDonnee.vogUtilisateur = vpiObjetEnvoi.OE_X;
+      List<clsCinetpay_success> lcs = new List<clsCinetpay_success>();
+      var culture = new CultureInfo("fr-FR");
+      Thread.CurrentThread.CurrentCulture = culture;
+      foreach (var item in Objets)
+      {
+
+        if (item.clsObjetEnvoi == null)
+        {
+          clsCinetpay_success ass = new clsCinetpay_success();
+          ass.clsResultat = new clsResultat();
+          ass.clsResultat.SL_CODEMESSAGE = "GNE0001";
+          ass.clsResultat.SL_RESULTAT = "FALSE";
+          ass.clsResultat.SL_MESSAGE = "Mandatory input !!! clsObjetEnvoi";
+          lcs.Add(ass);
+          return lcs[0];
+        }
+
+
+
+        if (string.IsNullOrEmpty(item.clsObjetEnvoi.TYPEOPERATION))
+        {
+          clsCinetpay_success ass = new clsCinetpay_success();
+          ass.clsResultat = new clsResultat();
+          ass.clsResultat.SL_CODEMESSAGE = "GNE0001";
+          ass.clsResultat.SL_RESULTAT = "FALSE";
+          ass.clsResultat.SL_MESSAGE = "Mandatory input !!! TYPEOPERATION";
+          lcs.Add(ass);
+          return lcs[0];
+        }
+
+        if (string.IsNullOrEmpty(item.id_cinsuc) && (item.clsObjetEnvoi.TYPEOPERATION == "1" || item.clsObjetEnvoi.TYPEOPERATION == "2"))
+        {
+          clsCinetpay_success ass = new clsCinetpay_success();
+          ass.clsResultat = new clsResultat();
+          ass.clsResultat.SL_CODEMESSAGE = "GNE0001";
+          ass.clsResultat.SL_RESULTAT = "FALSE";
+          ass.clsResultat.SL_MESSAGE = "Mandatory input !!! id_cinsuc";
+          lcs.Add(ass);
+          return lcs[0];
+        }
+
+        if (string.IsNullOrEmpty(item.id_cinetrans) && (item.clsObjetEnvoi.TYPEOPERATION == "0" || item.clsObjetEnvoi.TYPEOPERATION == "1"))
+        {
+          clsCinetpay_success ass = new clsCinetpay_success();
+          ass.clsResultat = new clsResultat();
+          ass.clsResultat.SL_CODEMESSAGE = "GNE0001";
+          ass.clsResultat.SL_RESULTAT = "FALSE";
+          ass.clsResultat.SL_MESSAGE = "Mandatory input !!! id_cinetrans";
+          lcs.Add(ass);
+          return lcs[0];
+        }
+
+        if (string.IsNullOrEmpty(item.id_utilisateur) && (item.clsObjetEnvoi.TYPEOPERATION == "0" || item.clsObjetEnvoi.TYPEOPERATION == "1"))
+        {
+          clsCinetpay_success ass = new clsCinetpay_success();
+          ass.clsResultat = new clsResultat();
+          ass.clsResultat.SL_CODEMESSAGE = "GNE0001";
+          ass.clsResultat.SL_RESULTAT = "FALSE";
+          ass.clsResultat.SL_MESSAGE = "Mandatory input !!! id_utilisateur";
+          lcs.Add(ass);
+          return lcs[0];
+        }
+
+        if (string.IsNullOrEmpty(item.id_transaction) && (item.clsObjetEnvoi.TYPEOPERATION == "0" || item.clsObjetEnvoi.TYPEOPERATION == "1"))
+        {
+          clsCinetpay_success ass = new clsCinetpay_success();
+          ass.clsResultat = new clsResultat();
+          ass.clsResultat.SL_CODEMESSAGE = "GNE0001";
+          ass.clsResultat.SL_RESULTAT = "FALSE";
+          ass.clsResultat.SL_MESSAGE = "Mandatory input !!! id_transaction";
+          lcs.Add(ass);
+          return lcs[0];
+        }
+
+        if (string.IsNullOrEmpty(item.montant) && (item.clsObjetEnvoi.TYPEOPERATION == "0" || item.clsObjetEnvoi.TYPEOPERATION == "1"))
+        {
+          clsCinetpay_success ass = new clsCinetpay_success();
+          ass.clsResultat = new clsResultat();
+          ass.clsResultat.SL_CODEMESSAGE = "GNE0001";
+          ass.clsResultat.SL_RESULTAT = "FALSE";
+          ass.clsResultat.SL_MESSAGE = "Mandatory input !!! montant";
+          lcs.Add(ass);
+          return lcs[0];
+        }
+
+        if (string.IsNullOrEmpty(item.moyen_paiement) && (item.clsObjetEnvoi.TYPEOPERATION == "0" || item.clsObjetEnvoi.TYPEOPERATION == "1"))
+        {
+          clsCinetpay_success ass = new clsCinetpay_success();
+          ass.clsResultat = new clsResultat();
+          ass.clsResultat.SL_CODEMESSAGE = "GNE0001";
+          ass.clsResultat.SL_RESULTAT = "FALSE";
+          ass.clsResultat.SL_MESSAGE = "Mandatory input !!! moyen_paiement";
+          lcs.Add(ass);
+          return lcs[0];
+        }
+
+        if (string.IsNullOrEmpty(item.id_operateur) && (item.clsObjetEnvoi.TYPEOPERATION == "0" || item.clsObjetEnvoi.TYPEOPERATION == "1"))
+        {
+          clsCinetpay_success ass = new clsCinetpay_success();
+          ass.clsResultat = new clsResultat();
+          ass.clsResultat.SL_CODEMESSAGE = "GNE0001";
+          ass.clsResultat.SL_RESULTAT = "FALSE";
+          ass.clsResultat.SL_MESSAGE = "Mandatory input !!! id_operateur";
+          lcs.Add(ass);
+          return lcs[0];
+        }
+
+        if (string.IsNullOrEmpty(item.date_paiement) && (item.clsObjetEnvoi.TYPEOPERATION == "0" || item.clsObjetEnvoi.TYPEOPERATION == "1"))
+        {
+          clsCinetpay_success ass = new clsCinetpay_success();
+          ass.clsResultat = new clsResultat();
+          ass.clsResultat.SL_CODEMESSAGE = "GNE0001";
+          ass.clsResultat.SL_RESULTAT = "FALSE";
+          ass.clsResultat.SL_MESSAGE = "Mandatory input !!! date_paiement";
+          lcs.Add(ass);
+          return lcs[0];
+        }
+
+        if (string.IsNullOrEmpty(item.created_at) && (item.clsObjetEnvoi.TYPEOPERATION == "0" || item.clsObjetEnvoi.TYPEOPERATION == "1"))
+        {
+          clsCinetpay_success ass = new clsCinetpay_success();
+          ass.clsResultat = new clsResultat();
+          ass.clsResultat.SL_CODEMESSAGE = "GNE0001";
+          ass.clsResultat.SL_RESULTAT = "FALSE";
+          ass.clsResultat.SL_MESSAGE = "Mandatory input !!! created_at";
+          lcs.Add(ass);
+          return lcs[0];
+        }
+      }
+
+
+      try
+      {
+
+        clsDonnee.pvgDemarrerTransaction();
+        foreach (var item in Objets)
+        {
+
+          vpiObjetEnvoi = new clsObjetEnvoi();
+          clsCinetpay_successWSBLL cins = new clsCinetpay_successWSBLL();
+          BOJ.clsCinetpay_success vpiObjetApp = new BOJ.clsCinetpay_success();
+          vpiObjetApp.id_cinsuc = item.id_cinsuc;
+          vpiObjetApp.id_cinetrans = item.id_cinetrans;
+          vpiObjetApp.id_utilisateur = item.id_utilisateur;
+          vpiObjetApp.id_transaction = item.id_transaction;
+          vpiObjetApp.moyen_paiement = item.moyen_paiement;
+          vpiObjetApp.id_operateur = item.id_operateur;
+          vpiObjetApp.created_at = DateTime.Parse(item.created_at);
+          vpiObjetApp.TYPEOPERATION = item.clsObjetEnvoi.TYPEOPERATION;
+
+          vpiObjetRetour.SetValue(true, cins.pvgMiseajour(clsDonnee, vpiObjetApp, vpiObjetEnvoi), "Operation successfully completed !!!");
+          if (vpiObjetRetour.OR_BOOLEEN)
+          {
+            clsCinetpay_success ass = new clsCinetpay_success();
+            ass.clsResultat = new clsResultat();
+            ass.clsResultat.SL_CODEMESSAGE = "SUCCESS";
+            ass.clsResultat.SL_RESULTAT = "TRUE";
+            ass.clsResultat.SL_MESSAGE = "Operation successfully completed !!!";
+            lcs.Add(ass);
+          }
+        }
+
+      }
+      catch (SqlException x)
+      {
+        clsCinetpay_success dev = new clsCinetpay_success();
+        dev.clsResultat = new clsResultat();
+        dev.clsResultat.SL_RESULTAT = "FALSE";
+        dev.clsResultat.SL_MESSAGE = x.Message;
+        lcs.Add(dev);
+      }
+      catch (Exception ex)
+      {
+        clsCinetpay_success dev = new clsCinetpay_success();
+        dev.clsResultat = new clsResultat();
+        dev.clsResultat.SL_RESULTAT = "FALSE";
+        dev.clsResultat.SL_MESSAGE = ex.Message;
+        lcs.Add(dev);
+      }
+      finally
+      {
+        clsDonnee.pvgTerminerTransaction(!vpiObjetRetour.OR_BOOLEEN);
+      }
+      return lcs[0];
+    }
+    public List<clsCinetpay_success> pvgListeCinetpaySuccess(List<clsObjetEnvoiListe> Objets)
+    {
+      clsObjetRetour vpiObjetRetour = new clsObjetRetour();
+      clsObjetEnvoi vpiObjetEnvoi = new clsObjetEnvoi();
+      vpiObjetEnvoi.OE_D = System.Configuration.ConfigurationManager.AppSettings["OE_D"];
+      vpiObjetEnvoi.OE_X = System.Configuration.ConfigurationManager.AppSettings["OE_X"];
+      clsDonnee.vogCleCryptage = vpiObjetEnvoi.OE_D;
+      clsDonnee.vogUtilisateur = vpiObjetEnvoi.OE_X;
+      List<clsCinetpay_success> lcs = new List<clsCinetpay_success>();
+      var culture = new CultureInfo("fr-FR");
+      Thread.CurrentThread.CurrentCulture = culture;
+      foreach (var item in Objets)
+      {
+        if (item.clsObjetEnvoi == null)
+        {
+          clsCinetpay_success ass = new clsCinetpay_success();
+          ass.clsResultat = new clsResultat();
+          ass.clsResultat.SL_CODEMESSAGE = "GNE0001";
+          ass.clsResultat.SL_RESULTAT = "FALSE";
+          ass.clsResultat.SL_MESSAGE = "Mandatory input !!! clsObjetEnvoi";
+          lcs.Add(ass);
+          return lcs;
+        }
+        if (string.IsNullOrEmpty(item.clsObjetEnvoi.TYPEOPERATION))
+        {
+          clsCinetpay_success ass = new clsCinetpay_success();
+          ass.clsResultat = new clsResultat();
+          ass.clsResultat.SL_CODEMESSAGE = "GNE0001";
+          ass.clsResultat.SL_RESULTAT = "FALSE";
+          ass.clsResultat.SL_MESSAGE = "Mandatory input !!! TYPEOPERATION";
+          lcs.Add(ass);
+          return lcs;
+        }
+      }
+      try
+      {
+        clsDonnee.pvgDemarrerTransaction();
+        foreach (var item in Objets)
+        {
+          vpiObjetEnvoi = new clsObjetEnvoi();
+          clsCinetpay_successWSBLL cins = new clsCinetpay_successWSBLL();
+          vpiObjetEnvoi.OE_PARAM = item.OE_PARAM;
+          vpiObjetRetour.SetValue(true, cins.pvgChargerDansDataSet(clsDonnee, vpiObjetEnvoi), "Operation successfully completed !!!");
+          if (vpiObjetRetour.OR_BOOLEEN)
+          {
+            if (vpiObjetRetour.OR_DATASET.Tables[0].Rows.Count > 0)
+            {
+              foreach (DataRow dro in vpiObjetRetour.OR_DATASET.Tables[0].Rows)
+              {
+                clsCinetpay_success lans = new clsCinetpay_success();
+                lans.clsResultat = new clsResultat();
+                lans.id_cinsuc = dro["id_cinsuc"].ToString();
+                lans.id_cinetrans = dro["id_cinetrans"].ToString();
+                lans.id_utilisateur = dro["id_utilisateur"].ToString();
+                lans.montant = dro["montant"].ToString();
+                lans.id_transaction = dro["id_transaction"].ToString();
+                lans.moyen_paiement = dro["moyen_paiement"].ToString();
+                lans.id_operateur = dro["id_operateur"].ToString();
+                lans.date_paiement = dro["date_paiement"].ToString();
+                lans.created_at = global::WEB.WSTOOLS.clsDate.ClasseDate.pvgFormaterDate(dro["created_at"].ToString());
+                lans.clsResultat.SL_CODEMESSAGE = "SUCCESS";
+                lans.clsResultat.SL_RESULTAT = "TRUE";
+                lans.clsResultat.SL_MESSAGE = "Operation successfully completed !!!";
+                lcs.Add(lans);
+              }
+            }
+            else
+            {
+              clsCinetpay_success ass = new clsCinetpay_success();
+              ass.clsResultat = new clsResultat();
+              ass.clsResultat.SL_CODEMESSAGE = "GNE0280";
+              ass.clsResultat.SL_RESULTAT = "FALSE";
+              ass.clsResultat.SL_MESSAGE = "No items found !!!";
+              lcs.Add(ass);
+            }
+          }
+          else
+          {
+            clsCinetpay_success ass = new clsCinetpay_success();
+            ass.clsResultat = new clsResultat();
+            ass.clsResultat.SL_CODEMESSAGE = "GNE0280";
+            ass.clsResultat.SL_RESULTAT = "FALSE";
+            ass.clsResultat.SL_MESSAGE = "No items found !!!";
+            lcs.Add(ass);
+          }
+        }
+      }
+      catch (SqlException x)
+      {
+        clsCinetpay_success dev = new clsCinetpay_success();
+        dev.clsResultat = new clsResultat();
+        dev.clsResultat.SL_RESULTAT = "FALSE";
+        dev.clsResultat.SL_MESSAGE = x.Message;
+        lcs.Add(dev);
+      }
+      catch (Exception ex)
+      {
+        clsCinetpay_success dev = new clsCinetpay_success();
+        dev.clsResultat = new clsResultat();
+        dev.clsResultat.SL_RESULTAT = "FALSE";
+        dev.clsResultat.SL_MESSAGE = ex.Message;
+        lcs.Add(dev);
+      }
+      finally
+      {
+        clsDonnee.pvgTerminerTransaction(!vpiObjetRetour.OR_BOOLEEN);
+      }
+      return lcs;
+    }
+    public List<clsCinetpay_success> pvgListeCinetpaySuccessCombo(List<clsObjetEnvoiListe> Objets)
+    {
+      clsObjetRetour vpiObjetRetour = new clsObjetRetour();
+      clsObjetEnvoi vpiObjetEnvoi = new clsObjetEnvoi();
+      vpiObjetEnvoi.OE_D = System.Configuration.ConfigurationManager.AppSettings["OE_D"];
+      vpiObjetEnvoi.OE_X = System.Configuration.ConfigurationManager.AppSettings["OE_X"];
+      clsDonnee.vogCleCryptage = vpiObjetEnvoi.OE_D;
+      clsDonnee.vogUtilisateur = vpiObjetEnvoi.OE_X;
+      List<clsCinetpay_success> lcs = new List<clsCinetpay_success>();
+      var culture = new CultureInfo("fr-FR");
+      Thread.CurrentThread.CurrentCulture = culture;
+      foreach (var item in Objets)
+      {
+        if (item.clsObjetEnvoi == null)
+        {
+          clsCinetpay_success ass = new clsCinetpay_success();
+          ass.clsResultat = new clsResultat();
+          ass.clsResultat.SL_CODEMESSAGE = "GNE0001";
+          ass.clsResultat.SL_RESULTAT = "FALSE";
+          ass.clsResultat.SL_MESSAGE = "Mandatory input !!! clsObjetEnvoi";
+          lcs.Add(ass);
+          return lcs;
+        }
+        if (string.IsNullOrEmpty(item.clsObjetEnvoi.TYPEOPERATION))
+        {
+          clsCinetpay_success ass = new clsCinetpay_success();
+          ass.clsResultat = new clsResultat();
+          ass.clsResultat.SL_CODEMESSAGE = "GNE0001";
+          ass.clsResultat.SL_RESULTAT = "FALSE";
+          ass.clsResultat.SL_MESSAGE = "Mandatory input !!! TYPEOPERATION";
+          lcs.Add(ass);
+          return lcs;
+        }
+      }
+      try
+      {
+        clsDonnee.pvgDemarrerTransaction();
+        foreach (var item in Objets)
+        {
+          vpiObjetEnvoi = new clsObjetEnvoi();
+          clsCinetpay_successWSBLL cins = new clsCinetpay_successWSBLL();
+          vpiObjetEnvoi.OE_PARAM = item.OE_PARAM;
+          vpiObjetRetour.SetValue(true, cins.pvgChargerDansDataSetPourCombo(clsDonnee, vpiObjetEnvoi), "Operation successfully completed !!!");
+          if (vpiObjetRetour.OR_BOOLEEN)
+          {
+            if (vpiObjetRetour.OR_DATASET.Tables[0].Rows.Count > 0)
+            {
+              foreach (DataRow dro in vpiObjetRetour.OR_DATASET.Tables[0].Rows)
+              {
+                clsCinetpay_success lans = new clsCinetpay_success();
+                lans.clsResultat = new clsResultat();
+                lans.id_cinsuc = dro["id_cinsuc"].ToString();
+                lans.id_cinetrans = dro["id_cinetrans"].ToString();
+                lans.clsResultat.SL_CODEMESSAGE = "SUCCESS";
+                lans.clsResultat.SL_RESULTAT = "TRUE";
+                lans.clsResultat.SL_MESSAGE = "Operation successfully completed !!!";
+                lcs.Add(lans);
+              }
+            }
+            else
+            {
+              clsCinetpay_success ass = new clsCinetpay_success();
+              ass.clsResultat = new clsResultat();
+              ass.clsResultat.SL_CODEMESSAGE = "GNE0280";
+              ass.clsResultat.SL_RESULTAT = "FALSE";
+              ass.clsResultat.SL_MESSAGE = "No items found !!!";
+              lcs.Add(ass);
+            }
+
+
+          }
+          else
+          {
+            clsCinetpay_success ass = new clsCinetpay_success();
+            ass.clsResultat = new clsResultat();
+            ass.clsResultat.SL_CODEMESSAGE = "GNE0280";
+            ass.clsResultat.SL_RESULTAT = "FALSE";
+            ass.clsResultat.SL_MESSAGE = "No items found !!!";
+            lcs.Add(ass);
+          }
+        }
+      }
+      catch (SqlException x)
+      {
+        clsCinetpay_success dev = new clsCinetpay_success();
+        dev.clsResultat = new clsResultat();
+        dev.clsResultat.SL_RESULTAT = "FALSE";
+        dev.clsResultat.SL_MESSAGE = x.Message;
+        lcs.Add(dev);
+      }
+      catch (Exception ex)
+      {
+        clsCinetpay_success dev = new clsCinetpay_success();
+        dev.clsResultat = new clsResultat();
+        dev.clsResultat.SL_RESULTAT = "FALSE";
+        dev.clsResultat.SL_MESSAGE = ex.Message;
+        lcs.Add(dev);
+      }
+      finally
+      {
+        clsDonnee.pvgTerminerTransaction(!vpiObjetRetour.OR_BOOLEEN);
+      }
+      return lcs;
+    }
+  }
+}

@@ -1,0 +1,27 @@
+using System.Web;
+namespace DrariRex.WCF
+{
+    public class clsDeclaration
+    {
+        public static HttpPostedFile DOCUMENT_FICHIER = null;
+        public static string DOCUMENT_NOMFICHIER = "";
+        public static string[] DOCUMENT_EXTENTIONFICHIER = null;
+        public static string[] ET_CODEWIZARE = null;
+        public static string[] id_qr = null;
+        public static string[] ED_MONTANT = null;
+        public static string[] ED_AVIS = null;
+        public static string[] ED_DATESAISIE = null;
+        public static string[] AG_CODEAGENT = null;
+        public static string DOCUMENT_FilePathold = "";
+        public static string DOCUMENT_FilePathnew = "";
+        public static string[] Re_Idreponse = null;
+        public static string[] id_sujet = null;
+        public static string[] id_utilisateur = null;
+        public static string[] Re_media = null;
+        public static string[] id_utilisateurCorrecteur = null;
+        public static string[] Re_date = null;
+        public static string[] Re_Note = null;
+        public static string[] NomRe_media = null;
+        public static string[] id_mention = null;
+    }
+}
