@@ -19,6 +19,7 @@ namespace DrariRex.WCF
         {
 
             GlobalConfiguration.Configure(WebApiConfig.Register);
+            FilterConfig.RegisterGlobalFilters(System.Web.Mvc.GlobalFilters.Filters);
         }
 
         protected void Application_BeginRequest(Object sender, EventArgs e)
@@ -183,7 +184,7 @@ namespace DrariRex.WCF
                     if (clsDeclaration.NomRe_media != null)
                     {
                         string[] extention = clsDeclaration.DOCUMENT_FICHIER.FileName.Split('.');
-                        filepathWT = clsDeclaration.NomRe_media[0] + "." + extention[1];
+                        filepathWT = clsDeclaration.NomRe_media[0] + "." + extention[extention.Length - 1];
                         filepathWT = filepathWT.Replace(" ", "_");
                         filepathWT = filepathWT.Replace("'", "_");
                         clsDeclaration.NomRe_media[0] = filepathWT;
@@ -240,7 +241,7 @@ namespace DrariRex.WCF
                     if (clsDeclaration.NomRe_media != null)
                     {
                         string[] extention = clsDeclaration.DOCUMENT_FICHIER.FileName.Split('.');
-                        filepathWT = clsDeclaration.NomRe_media[0] + "." + extention[1];
+                        filepathWT = clsDeclaration.NomRe_media[0] + "." + extention[extention.Length - 1];
                         filepathWT = filepathWT.Replace(" ", "_");
                         filepathWT = filepathWT.Replace("'", "_");
                         clsDeclaration.NomRe_media[0] = filepathWT;

@@ -23,5 +23,7 @@ namespace DrariRex.WCF
         public static string[] Re_Note = null;
         public static string[] NomRe_media = null;
         public static string[] id_mention = null;
+        public static string PATHLOGGER = "";
+        public static string PATHhtmlTemplate = "";
     }
 }

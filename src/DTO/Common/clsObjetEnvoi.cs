@@ -1,0 +1,9 @@
+namespace DrariRex.DTO.Common
+{
+    public class clsObjetEnvoi
+    {
+        public string TYPEOPERATION { get; set; }
+        public string DATEDEBUT { get; set; }
+        public string DATEFIN { get; set; }
+    }
+}

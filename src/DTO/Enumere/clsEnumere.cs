@@ -1,0 +1,6 @@
+namespace DrariRex.DTO.Enumere
+{
+    public class clsEnumere
+    {
+    }
+}

@@ -1,0 +1,1 @@
+<%@ Application Inherits="DrariRex.WCF.WebApiApplication" Language="C#" %>

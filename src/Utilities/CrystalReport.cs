@@ -1,0 +1,6 @@
+namespace DrariRex.WCF.Utilities
+{
+    public class CrystalReport
+    {
+    }
+}
