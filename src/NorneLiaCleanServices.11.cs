@@ -16,7 +16,6 @@ namespace DrariRex.WCF
 {
     public partial class NorneLiaCleanServices : INorneLiaCleanServices
     {
-        public DrariRex.WSTOOLS.clsDonnee clsDonnee { get; set; }
 
         #region clsMontant
 

@@ -18,9 +18,8 @@ using clsMouvement = DrariRex.DTO.clsMouvement;
 
 namespace DrariRex.WCF
 {
-    public class NorneLiaCleanServices : INorneLiaCleanServices
+    public partial class NorneLiaCleanServices : INorneLiaCleanServices
     {
-        public clsDonnee clsDonnee { get; set; }
         #region TypeUtilisateur
 
         /// <summary>

@@ -18,7 +18,6 @@ namespace DrariRex.WCF
 {
     public partial class NorneLiaCleanServices : INorneLiaCleanServices
     {
-        public clsDonnee clsDonnee { get; set; }
 
         //Methods containing the #pvgMaj prefix are used in update procedures
         //Methods containing the pvgList prefix are used in listing procedures

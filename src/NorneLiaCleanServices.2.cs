@@ -18,7 +18,6 @@ namespace DrariRex.WCF
     {
         #region Déclaration
 
-        public clsDonnee clsDonnee { get; set; }
 
         #endregion Déclaration
 

@@ -16,9 +16,8 @@ using clsObjetRetour = DrariRex.BOJ.clsObjetRetour;
 
 namespace DrariRex.WCF
 {
-    public class NorneLiaCleanServices : INorneLiaCleanServices
+    public partial class NorneLiaCleanServices : INorneLiaCleanServices
     {
-        public clsDonnee clsDonnee { get; set; }
 
         #region CLSCOMPTEUTILISATEUR
 

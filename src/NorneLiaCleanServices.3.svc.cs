@@ -15,9 +15,8 @@ using clsComptecollectif = DrariRex.DTO.clsComptecollectif;
 
 namespace DrariRex.WCF
 {
-    public class NorneLiaCleanServices : INorneLiaCleanServices
+    public partial class NorneLiaCleanServices : INorneLiaCleanServices
     {
-        public clsDonnee clsDonnee { get; set; }
 
         public List<clsComptecollectif> pvgListeCompteCollectif(List<clsObjetEnvoiListe> Objets)
         {

@@ -18,9 +18,8 @@ using clsPays1 = DrariRex.DTO.clsPays1;
 
 namespace DrariRex.WCF
 {
-    public class NorneLiaCleanServices : INorneLiaCleanServices
+    public partial class NorneLiaCleanServices : INorneLiaCleanServices
     {
-        public clsDonnee clsDonnee { get; set; }
         public List<clsCompte> pvgListeCompteCombo(List<clsObjetEnvoiListe> Objets)
         {
             clsObjetRetour clsObjetRetour = new clsObjetRetour();

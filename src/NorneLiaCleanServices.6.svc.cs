@@ -16,17 +16,11 @@ using System.Globalization;
 
 namespace DrariRex.WCF
 {
-    public class NorneLiaCleanServices : INorneLiaCleanServices
+    public partial class NorneLiaCleanServices : INorneLiaCleanServices
     {
         #region "Propriete"
 
-        private clsDonnee vClsDonnee;
-
-        public clsDonnee clsDonnee
-        {
-            get { return vClsDonnee; }
-            set { vClsDonnee = value; }
-        }
+        private clsDonnee vClsDonnee => clsDonnee;
 
         #endregion
 

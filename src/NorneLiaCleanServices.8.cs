@@ -12,9 +12,8 @@ using clsCleaparstar = DrariRex.DTO.clsCleaparstar;
 using clsCleaparstarcommentaire = DrariRex.DTO.clsCleaparstarcommentaire;
 namespace DrariRex.WCF
 {
-    public class NorneLiaCleanServices : INorneLiaCleanServices
+    public partial class NorneLiaCleanServices : INorneLiaCleanServices
     {
-        public clsDonnee clsDonnee { get; set; }
         public clsCleaparstar pvgMajCommentaireStar(List<clsCleaparstar> Objets)
         {
             clsObjetRetour vleObjetRetour = new clsObjetRetour();

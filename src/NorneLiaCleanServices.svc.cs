@@ -21,6 +21,8 @@ using System.Configuration;
 
 namespace DrariRex.WCF {
     public partial class NorneLiaCleanServices : INorneLiaCleanServices {
+        private clsDonnee _clsDonnee = new clsDonnee();
+        private string vlpTYPEOPERATION;
         public clsDonnee clsDonnee {
             get => _clsDonnee; set => _clsDonnee = value;
         }
