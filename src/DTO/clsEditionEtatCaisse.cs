@@ -1,0 +1,20 @@
+using DrariRex.DTO.Common;
+
+namespace DrariRex.DTO
+{
+    public class clsEditionEtatCaisse
+    {
+        public string ET_DOSSIER { get; set; }
+        public string ET_NOMETAT { get; set; }
+        public string AN_CODEANTENNE { get; set; }
+        public string AG_CODEAGENT { get; set; }
+        public string AC_CODEACTEUR { get; set; }
+        public string CO_CODECOMPTE { get; set; }
+        public string FA_CODEFACTURATION { get; set; }
+        public string[] vappNomFormule { get; set; }
+        public string[] vappValeurFormule { get; set; }
+        public string URL_ETAT { get; set; }
+        public clsObjetEnvoi clsObjetEnvoi { get; set; }
+        public clsResultat clsResultat { get; set; }
+    }
+}

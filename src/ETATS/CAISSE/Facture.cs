@@ -1,0 +1,8 @@
+using CrystalDecisions.CrystalReports.Engine;
+
+namespace DrariRex.WCF.ETATS.CAISSE
+{
+    public class Facture : ReportDocument
+    {
+    }
+}

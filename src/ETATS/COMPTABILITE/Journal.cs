@@ -1,0 +1,8 @@
+using CrystalDecisions.CrystalReports.Engine;
+
+namespace DrariRex.WCF.ETATS.COMPTABILITE
+{
+    public class Journal : ReportDocument
+    {
+    }
+}
