@@ -23,7 +23,7 @@ runuser -u postgres -- psql -q -tc "SELECT 1 FROM pg_roles WHERE rolname='drarir
   runuser -u postgres -- psql -q -c "CREATE ROLE drarirex LOGIN PASSWORD 'drarirex'"
 runuser -u postgres -- psql -q -tc "SELECT 1 FROM pg_database WHERE datname='drarirex'" | grep -q 1 ||
   runuser -u postgres -- psql -q -c "CREATE DATABASE drarirex OWNER drarirex"
-PGPASSWORD=drarirex psql -q -h 127.0.0.1 -U drarirex -d drarirex -v ON_ERROR_STOP=1 -f "$ROOT/db/schema.sql" >/dev/null
+PGPASSWORD=drarirex PGOPTIONS="-c client_min_messages=warning" psql -q -h 127.0.0.1 -U drarirex -d drarirex -v ON_ERROR_STOP=1 -f "$ROOT/db/schema.sql" >/dev/null
 
 # mail sink: prints every message it gets into .run/smtp.log
 /usr/bin/python3 -m aiosmtpd -n -l 127.0.0.1:2525 >"$RUN/smtp.log" 2>&1 &

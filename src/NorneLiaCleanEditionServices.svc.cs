@@ -20,6 +20,7 @@ using DrariRex.DTO;
 using DrariRex.DTO.Common;
 using DrariRex.BOJ;
 using DrariRex.WSBLL;
+using clsObjetEnvoi = DrariRex.BOJ.clsObjetEnvoi;
 using DrariRex.WCF.Controllers;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
@@ -1145,6 +1146,7 @@ namespace DrariRex.WCF
                 foreach (clsEditionEtatCaisse item in Objets)
                 {
                     clsEditionEtatCaisseWSBLL vobjEtatWSBLL = new clsEditionEtatCaisseWSBLL();
+                    vdsDataset = vobjEtatWSBLL.pvgInsertIntoDatasetEtatFichedeSuivi(this.clsDonnee, item, vobjObjetEnvoi);
                     vlstListeEtat = new List<clsEditionEtatCaisse>();
                     if (vdsDataset.Tables[0].Rows.Count > 0)
                     {
@@ -1322,6 +1324,7 @@ namespace DrariRex.WCF
                         string vstrURL_ETAT = string.Empty;
                         string[] vappNomFormule = new string[] { };
                         DataSet[] vappParamDataset = new DataSet[] { };
+                        vstrURL_ETAT = Utilities.CrystalReport.RenderReport(vstrDossier, vstrNomEtatRpt, vstrFormule, vdsDataset, vappNomFormule, vappParamDataset, item.vappNomFormule, item.vappValeurFormule);
                         vobjEtat = new clsEditionEtatCaisse();
                         vobjEtat.URL_ETAT = vstrURL_ETAT;
                         vobjEtat.clsResultat = new clsResultat();
@@ -2101,6 +2104,7 @@ namespace DrariRex.WCF
                 foreach (clsEditionEtatCaisse item in Objets)
                 {
                     clsEditionEtatCaisseWSBLL vobjEtatWSBLL = new clsEditionEtatCaisseWSBLL();
+                    vdsDataset = vobjEtatWSBLL.pvgInsertIntoDatasetEtatAutres(this.clsDonnee, item, vobjObjetEnvoi);
                     vlstListeEtat = new List<clsEditionEtatCaisse>();
                     if (vdsDataset.Tables[0].Rows.Count > 0)
                     {
@@ -2299,6 +2303,7 @@ namespace DrariRex.WCF
                 foreach (clsEditionEtatCaisse item in Objets)
                 {
                     clsEditionEtatCaisseWSBLL vobjEtatWSBLL = new clsEditionEtatCaisseWSBLL();
+                    vdsDataset = vobjEtatWSBLL.pvgInsertIntoDatasetEtatGuideRepartition(this.clsDonnee, item, vobjObjetEnvoi);
                     vlstListeEtat = new List<clsEditionEtatCaisse>();
                     if (vdsDataset.Tables[0].Rows.Count > 0)
                     {
@@ -2496,6 +2501,7 @@ namespace DrariRex.WCF
                 foreach (clsEditionEtatCaisse item in Objets)
                 {
                     clsEditionEtatCaisseWSBLL vobjEtatWSBLL = new clsEditionEtatCaisseWSBLL();
+                    vdsDataset = vobjEtatWSBLL.pvgInsertIntoDatasetEtatAvancementDesTraveaux(this.clsDonnee, item, vobjObjetEnvoi);
                     vlstListeEtat = new List<clsEditionEtatCaisse>();
                     if (vdsDataset.Tables[0].Rows.Count > 0)
                     {
@@ -2692,6 +2698,7 @@ namespace DrariRex.WCF
                 foreach (clsEditionEtatCaisse item in Objets)
                 {
                     clsEditionEtatCaisseWSBLL vobjEtatWSBLL = new clsEditionEtatCaisseWSBLL();
+                    vdsDataset = vobjEtatWSBLL.pvgChargerDansDataSetFacturatipnListe(this.clsDonnee, item, vobjObjetEnvoi);
                     vlstListeEtat = new List<clsEditionEtatCaisse>();
                     if (vdsDataset.Tables[0].Rows.Count > 0)
                     {
@@ -2888,6 +2895,7 @@ namespace DrariRex.WCF
                 foreach (clsEditionEtatCaisse item in Objets)
                 {
                     clsEditionEtatCaisseWSBLL vobjEtatWSBLL = new clsEditionEtatCaisseWSBLL();
+                    vdsDataset = vobjEtatWSBLL.pvgChargerDansDataSetSituationStock(this.clsDonnee, item, vobjObjetEnvoi);
                     vlstListeEtat = new List<clsEditionEtatCaisse>();
                     if (vdsDataset.Tables[0].Rows.Count > 0)
                     {
