@@ -14,6 +14,114 @@ CREATE SEQUENCE IF NOT EXISTS cle;
 
 -- Payments, wallets and movements
 
+CREATE TABLE IF NOT EXISTS cinetpay (
+    id_cinetpay text PRIMARY KEY,
+    id_pays text,
+    apikey text,
+    currency text,
+    site_id text,
+    customer_country text,
+    customer_state text,
+    customer_zip_code text
+);
+
+CREATE TABLE IF NOT EXISTS cinetpay_success (
+    id_cinsuc text PRIMARY KEY,
+    id_cinetrans text,
+    id_utilisateur text,
+    id_transaction text,
+    montant numeric,
+    moyen_paiement text,
+    id_operateur text,
+    date_paiement timestamp,
+    created_at timestamp
+);
+
+CREATE TABLE IF NOT EXISTS cinetpay_transactions (
+    id_cinetrans text PRIMARY KEY,
+    id_cinetpay text,
+    id_utilisateur text,
+    montant numeric,
+    transaction_id text,
+    payment_token text,
+    payment_url text,
+    statuss text,
+    code text,
+    operator_id text,
+    cel_phone_num text,
+    api_response_id text,
+    id_type_mouvement text,
+    payment_method text,
+    messagess text,
+    created_at timestamp,
+    ts_codeTest text
+);
+
+CREATE TABLE IF NOT EXISTS celpay (
+    id_celpay text PRIMARY KEY,
+    solde numeric,
+    id_utilisateur text,
+    created_at timestamp,
+    updated_at timestamp
+);
+
+CREATE TABLE IF NOT EXISTS celpay_transactions (
+    id_transaction text PRIMARY KEY,
+    id_utilisateur_expediteur text,
+    id_utilisateur_beneficiaire text,
+    montant numeric,
+    created_at timestamp
+);
+
+CREATE TABLE IF NOT EXISTS montant (
+    id_montant text PRIMARY KEY,
+    libelle_montant text,
+    top_recharge integer,
+    top_transfert integer,
+    top_actif integer
+);
+
+CREATE TABLE IF NOT EXISTS type_mouvement (
+    id_type_mouvement text PRIMARY KEY,
+    libelle_type_mouvement text,
+    abreviation_type_mouvement text
+);
+
+CREATE TABLE IF NOT EXISTS type_mouvement_detail (
+    id_type_mouvement_detail text PRIMARY KEY,
+    id_type_mouvement text,
+    libelle_type_mouvement_detail text,
+    abreviation_type_mouvement_detail text
+);
+
+CREATE TABLE IF NOT EXISTS panier (
+    id_panier text PRIMARY KEY,
+    id_utilisateur text,
+    id_sujet text,
+    quantite integer,
+    top_panier integer,
+    created_at timestamp
+);
+
+CREATE TABLE IF NOT EXISTS mouvement (
+    id_mouvement text PRIMARY KEY,
+    id_type_mouvement text,
+    libelle_mouvement text,
+    id_utilisateur text,
+    id_utilisateurCredit text,
+    id_utilisateurDebit text,
+    id_examen text,
+    montant_debit_mouvement numeric,
+    montant_credit_mouvement numeric,
+    id_cinetrans text
+);
+
+INSERT INTO type_mouvement (id_type_mouvement, libelle_type_mouvement, abreviation_type_mouvement) VALUES
+    ('01', 'Recharge', 'REC'),
+    ('02', 'Transfert', 'TRF'),
+    ('03', 'Paiement', 'PAI')
+ON CONFLICT DO NOTHING;
+
 -- end of payments, wallets and movements
 
 

@@ -1,0 +1,7 @@
+namespace DrariRex.DTO
+{
+    public class clsDataToken
+    {
+        public string token { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace DrariRex.DTO
+{
+    public class clsSoldecompteTransfertCinetpay
+    {
+    }
+}

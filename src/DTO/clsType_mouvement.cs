@@ -1,0 +1,13 @@
+using DrariRex.DTO.Common;
+
+namespace DrariRex.DTO
+{
+    public class clsType_mouvement
+    {
+        public string id_type_mouvement { get; set; }
+        public string libelle_type_mouvement { get; set; }
+        public string abreviation_type_mouvement { get; set; }
+        public clsObjetEnvoi clsObjetEnvoi { get; set; }
+        public clsResultat clsResultat { get; set; }
+    }
+}
