@@ -1,0 +1,6 @@
+namespace DrariRex.BOJ
+{
+    public class clsParams
+    {
+    }
+}

@@ -1,0 +1,15 @@
+using DrariRex.DTO.Common;
+
+namespace DrariRex.DTO
+{
+    public class clsCleaprestationsgalerie
+    {
+        public string GA_CODEGALERIE { get; set; }
+        public string PR_CODEPRESTATION { get; set; }
+        public string TI_CODETYPEIMAGE { get; set; }
+        public string GA_URLIMAGE { get; set; }
+        public string GA_URLIMAGEAPRES { get; set; }
+        public clsObjetEnvoi clsObjetEnvoi { get; set; }
+        public clsResultat clsResultat { get; set; }
+    }
+}

@@ -1,0 +1,14 @@
+using DrariRex.DTO.Common;
+
+namespace DrariRex.DTO
+{
+    public class clsNouscontacter
+    {
+        public string CT_CODECONTACT { get; set; }
+        public string CT_NOMS { get; set; }
+        public string CT_EMAIL { get; set; }
+        public string CT_MESSAGE { get; set; }
+        public clsObjetEnvoi clsObjetEnvoi { get; set; }
+        public clsResultat clsResultat { get; set; }
+    }
+}
