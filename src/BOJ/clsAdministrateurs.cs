@@ -1,0 +1,9 @@
+namespace DrariRex.BOJ
+{
+    public class clsAdministrateurs
+    {
+        public string id_admin { get; set; }
+        public string privilèges { get; set; }
+        public string TYPEOPERATION { get; set; }
+    }
+}
