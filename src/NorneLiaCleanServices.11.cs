@@ -146,6 +146,7 @@ namespace DrariRex.WCF
                     lclsclsMontant.id_montant = lclsObjetclsMontant.id_montant;                     
                     lclsclsMontant.libelle_montant = lclsObjetclsMontant.libelle_montant;                     
                     lclsclsMontant.top_recharge = int.Parse(lclsObjetclsMontant.top_recharge);                     
+                    lclsclsMontant.top_transfert = int.Parse(lclsObjetclsMontant.top_transfert);
                     lclsclsMontant.top_actif = int.Parse(lclsObjetclsMontant.top_actif);
                     lclsclsMontant.TYPEOPERATION = lclsObjetclsMontant.clsObjetEnvoi.TYPEOPERATION;
 

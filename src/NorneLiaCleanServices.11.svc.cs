@@ -8,6 +8,8 @@ using DrariRex.WSBLL;
 using DrariRex.BOJ;
 using System.Configuration;
 using System.Data.SqlClient;
+using clsFacturation = DrariRex.DTO.clsFacturation;
+using clsObjetEnvoi = DrariRex.BOJ.clsObjetEnvoi;
 
 namespace DrariRex.WCF
 {

@@ -15,6 +15,8 @@ using System.Text;
 using System.Threading;
 using System.Web;
 using clsMouvement = DrariRex.DTO.clsMouvement;
+using clsCinetpay = DrariRex.DTO.clsCinetpay;
+using clsObjetEnvoi = DrariRex.BOJ.clsObjetEnvoi;
 
 namespace DrariRex.WCF
 {

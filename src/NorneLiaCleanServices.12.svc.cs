@@ -30,6 +30,253 @@ namespace DrariRex.WCF
 
         #region clsAdministrateurs
 
+        public clsAdministrateurs pvgMajAdministrateurs(List<clsAdministrateurs> Objets)
+        {
+            clsObjetRetour clsObjetRetour = new clsObjetRetour();
+            clsObjetEnvoi clsObjetEnvoi = new clsObjetEnvoi();
+
+            clsObjetEnvoi.OE_D = System.Configuration.ConfigurationManager.AppSettings["OE_D"];
+            clsObjetEnvoi.OE_X = System.Configuration.ConfigurationManager.AppSettings["OE_X"];
+
+            clsDonnee.vogCleCryptage = clsObjetEnvoi.OE_D;
+            clsDonnee.vogUtilisateur = clsObjetEnvoi.OE_X;
+
+            List<clsAdministrateurs> clsListeAdministrateursSortie = new List<clsAdministrateurs>();
+
+            CultureInfo aFRFormat = new CultureInfo("fr-FR");
+            Thread.CurrentThread.CurrentCulture = aFRFormat;
+
+            #region "Input " 
+
+            foreach (clsAdministrateurs item in Objets)
+            {
+                if (item.clsObjetEnvoi == null)
+                {
+                    clsAdministrateurs clsAdministrateurs = new clsAdministrateurs();
+                    clsAdministrateurs.clsResultat = new clsResultat();
+                    clsAdministrateurs.clsResultat.SL_CODEMESSAGE = "GNE0001";
+                    clsAdministrateurs.clsResultat.SL_RESULTAT = "FALSE";
+                    clsAdministrateurs.clsResultat.SL_MESSAGE = "Mandatory input !!! clsObjetEnvoi";
+                    clsListeAdministrateursSortie.Add(clsAdministrateurs);
+                    return clsListeAdministrateursSortie[0];
+                }
+
+                if (string.IsNullOrEmpty(item.clsObjetEnvoi.TYPEOPERATION))
+                {
+                    clsAdministrateurs clsAdministrateurs = new clsAdministrateurs();
+                    clsAdministrateurs.clsResultat = new clsResultat();
+                    clsAdministrateurs.clsResultat.SL_CODEMESSAGE = "GNE0001";
+                    clsAdministrateurs.clsResultat.SL_RESULTAT = "FALSE";
+                    clsAdministrateurs.clsResultat.SL_MESSAGE = "Mandatory input !!! TYPEOPERATION";
+                    clsListeAdministrateursSortie.Add(clsAdministrateurs);
+                    return clsListeAdministrateursSortie[0];
+                }
+
+                if (string.IsNullOrEmpty(item.id_admin) && (item.clsObjetEnvoi.TYPEOPERATION == "1" || item.clsObjetEnvoi.TYPEOPERATION == "2"))
+                {
+                    clsAdministrateurs clsAdministrateurs = new clsAdministrateurs();
+                    clsAdministrateurs.clsResultat = new clsResultat();
+                    clsAdministrateurs.clsResultat.SL_CODEMESSAGE = "GNE0001";
+                    clsAdministrateurs.clsResultat.SL_RESULTAT = "FALSE";
+                    clsAdministrateurs.clsResultat.SL_MESSAGE = "Mandatory input !!! id_admin";
+                    clsListeAdministrateursSortie.Add(clsAdministrateurs);
+                    return clsListeAdministrateursSortie[0];
+                }
+
+                if (string.IsNullOrEmpty(item.privilèges) && (item.clsObjetEnvoi.TYPEOPERATION == "0" || item.clsObjetEnvoi.TYPEOPERATION == "1"))
+                {
+                    clsAdministrateurs clsAdministrateurs = new clsAdministrateurs();
+                    clsAdministrateurs.clsResultat = new clsResultat();
+                    clsAdministrateurs.clsResultat.SL_CODEMESSAGE = "GNE0001";
+                    clsAdministrateurs.clsResultat.SL_RESULTAT = "FALSE";
+                    clsAdministrateurs.clsResultat.SL_MESSAGE = "Mandatory input !!! privilèges";
+                    clsListeAdministrateursSortie.Add(clsAdministrateurs);
+                    return clsListeAdministrateursSortie[0];
+                }
+            }
+
+            #endregion
+
+            try
+            {
+                clsDonnee.pvgDemarrerTransaction();
+
+                foreach (clsAdministrateurs item in Objets)
+                {
+
+                    clsObjetEnvoi = new clsObjetEnvoi();
+                    clsAdministrateursWSBLL clsAdministrateursWSBLL = new clsAdministrateursWSBLL();
+                    BOJ.clsAdministrateurs clsAdministrateurs = new BOJ.clsAdministrateurs();
+
+                    clsAdministrateurs.id_admin = item.id_admin;
+                    clsAdministrateurs.privilèges = item.privilèges;
+                    clsAdministrateurs.TYPEOPERATION = item.clsObjetEnvoi.TYPEOPERATION;
+
+                    clsObjetRetour.SetValue(true, clsAdministrateursWSBLL.pvgMiseajour(clsDonnee, clsAdministrateurs, clsObjetEnvoi), "Operation successfully completed !!!");
+
+                    if (clsObjetRetour.OR_BOOLEEN)
+                    {
+                        clsAdministrateurs clsAdministrateursOutput = new clsAdministrateurs();
+
+                        clsAdministrateursOutput.clsResultat = new clsResultat();
+                        clsAdministrateursOutput.clsResultat.SL_CODEMESSAGE = "SUCCESS";
+                        clsAdministrateursOutput.clsResultat.SL_RESULTAT = "TRUE";
+                        clsAdministrateursOutput.clsResultat.SL_MESSAGE = "Operation successfully completed !!!";
+
+                        clsListeAdministrateursSortie.Add(clsAdministrateursOutput);
+                    }
+                }
+            }
+            catch (SqlException ex)
+            {
+                clsAdministrateurs clsAdministrateurs = new clsAdministrateurs();
+                clsAdministrateurs.clsResultat = new clsResultat();
+                clsAdministrateurs.clsResultat.SL_RESULTAT = "FALSE";
+                clsAdministrateurs.clsResultat.SL_MESSAGE = ex.Message;
+                clsListeAdministrateursSortie.Add(clsAdministrateurs);
+            }
+            catch (Exception ex)
+            {
+                clsAdministrateurs clsAdministrateurs = new clsAdministrateurs();
+                clsAdministrateurs.clsResultat = new clsResultat();
+                clsAdministrateurs.clsResultat.SL_RESULTAT = "FALSE";
+                clsAdministrateurs.clsResultat.SL_MESSAGE = ex.Message;
+                clsListeAdministrateursSortie.Add(clsAdministrateurs);
+            }
+            finally
+            {
+                clsDonnee.pvgTerminerTransaction(!clsObjetRetour.OR_BOOLEEN);
+            }
+
+            return clsListeAdministrateursSortie[0];
+        }
+
+        public List<clsAdministrateurs> pvgListeAdministrateurs(List<clsObjetEnvoiListe> Objets)
+        {
+            clsObjetRetour clsObjetRetour = new clsObjetRetour();
+            clsObjetEnvoi clsObjetEnvoi = new clsObjetEnvoi();
+
+            clsObjetEnvoi.OE_D = System.Configuration.ConfigurationManager.AppSettings["OE_D"];
+            clsObjetEnvoi.OE_X = System.Configuration.ConfigurationManager.AppSettings["OE_X"];
+
+            clsDonnee.vogCleCryptage = clsObjetEnvoi.OE_D;
+            clsDonnee.vogUtilisateur = clsObjetEnvoi.OE_X;
+
+            List<clsAdministrateurs> clsListeAdministrateursSortie = new List<clsAdministrateurs>();
+
+            CultureInfo aFRFormat = new CultureInfo("fr-FR");
+            Thread.CurrentThread.CurrentCulture = aFRFormat;
+
+            #region "Input " 
+
+            foreach (clsObjetEnvoiListe item in Objets)
+            {
+                if (item.clsObjetEnvoi == null)
+                {
+                    clsAdministrateurs clsAdministrateurs = new clsAdministrateurs();
+                    clsAdministrateurs.clsResultat = new clsResultat();
+                    clsAdministrateurs.clsResultat.SL_CODEMESSAGE = "GNE0001";
+                    clsAdministrateurs.clsResultat.SL_RESULTAT = "FALSE";
+                    clsAdministrateurs.clsResultat.SL_MESSAGE = "Mandatory input !!! clsObjetEnvoi";
+                    clsListeAdministrateursSortie.Add(clsAdministrateurs);
+                    return clsListeAdministrateursSortie;
+                }
+
+                if (string.IsNullOrEmpty(item.clsObjetEnvoi.TYPEOPERATION))
+                {
+                    clsAdministrateurs clsAdministrateurs = new clsAdministrateurs();
+                    clsAdministrateurs.clsResultat = new clsResultat();
+                    clsAdministrateurs.clsResultat.SL_CODEMESSAGE = "GNE0001";
+                    clsAdministrateurs.clsResultat.SL_RESULTAT = "FALSE";
+                    clsAdministrateurs.clsResultat.SL_MESSAGE = "Mandatory input !!! TYPEOPERATION";
+                    clsListeAdministrateursSortie.Add(clsAdministrateurs);
+                    return clsListeAdministrateursSortie;
+                }
+            }
+
+            #endregion
+
+            try
+            {
+                clsDonnee.pvgDemarrerTransaction();
+
+                foreach (clsObjetEnvoiListe item in Objets)
+                {
+
+
+                    clsObjetEnvoi = new clsObjetEnvoi();
+                    clsAdministrateursWSBLL clsAdministrateursWSBLL = new clsAdministrateursWSBLL();
+
+                    clsObjetEnvoi.OE_PARAM = item.OE_PARAM;
+                    clsObjetRetour.SetValue(true, clsAdministrateursWSBLL.pvgChargerDansDataSet(clsDonnee, clsObjetEnvoi), "Operation successfully completed !!!");
+
+                    if (clsObjetRetour.OR_BOOLEEN)
+                    {
+                        if (clsObjetRetour.OR_DATASET.Tables[0].Rows.Count > 0)
+                        {
+                            foreach (DataRow row in clsObjetRetour.OR_DATASET.Tables[0].Rows)
+                            {
+                                clsAdministrateurs clsAdministrateurs = new clsAdministrateurs();
+
+                                clsAdministrateurs.clsResultat = new clsResultat();
+                                clsAdministrateurs.id_admin = row["id_admin"].ToString();
+                                clsAdministrateurs.privilèges = row["privilèges"].ToString();
+                                clsAdministrateurs.clsResultat.SL_CODEMESSAGE = "SUCCESS";
+                                clsAdministrateurs.clsResultat.SL_RESULTAT = "TRUE";
+                                clsAdministrateurs.clsResultat.SL_MESSAGE = "Operation successfully completed !!!";
+
+                                clsListeAdministrateursSortie.Add(clsAdministrateurs);
+                            }
+                        }
+                        else
+                        {
+                            clsAdministrateurs clsAdministrateurs = new clsAdministrateurs();
+                            clsAdministrateurs.clsResultat = new clsResultat();
+                            clsAdministrateurs.clsResultat.SL_CODEMESSAGE = "GNE0280";
+                            clsAdministrateurs.clsResultat.SL_RESULTAT = "FALSE";
+                            clsAdministrateurs.clsResultat.SL_MESSAGE = "No items found !!!";
+                            clsListeAdministrateursSortie.Add(clsAdministrateurs);
+                        }
+
+                    }
+
+                    else
+                    {
+
+                        clsAdministrateurs clsAdministrateurs = new clsAdministrateurs();
+                        clsAdministrateurs.clsResultat = new clsResultat();
+                        clsAdministrateurs.clsResultat.SL_CODEMESSAGE = "GNE0280";
+                        clsAdministrateurs.clsResultat.SL_RESULTAT = "FALSE";
+                        clsAdministrateurs.clsResultat.SL_MESSAGE = "No items found !!!";
+                        clsListeAdministrateursSortie.Add(clsAdministrateurs);
+                    }
+
+                }
+            }
+            catch (SqlException ex)
+            {
+                clsAdministrateurs clsAdministrateurs = new clsAdministrateurs();
+                clsAdministrateurs.clsResultat = new clsResultat();
+                clsAdministrateurs.clsResultat.SL_RESULTAT = "FALSE";
+                clsAdministrateurs.clsResultat.SL_MESSAGE = ex.Message;
+                clsListeAdministrateursSortie.Add(clsAdministrateurs);
+            }
+            catch (Exception ex)
+            {
+                clsAdministrateurs clsAdministrateurs = new clsAdministrateurs();
+                clsAdministrateurs.clsResultat = new clsResultat();
+                clsAdministrateurs.clsResultat.SL_RESULTAT = "FALSE";
+                clsAdministrateurs.clsResultat.SL_MESSAGE = ex.Message;
+                clsListeAdministrateursSortie.Add(clsAdministrateurs);
+            }
+            finally
+            {
+                clsDonnee.pvgTerminerTransaction(!clsObjetRetour.OR_BOOLEEN);
+            }
+
+            return clsListeAdministrateursSortie;
+        }
+
         public List<clsAdministrateurs> pvgListeAdministrateursCombo(List<clsObjetEnvoiListe> Objets)
         {
             clsObjetRetour clsObjetRetour = new clsObjetRetour();

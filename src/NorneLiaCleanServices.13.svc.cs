@@ -13,6 +13,7 @@ using System.Data.SqlClient;
 using System.Web.Http;
 using System.Xml.Serialization;
 using Newtonsoft.Json;
+using clsObjetEnvoi = DrariRex.BOJ.clsObjetEnvoi;
 
 namespace DrariRex.WCF
 {
@@ -144,6 +145,7 @@ namespace DrariRex.WCF
                     clsBOCelpay_transactions.id_utilisateur_expediteur = objet.id_utilisateur_expediteur;
                     clsBOCelpay_transactions.id_utilisateur_beneficiaire = objet.id_utilisateur_beneficiaire;
                     clsBOCelpay_transactions.created_at = DateTime.Parse(objet.created_at);
+                    clsBOCelpay_transactions.montant = double.Parse(objet.montant);
                     
                     clsBOCelpay_transactions.TYPEOPERATION = objet.clsObjetEnvoi.TYPEOPERATION;
 

@@ -176,6 +176,8 @@ namespace DrariRex.WCF
           vpiObjetApp.moyen_paiement = item.moyen_paiement;
           vpiObjetApp.id_operateur = item.id_operateur;
           vpiObjetApp.created_at = DateTime.Parse(item.created_at);
+          vpiObjetApp.montant = double.Parse(item.montant);
+          vpiObjetApp.date_paiement = DateTime.Parse(item.date_paiement);
           vpiObjetApp.TYPEOPERATION = item.clsObjetEnvoi.TYPEOPERATION;
 
           vpiObjetRetour.SetValue(true, cins.pvgMiseajour(clsDonnee, vpiObjetApp, vpiObjetEnvoi), "Operation successfully completed !!!");

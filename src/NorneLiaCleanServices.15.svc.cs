@@ -15,6 +15,8 @@ using DrariRex.DTO;
 using DrariRex.DTO.Common;
 using DrariRex.BOJ;
 using clsPanier = DrariRex.DTO.clsPanier;
+using clsType_mouvement_detail = DrariRex.DTO.clsType_mouvement_detail;
+using clsObjetEnvoi = DrariRex.BOJ.clsObjetEnvoi;
 
 
 

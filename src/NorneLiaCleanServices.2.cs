@@ -11,6 +11,8 @@ using System.Data.SqlClient;
 using System.Globalization;
 using System.Threading;
 using WEB.WSTOOLS.clsDate;
+using clsCompteutilisateur = DrariRex.DTO.clsCompteutilisateur;
+using clsObjetEnvoi = DrariRex.BOJ.clsObjetEnvoi;
 
 namespace DrariRex.WCF
 {

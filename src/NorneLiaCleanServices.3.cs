@@ -13,6 +13,7 @@ using System.Threading;
 using clsCleaoptionprestation = DrariRex.DTO.clsCleaoptionprestation;
 using clsObjetEnvoi = DrariRex.BOJ.clsObjetEnvoi;
 using clsObjetRetour = DrariRex.BOJ.clsObjetRetour;
+using clsCompteutilisateur = DrariRex.DTO.clsCompteutilisateur;
 
 namespace DrariRex.WCF
 {
@@ -456,7 +457,7 @@ namespace DrariRex.WCF
                                 clsCleaoptionprestation _loRetour = new clsCleaoptionprestation();
                                 _loRetour.clsResultat = new clsResultat();
                                 _loRetour.OP_CODEOPTION = row["OP_CODEOPTION"].ToString();
-                                _loRetour.OP_ACTIF =  row["OP_LIBELLEOPTION"].ToString();
+                                _loRetour.OP_LIBELLEOPTION =  row["OP_LIBELLEOPTION"].ToString();
                                 _loRetour.clsResultat.SL_CODEMESSAGE = "SUCCESS";
                                 _loRetour.clsResultat.SL_RESULTAT = "TRUE";
                                 _loRetour.clsResultat.SL_MESSAGE = "Operation successfully completed !!!";

@@ -12,6 +12,7 @@ using System.Threading;
 using System.Globalization;
 using clsCompte = DrariRex.DTO.clsCompte;
 using clsComptecollectif = DrariRex.DTO.clsComptecollectif;
+using clsObjetEnvoi = DrariRex.BOJ.clsObjetEnvoi;
 
 namespace DrariRex.WCF
 {

@@ -15,6 +15,7 @@ namespace DrariRex.WCF
 {
     using clsCleaprestationfrequence = DrariRex.DTO.clsCleaprestationfrequence;
     using clsObjetEnvoi = DrariRex.BOJ.clsObjetEnvoi;
+    using clsCleapartypeprestations = DrariRex.DTO.clsCleapartypeprestations;
 
     public partial class NorneLiaCleanServices : INorneLiaCleanServices
     {
@@ -175,7 +176,7 @@ namespace DrariRex.WCF
                                 clsCleapartypeprestations clsFactureLigneTmp = new clsCleapartypeprestations();
                                 clsFactureLigneTmp.clsResultat = new clsResultat();
                                 clsFactureLigneTmp.TP_CODETYPEPRESTATION = item["TP_CODETYPEPRESTATION"].ToString();
-                                clsFactureLigneTmp.TP_ACTIF = item["TP_LIBELLETYPEPRESTATION"].ToString();
+                                clsFactureLigneTmp.TP_LIBELLETYPEPRESTATION = item["TP_LIBELLETYPEPRESTATION"].ToString();
                                 clsFactureLigneTmp.clsResultat.SL_CODEMESSAGE = "SUCCESS";
                                 clsFactureLigneTmp.clsResultat.SL_RESULTAT = "TRUE";
                                 clsFactureLigneTmp.clsResultat.SL_MESSAGE = "Operation successfully completed !!!";

@@ -14,6 +14,8 @@ using DrariRex.WSTOOLS;
 
 using DrariRex.DTO.Common;
 using clsVilles = DrariRex.DTO.clsVilles;
+using clsPays1 = DrariRex.DTO.clsPays1;
+using clsObjetEnvoi = DrariRex.BOJ.clsObjetEnvoi;
 
 namespace DrariRex.WCF
 {

@@ -13,6 +13,7 @@ using DrariRex.WSTOOLS;
 using DrariRex.DTO.Enumere;
 using static DrariRex.DTO.Enumere.clsEnumere;
 using System.Globalization;
+using clsObjetEnvoi = DrariRex.BOJ.clsObjetEnvoi;
 
 namespace DrariRex.WCF
 {

@@ -10,6 +10,8 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Globalization;
 using System.Threading;
+using clsCleaprestationsgalerietypeimage = DrariRex.DTO.clsCleaprestationsgalerietypeimage;
+using clsObjetEnvoi = DrariRex.BOJ.clsObjetEnvoi;
 namespace DrariRex.WCF
 {  
     public partial class NorneLiaCleanServices : INorneLiaCleanServices
@@ -71,7 +73,7 @@ namespace DrariRex.WCF
                                 var reponse1 = new clsCleaprestationsgalerietypeimage();
                                 reponse1.clsResultat = new clsResultat();
                                 reponse1.TI_CODETYPEIMAGE = dataRow["TI_CODETYPEIMAGE"].ToString();
-                                reponse1.TI_CODETYPEIMAGE = dataRow["TI_CODETYPEIMAGE"].ToString();
+                                reponse1.TI_LIBELLE = dataRow["TI_LIBELLE"].ToString();
                                 reponse1.clsResultat.SL_CODEMESSAGE = "SUCCESS";
                                 reponse1.clsResultat.SL_RESULTAT = "TRUE";
                             reponse1.clsResultat.SL_MESSAGE = "Operation successfully completed !!!"; ;

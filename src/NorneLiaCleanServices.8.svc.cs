@@ -336,7 +336,7 @@ namespace DrariRex.WCF
                                 clsCleaparnatureprestations retourretour = new clsCleaparnatureprestations();
                                 retourretour.clsResultat = new DTO.Common.clsResultat();
                                 retourretour.NP_CODENATUREPRESTATION = ligne["NP_CODENATUREPRESTATION"].ToString();
-                                retourretour.NP_ACTIF = ligne["NP_LIBELLENATUREPRESTATION"].ToString();
+                                retourretour.NP_LIBELLENATUREPRESTATION = ligne["NP_LIBELLENATUREPRESTATION"].ToString();
                                
 
                                 retourretour.clsResultat.SL_CODEMESSAGE = "SUCCESS";

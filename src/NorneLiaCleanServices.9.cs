@@ -14,6 +14,7 @@ using WEB.WSTOOLS.clsDate;
 using clsObjetEnvoi = DrariRex.BOJ.clsObjetEnvoi;
 using clsObjetRetour = DrariRex.BOJ.clsObjetRetour;
 using clsNouscontacter = DrariRex.DTO.clsNouscontacter;
+using clsCleaparstarcommentaire = DrariRex.DTO.clsCleaparstarcommentaire;
 
 namespace DrariRex.WCF
 {
@@ -481,6 +482,126 @@ namespace DrariRex.WCF
                                 objret.CT_NOMS = dr["CT_NOMS"].ToString();
                                 objret.CT_EMAIL = dr["CT_EMAIL"].ToString();
                                 objret.CT_MESSAGE = dr["CT_MESSAGE"].ToString();
+
+                                objret.clsResultat.SL_CODEMESSAGE = "SUCCESS";
+                                objret.clsResultat.SL_RESULTAT = "TRUE";
+                                objret.clsResultat.SL_MESSAGE = "Operation successfully completed !!!";
+
+                                Reflistexc.Add(objret);
+                            }
+                        }
+                        else
+                        {
+                            clsNouscontacter objret_ = new clsNouscontacter();
+                            objret_.clsResultat = new clsResultat();
+                            objret_.clsResultat.SL_CODEMESSAGE = "GNE0280";
+                            objret_.clsResultat.SL_RESULTAT = "FALSE";
+                            objret_.clsResultat.SL_MESSAGE = "No items found !!!";
+                            Reflistexc.Add(objret_);
+                        }
+                    }
+                    else
+                    {
+                        clsNouscontacter objret_ = new clsNouscontacter();
+                        objret_.clsResultat = new clsResultat();
+                        objret_.clsResultat.SL_CODEMESSAGE = "GNE0280";
+                        objret_.clsResultat.SL_RESULTAT = "FALSE";
+                        objret_.clsResultat.SL_MESSAGE = "No items found !!!";
+                        Reflistexc.Add(objret_);
+                    }
+                }
+            }
+            catch (SqlException ex)
+            {
+                clsNouscontacter objret_ = new clsNouscontacter();
+                objret_.clsResultat = new clsResultat();
+                objret_.clsResultat.SL_RESULTAT = "FALSE";
+
+                objret_.clsResultat.SL_MESSAGE = ex.Message;
+                Reflistexc.Add(objret_);
+            }
+            catch (Exception ex)
+            {
+                clsNouscontacter objret_ = new clsNouscontacter();
+                objret_.clsResultat = new clsResultat();
+                objret_.clsResultat.SL_RESULTAT = "FALSE";
+
+                objret_.clsResultat.SL_MESSAGE = ex.Message;
+                Reflistexc.Add(objret_);
+            }
+            finally
+            {
+                clsDonnee.pvgTerminerTransaction(!clsObjetRetour.OR_BOOLEEN);
+            }
+            return Reflistexc;
+        }
+
+        public List<clsNouscontacter> pvgListeNousContacterCombo(List<clsObjetEnvoiListe> Objets)
+        {
+            clsObjetRetour clsObjetRetour = new clsObjetRetour();
+            clsObjetEnvoi clsObjetEnvoi = new clsObjetEnvoi();
+
+            clsObjetEnvoi.OE_D = ConfigurationManager.AppSettings["OE_D"];
+            clsObjetEnvoi.OE_X = ConfigurationManager.AppSettings["OE_X"];
+            clsDonnee.vogCleCryptage = clsObjetEnvoi.OE_D;
+            clsDonnee.vogUtilisateur = clsObjetEnvoi.OE_X;
+
+            List<clsNouscontacter> Reflistexc = new List<clsNouscontacter>();
+
+            System.Globalization.CultureInfo vlCulture = new System.Globalization.CultureInfo("fr-FR");
+            Thread.CurrentThread.CurrentCulture = vlCulture;
+
+            foreach (clsObjetEnvoiListe item in Objets)
+            {
+                if (item.clsObjetEnvoi == null)
+                {
+                    clsNouscontacter objret_ = new clsNouscontacter();
+                    objret_.clsResultat = new clsResultat();
+                    objret_.clsResultat.SL_CODEMESSAGE = "GNE0001";
+                    objret_.clsResultat.SL_RESULTAT = "FALSE";
+                    objret_.clsResultat.SL_MESSAGE = "Mandatory input !!! clsObjetEnvoi";
+                    Reflistexc.Add(objret_);
+
+                    return Reflistexc;
+                }
+
+                if (string.IsNullOrEmpty(item.clsObjetEnvoi.TYPEOPERATION))
+                {
+                    clsNouscontacter objret_ = new clsNouscontacter();
+                    objret_.clsResultat = new clsResultat();
+                    objret_.clsResultat.SL_CODEMESSAGE = "GNE0001";
+                    objret_.clsResultat.SL_RESULTAT = "FALSE";
+                    objret_.clsResultat.SL_MESSAGE = "Mandatory input !!! TYPEOPERATION";
+                    Reflistexc.Add(objret_);
+
+                    return Reflistexc;
+                }
+            }
+
+            try
+            {
+                clsDonnee.pvgDemarrerTransaction();
+
+                foreach (clsObjetEnvoiListe item in Objets)
+                {
+                    clsObjetEnvoi = new clsObjetEnvoi();
+                    clsNouscontacterWSBLL clsnouscontacterWSBLL = new clsNouscontacterWSBLL();
+
+                    clsObjetEnvoi.OE_PARAM = item.OE_PARAM;
+
+                    clsObjetRetour.SetValue(true, clsnouscontacterWSBLL.pvgChargerDansDataSetPourCombo(clsDonnee, clsObjetEnvoi), "Operation successfully completed !!!");
+
+                    if (clsObjetRetour.OR_BOOLEEN == true)
+                    {
+                        if (clsObjetRetour.OR_DATASET.Tables[0].Rows.Count > 0)
+                        {
+                            foreach (System.Data.DataRow dr in clsObjetRetour.OR_DATASET.Tables[0].Rows)
+                            {
+                                clsNouscontacter objret = new clsNouscontacter();
+                                objret.clsResultat = new clsResultat();
+
+                                objret.CT_CODECONTACT = dr["CT_CODECONTACT"].ToString();
+                                objret.CT_NOMS = dr["CT_NOMS"].ToString();
 
                                 objret.clsResultat.SL_CODEMESSAGE = "SUCCESS";
                                 objret.clsResultat.SL_RESULTAT = "TRUE";

@@ -78,7 +78,7 @@ namespace DrariRex.WCF
                                 var objFrequencePrestation = new clsCleaprestationfrequence();
                                 objFrequencePrestation.clsResultat = new clsResultat();
                                 objFrequencePrestation.PF_CODENATUREPRESTATIONFREQUENCE = item["PF_CODENATUREPRESTATIONFREQUENCE"].ToString();
-                                objFrequencePrestation.PF_ACTIF = item["PF_LIBELLEPRESTATIONFREQUENCE"].ToString();
+                                objFrequencePrestation.PF_LIBELLEPRESTATIONFREQUENCE = item["PF_LIBELLEPRESTATIONFREQUENCE"].ToString();
                                 objFrequencePrestation.clsResultat.SL_CODEMESSAGE = "SUCCESS";
                                 objFrequencePrestation.clsResultat.SL_RESULTAT = "TRUE";
                                 objFrequencePrestation.clsResultat.SL_MESSAGE = "Operation successfully completed !!!";

@@ -12,6 +12,7 @@ using DrariRex.DTO;
 using DrariRex.DTO.Common;
 using clsType_mouvement = DrariRex.DTO.clsType_mouvement;
 using clsType_mouvement_detail = DrariRex.DTO.clsType_mouvement_detail;
+using clsObjetEnvoi = DrariRex.BOJ.clsObjetEnvoi;
 
 namespace DrariRex.WCF
 {

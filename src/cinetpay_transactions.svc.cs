@@ -36,7 +36,6 @@ namespace DrariRex.WCF
                 {
                     clsCinetpay_transactions Retour = new clsCinetpay_transactions
                     {
-                        clsResultat = new Common.clsResultat(),
                         clsResultat =
                         {
                             SL_CODEMESSAGE = "GNE0001",
@@ -51,7 +50,6 @@ namespace DrariRex.WCF
                 {
                     clsCinetpay_transactions Retour = new clsCinetpay_transactions
                     {
-                        clsResultat = new Common.clsResultat(),
                         clsResultat =
                         {
                             SL_CODEMESSAGE = "GNE0001",
@@ -66,7 +64,6 @@ namespace DrariRex.WCF
                 {
                     clsCinetpay_transactions Retour = new clsCinetpay_transactions
                     {
-                        clsResultat = new Common.clsResultat(),
                         clsResultat =
                         {
                             SL_CODEMESSAGE = "GNE0001",
@@ -81,7 +78,6 @@ namespace DrariRex.WCF
                 {
                     clsCinetpay_transactions Retour = new clsCinetpay_transactions
                     {
-                        clsResultat = new Common.clsResultat(),
                         clsResultat =
                         {
                             SL_CODEMESSAGE = "GNE0001",
@@ -96,7 +92,6 @@ namespace DrariRex.WCF
                 {
                     clsCinetpay_transactions Retour = new clsCinetpay_transactions
                     {
-                        clsResultat = new Common.clsResultat(),
                         clsResultat =
                         {
                             SL_CODEMESSAGE = "GNE0001",
@@ -111,7 +106,6 @@ namespace DrariRex.WCF
                 {
                     clsCinetpay_transactions Retour = new clsCinetpay_transactions
                     {
-                        clsResultat = new Common.clsResultat(),
                         clsResultat =
                         {
                             SL_CODEMESSAGE = "GNE0001",
@@ -126,7 +120,6 @@ namespace DrariRex.WCF
                 {
                     clsCinetpay_transactions Retour = new clsCinetpay_transactions
                     {
-                        clsResultat = new Common.clsResultat(),
                         clsResultat =
                         {
                             SL_CODEMESSAGE = "GNE0001",
@@ -141,7 +134,6 @@ namespace DrariRex.WCF
                 {
                     clsCinetpay_transactions Retour = new clsCinetpay_transactions
                     {
-                        clsResultat = new Common.clsResultat(),
                         clsResultat =
                         {
                             SL_CODEMESSAGE = "GNE0001",
@@ -156,7 +148,6 @@ namespace DrariRex.WCF
                 {
                     clsCinetpay_transactions Retour = new clsCinetpay_transactions
                     {
-                        clsResultat = new Common.clsResultat(),
                         clsResultat =
                         {
                             SL_CODEMESSAGE = "GNE0001",
@@ -171,7 +162,6 @@ namespace DrariRex.WCF
                 {
                     clsCinetpay_transactions Retour = new clsCinetpay_transactions
                     {
-                        clsResultat = new Common.clsResultat(),
                         clsResultat =
                         {
                             SL_CODEMESSAGE = "GNE0001",
@@ -186,7 +176,6 @@ namespace DrariRex.WCF
                 {
                     clsCinetpay_transactions Retour = new clsCinetpay_transactions
                     {
-                        clsResultat = new Common.clsResultat(),
                         clsResultat =
                         {
                             SL_CODEMESSAGE = "GNE0001",
@@ -201,7 +190,6 @@ namespace DrariRex.WCF
                 {
                     clsCinetpay_transactions Retour = new clsCinetpay_transactions
                     {
-                        clsResultat = new Common.clsResultat(),
                         clsResultat =
                         {
                             SL_CODEMESSAGE = "GNE0001",
@@ -216,7 +204,6 @@ namespace DrariRex.WCF
                 {
                     clsCinetpay_transactions Retour = new clsCinetpay_transactions
                     {
-                        clsResultat = new Common.clsResultat(),
                         clsResultat =
                         {
                             SL_CODEMESSAGE = "GNE0001",
@@ -231,7 +218,6 @@ namespace DrariRex.WCF
                 {
                     clsCinetpay_transactions Retour = new clsCinetpay_transactions
                     {
-                        clsResultat = new Common.clsResultat(),
                         clsResultat =
                         {
                             SL_CODEMESSAGE = "GNE0001",
@@ -246,7 +232,6 @@ namespace DrariRex.WCF
                 {
                     clsCinetpay_transactions Retour = new clsCinetpay_transactions
                     {
-                        clsResultat = new Common.clsResultat(),
                         clsResultat =
                         {
                             SL_CODEMESSAGE = "GNE0001",
@@ -261,7 +246,6 @@ namespace DrariRex.WCF
                 {
                     clsCinetpay_transactions Retour = new clsCinetpay_transactions
                     {
-                        clsResultat = new Common.clsResultat(),
                         clsResultat =
                         {
                             SL_CODEMESSAGE = "GNE0001",
@@ -276,7 +260,6 @@ namespace DrariRex.WCF
                 {
                     clsCinetpay_transactions Retour = new clsCinetpay_transactions
                     {
-                        clsResultat = new Common.clsResultat(),
                         clsResultat =
                         {
                             SL_CODEMESSAGE = "GNE0001",
@@ -291,7 +274,6 @@ namespace DrariRex.WCF
                 {
                     clsCinetpay_transactions Retour = new clsCinetpay_transactions
                     {
-                        clsResultat = new Common.clsResultat(),
                         clsResultat =
                         {
                             SL_CODEMESSAGE = "GNE0001",
@@ -341,7 +323,6 @@ namespace DrariRex.WCF
                         clsCinetpay_transactions Retour = new clsCinetpay_transactions
                         {
                             transaction_id = ClsObjetRetour.OR_STRING,
-                            clsResultat = new Common.clsResultat(),
                             clsResultat =
                             {
                                 SL_CODEMESSAGE = "SUCCESS",
@@ -357,7 +338,6 @@ namespace DrariRex.WCF
             {
                 clsCinetpay_transactions Retour = new clsCinetpay_transactions
                 {
-                    clsResultat = new Common.clsResultat(),
                     clsResultat =
                     {
                         SL_RESULTAT = "FALSE",
@@ -370,7 +350,6 @@ namespace DrariRex.WCF
             {
                 clsCinetpay_transactions Retour = new clsCinetpay_transactions
                 {
-                    clsResultat = new Common.clsResultat(),
                     clsResultat =
                     {
                         SL_RESULTAT = "FALSE",
@@ -408,7 +387,6 @@ namespace DrariRex.WCF
                 {
                     clsCinetpay_transactions Retour = new clsCinetpay_transactions
                     {
-                        clsResultat = new Common.clsResultat(),
                         clsResultat =
                         {
                             SL_CODEMESSAGE = "GNE0001",
@@ -423,7 +401,6 @@ namespace DrariRex.WCF
                 {
                     clsCinetpay_transactions Retour = new clsCinetpay_transactions
                     {
-                        clsResultat = new Common.clsResultat(),
                         clsResultat =
                         {
                             SL_CODEMESSAGE = "GNE0001",
@@ -456,7 +433,6 @@ namespace DrariRex.WCF
                             {
                                 clsCinetpay_transactions Retour = new clsCinetpay_transactions
                                 {
-                                    clsResultat = new Common.clsResultat(),
                                     id_cinetrans = dr["id_cinetrans"].ToString(),
                                     id_cinetpay = dr["id_cinetpay"].ToString(),
                                     id_utilisateur = dr["id_utilisateur"].ToString(),
@@ -486,7 +462,6 @@ namespace DrariRex.WCF
                         {
                             clsCinetpay_transactions Retour = new clsCinetpay_transactions
                             {
-                                clsResultat = new Common.clsResultat(),
                                 clsResultat =
                                 {
                                     SL_CODEMESSAGE = "GNE0280",
@@ -501,7 +476,6 @@ namespace DrariRex.WCF
                     {
                         clsCinetpay_transactions Retour = new clsCinetpay_transactions
                         {
-                            clsResultat = new Common.clsResultat(),
                             clsResultat =
                             {
                                 SL_CODEMESSAGE = "GNE0280",
@@ -517,7 +491,6 @@ namespace DrariRex.WCF
             {
                 clsCinetpay_transactions Retour = new clsCinetpay_transactions
                 {
-                    clsResultat = new Common.clsResultat(),
                     clsResultat =
                     {
                         SL_RESULTAT = "FALSE",
@@ -530,7 +503,6 @@ namespace DrariRex.WCF
             {
                 clsCinetpay_transactions Retour = new clsCinetpay_transactions
                 {
-                    clsResultat = new Common.clsResultat(),
                     clsResultat =
                     {
                         SL_RESULTAT = "FALSE",
@@ -568,7 +540,6 @@ namespace DrariRex.WCF
                 {
                     clsCinetpay_transactions Retour = new clsCinetpay_transactions
                     {
-                        clsResultat = new Common.clsResultat(),
                         clsResultat =
                         {
                             SL_CODEMESSAGE = "GNE0001",
@@ -583,7 +554,6 @@ namespace DrariRex.WCF
                 {
                     clsCinetpay_transactions Retour = new clsCinetpay_transactions
                     {
-                        clsResultat = new Common.clsResultat(),
                         clsResultat =
                         {
                             SL_CODEMESSAGE = "GNE0001",
@@ -615,7 +585,6 @@ namespace DrariRex.WCF
                             {
                                 clsCinetpay_transactions Retour = new clsCinetpay_transactions
                                 {
-                                    clsResultat = new Common.clsResultat(),
                                     id_cinetrans = dr["id_cinetrans"].ToString(),
                                     transaction_id = dr["transaction_id"].ToString(),
                                     clsResultat =
@@ -632,7 +601,6 @@ namespace DrariRex.WCF
                         {
                             clsCinetpay_transactions Retour = new clsCinetpay_transactions
                             {
-                                clsResultat = new Common.clsResultat(),
                                 clsResultat =
                                 {
                                     SL_CODEMESSAGE = "GNE0280",
@@ -647,7 +615,6 @@ namespace DrariRex.WCF
                     {
                         clsCinetpay_transactions Retour = new clsCinetpay_transactions
                         {
-                            clsResultat = new Common.clsResultat(),
                             clsResultat =
                             {
                                 SL_CODEMESSAGE = "GNE0280",
@@ -663,7 +630,6 @@ namespace DrariRex.WCF
             {
                 clsCinetpay_transactions Retour = new clsCinetpay_transactions
                 {
-                    clsResultat = new Common.clsResultat(),
                     clsResultat =
                     {
                         SL_RESULTAT = "FALSE",
@@ -676,7 +642,6 @@ namespace DrariRex.WCF
             {
                 clsCinetpay_transactions Retour = new clsCinetpay_transactions
                 {
-                    clsResultat = new Common.clsResultat(),
                     clsResultat =
                     {
                         SL_RESULTAT = "FALSE",

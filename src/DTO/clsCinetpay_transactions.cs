@@ -22,6 +22,6 @@ namespace DrariRex.DTO
         public string created_at { get; set; }
         public string ts_codeTest { get; set; }
         public clsObjetEnvoi clsObjetEnvoi { get; set; }
-        public clsResultat clsResultat { get; set; }
+        public clsResultat clsResultat { get; set; } = new clsResultat();
     }
 }
