@@ -26,7 +26,7 @@ runuser -u postgres -- psql -q -tc "SELECT 1 FROM pg_database WHERE datname='dra
 PGPASSWORD=drarirex PGOPTIONS="-c client_min_messages=warning" psql -q -h 127.0.0.1 -U drarirex -d drarirex -v ON_ERROR_STOP=1 -f "$ROOT/db/schema.sql" >/dev/null
 
 # mail sink: prints every message it gets into .run/smtp.log
-/usr/bin/python3 -m aiosmtpd -n -l 127.0.0.1:2525 >"$RUN/smtp.log" 2>&1 &
+/usr/bin/python3 -u -m aiosmtpd -n -l 127.0.0.1:2525 >"$RUN/smtp.log" 2>&1 &
 echo $! >"$RUN/smtp.pid"
 
 export MONO_IOMAP=all

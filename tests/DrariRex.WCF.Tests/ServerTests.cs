@@ -11,7 +11,7 @@ namespace DrariRex.WCF.Tests
     public class ServerTests
     {
         public const string Adresse = "http://127.0.0.1:8080/";
-        public static readonly string Racine = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../src"));
+        public static readonly string Racine = Path.Combine(Outils.Racine, "src");
 
         private static HttpResponseMessage Envoyer(string vppOperation, string vppNomFichier, params string[] vppChamps)
         {

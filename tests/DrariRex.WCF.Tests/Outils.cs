@@ -1,0 +1,55 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Threading;
+using DrariRex.DTO.Common;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace DrariRex.WCF.Tests
+{
+    /// <summary>What the tests share: the service as WCF creates it, request lists, unique values and the mail sink's log.</summary>
+    public static class Outils
+    {
+        public static readonly string Racine = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../.."));
+
+        /// <summary>A new service object, with the template folder that Global.asax.cs sets on every request.</summary>
+        public static NorneLiaCleanServices Service()
+        {
+            clsDeclaration.PATHhtmlTemplate = Path.Combine(Racine, "src", "HtmlTemplate") + "/";
+            return new NorneLiaCleanServices();
+        }
+
+        public static clsObjetEnvoi Operation(string vppType)
+        {
+            return new clsObjetEnvoi { TYPEOPERATION = vppType };
+        }
+
+        /// <summary>One list request whose OE_PARAM holds the given values.</summary>
+        public static List<clsObjetEnvoiListe> Liste(params string[] vppParametres)
+        {
+            return new List<clsObjetEnvoiListe> { new clsObjetEnvoiListe { clsObjetEnvoi = Operation("0"), OE_PARAM = vppParametres } };
+        }
+
+        public static string Unique(string vppPrefixe)
+        {
+            return vppPrefixe + Guid.NewGuid().ToString("N").Substring(0, 10);
+        }
+
+        /// <summary>True once the mail sink (start.sh) has printed a message that contains the text, waiting up to 10 s.</summary>
+        public static bool MailRecu(string vppTexte)
+        {
+            string vlsFichier = Path.Combine(Racine, ".run", "smtp.log");
+            for (int i = 0; i < 50; i++)
+            {
+                using (FileStream vlf = new FileStream(vlsFichier, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+                using (StreamReader vlr = new StreamReader(vlf))
+                    if (vlr.ReadToEnd().Contains(vppTexte))
+                        return true;
+                Thread.Sleep(200);
+            }
+            return false;
+        }
+    }
+}
