@@ -424,4 +424,16 @@ INSERT INTO etat VALUES
     ('16', 'PRESTATIONS', 'ArticlePrestation.rpt', 'Services offered', 'O', 'PRESTATIONS', '01', 'PDF', 'O', 'N')
 ON CONFLICT DO NOTHING;
 
+-- results that the report card, test result and transcript print; FB_NOM is the layout of the report card or test result
+CREATE TABLE IF NOT EXISTS bulletin (
+    id_bulletin text PRIMARY KEY,
+    id_examen text,
+    se_codessission text,
+    ts_codeTest text,
+    id_utilisateur text,
+    resultat numeric,
+    date_resultat timestamp,
+    FB_NOM text
+);
+
 -- end of reports

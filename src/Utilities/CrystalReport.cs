@@ -2,8 +2,6 @@ using System;
 using System.Data;
 using System.IO;
 using System.ServiceModel;
-using System.Web;
-using System.Web.Hosting;
 using CrystalDecisions.CrystalReports.Engine;
 using CrystalDecisions.Shared;
 
@@ -13,7 +11,7 @@ namespace DrariRex.WCF.Utilities
     {
         /// <summary>
         /// Loads the layout vstrNomEtat from the virtual folder vstrDossier, gives it the data, the named
-        /// auxiliary datasets and the formula values, exports it as a PDF under ~/Rapports/ and returns its URL.
+        /// auxiliary datasets and the formula values, exports it as a PDF under ~/Rapports/ and returns its URL (relative to the application outside a request).
         /// </summary>
         public static string RenderReport(string vstrDossier, string vstrNomEtat, string vstrFormule, DataSet vdsDataset, string[] vappNomDataset, DataSet[] vappDataset, string[] vappNomFormule, string[] vappValeurFormule)
         {
@@ -34,10 +32,9 @@ namespace DrariRex.WCF.Utilities
                 Directory.CreateDirectory(vstrDossierPdf);
                 vloEtat.ExportToDisk(ExportFormatType.PortableDocFormat, Path.Combine(vstrDossierPdf, vstrNomPdf));
 
-                string vstrUrl = (HttpRuntime.AppDomainAppVirtualPath ?? "/").TrimEnd('/') + "/Rapports/" + vstrNomPdf;
-                if (OperationContext.Current != null)
-                    vstrUrl = new Uri(OperationContext.Current.IncomingMessageHeaders.To, vstrUrl).ToString();
-                return vstrUrl;
+                if (OperationContext.Current == null)
+                    return "Rapports/" + vstrNomPdf;
+                return new Uri(OperationContext.Current.EndpointDispatcher.EndpointAddress.Uri, "Rapports/" + vstrNomPdf).ToString();
             }
             finally
             {
@@ -45,10 +42,10 @@ namespace DrariRex.WCF.Utilities
             }
         }
 
-        /// <summary>The physical folder of an application-relative virtual path ("~/...").</summary>
+        /// <summary>The physical folder of an application-relative virtual path ("~/..."), under the application's folder.</summary>
         private static string pvpChemin(string vstrVirtuel)
         {
-            return HostingEnvironment.MapPath(vstrVirtuel) ?? Path.Combine(AppDomain.CurrentDomain.BaseDirectory, vstrVirtuel.TrimStart('~', '/'));
+            return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, vstrVirtuel.TrimStart('~', '/'));
         }
     }
 }
