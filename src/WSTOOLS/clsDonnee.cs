@@ -43,7 +43,7 @@ namespace DrariRex.WSTOOLS
         {
             try
             {
-                if (_Transaction != null && !_Transaction.IsCompleted)
+                if (_Transaction != null)
                 {
                     if (vppAnnuler)
                         _Transaction.Rollback();

@@ -3,6 +3,8 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
+using System.Text;
+using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace DrariRex.WCF.Tests
@@ -54,6 +56,33 @@ namespace DrariRex.WCF.Tests
                 Assert.Contains("POST", vloReponse.Headers.GetValues("Access-Control-Allow-Methods").Single());
                 Assert.Equal("", vloReponse.Content.ReadAsStringAsync().Result);
             }
+        }
+
+        private static JToken Appeler(string vppOperation, string vppCorps)
+        {
+            using (HttpClient vloClient = new HttpClient())
+            {
+                HttpResponseMessage vloReponse = vloClient.PostAsync(Adresse + "NorneLiaCleanServices.svc/" + vppOperation, new StringContent(vppCorps, Encoding.UTF8, "application/json")).Result;
+                Assert.Equal(HttpStatusCode.OK, vloReponse.StatusCode);
+                return JObject.Parse(vloReponse.Content.ReadAsStringAsync().Result)[vppOperation + "Result"];
+            }
+        }
+
+        [Fact]
+        public void Services_AnswerJsonForEachKindOfOperation()
+        {
+            string vlsId = Outils.Unique("PA");
+            string vlsPays = "{\"Objets\":[{\"clsObjetEnvoi\":{\"TYPEOPERATION\":\"#\"},\"id_pays1\":\"" + vlsId + "\",\"code_pays1\":\"CI\",\"nom_pays1\":\"Land\",\"top_actif\":\"1\",\"code_iso\":\"CIV\",\"devise_monetaire\":\"XOF\"}]}";
+            string vlsListe = "{\"Objets\":[{\"clsObjetEnvoi\":{\"TYPEOPERATION\":\"0\"},\"OE_PARAM\":[\"" + vlsId + "\"]}]}";
+            JToken m = Appeler("pvgMajPays", vlsPays.Replace("#", "0")); Assert.True("SUCCESS" == (string)m["clsResultat"]["SL_CODEMESSAGE"], m.ToString());
+            JToken t = Appeler("pvgListePays", vlsListe); Assert.True("CIV" == (string)t[0]["code_iso"], t.ToString());
+            Assert.Equal("Land", (string)Appeler("pvgListePaysCombo", vlsListe)[0]["nom_pays1"]);
+            Assert.Equal("SUCCESS", (string)Appeler("pvgMajPays", vlsPays.Replace("#", "2"))["clsResultat"]["SL_CODEMESSAGE"]);
+            Assert.Equal("GNE0280", (string)Appeler("pvgListePays", vlsListe)[0]["clsResultat"]["SL_CODEMESSAGE"]);
+
+            string vlsAdresse = Outils.Unique("to") + "@example.com";
+            Appeler("SendEmail", "{\"txt_name\":\"Awa\",\"txt_message\":\"Welcome\",\"txt_email\":\"" + vlsAdresse + "\",\"mp\":\"pw\",\"Template\":\"HtmlTemplate.html\"}");
+            Assert.True(Outils.MailRecu(vlsAdresse));
         }
     }
 }
