@@ -8,7 +8,7 @@ RUN="$ROOT/.run"
 mkdir -p "$RUN"
 
 stop() {
-  for p in nginx fastcgi smtp; do
+  for p in nginx fastcgi smtp cinetpay; do
     if [ -f "$RUN/$p.pid" ]; then kill "$(cat "$RUN/$p.pid")" 2>/dev/null || true; rm -f "$RUN/$p.pid"; fi
   done
 }
@@ -28,6 +28,10 @@ PGPASSWORD=drarirex PGOPTIONS="-c client_min_messages=warning" psql -q -h 127.0.
 # mail sink: prints every message it gets into .run/smtp.log
 /usr/bin/python3 -u -m aiosmtpd -n -l 127.0.0.1:2525 >"$RUN/smtp.log" 2>&1 &
 echo $! >"$RUN/smtp.pid"
+
+# payment service: the CinetPay stand-in of stubs/cinetpay/
+/usr/bin/python3 -u "$ROOT/stubs/cinetpay/server.py" >"$RUN/cinetpay.log" 2>&1 &
+echo $! >"$RUN/cinetpay.pid"
 
 export MONO_IOMAP=all
 fastcgi-mono-server4 /applications=/:"$ROOT/src" /socket=tcp:127.0.0.1:9000 >"$RUN/fastcgi.log" 2>&1 &

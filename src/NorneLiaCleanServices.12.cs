@@ -404,7 +404,7 @@ namespace DrariRex.WCF
             List<clsCinetpay> lobjListe = new List<clsCinetpay>();
             try
             {
-                HttpWebRequest LhttpWebRequest = (HttpWebRequest)HttpWebRequest.Create("https://client.cinetpay.com/v1/auth/login?lang=fr");
+                HttpWebRequest LhttpWebRequest = (HttpWebRequest)HttpWebRequest.Create(ConfigurationManager.AppSettings["CINETPAY_URL"] + "/v1/auth/login?lang=fr");
 
 
                 StringBuilder LstringBuilder = new StringBuilder();
@@ -422,6 +422,7 @@ namespace DrariRex.WCF
                 }
                 HttpWebResponse LhttpWebResponse = (HttpWebResponse)LhttpWebRequest.GetResponse();
                 string LstringJON = new StreamReader(LhttpWebResponse.GetResponseStream()).ReadToEnd();
+                LhttpWebResponse.Close();
                 clsCinetpay = JsonConvert.DeserializeObject<clsCinetpay>(LstringJON);
                 lobjListe.Add(clsCinetpay);
             }
@@ -440,7 +441,7 @@ namespace DrariRex.WCF
             {
                 string token = clsDataTokens.token;
 
-                HttpWebRequest LhttpWebRequest = (HttpWebRequest)HttpWebRequest.Create("https://client.cinetpay.com/v1/transfer/contact?token=" + token + "&lang=fr");
+                HttpWebRequest LhttpWebRequest = (HttpWebRequest)HttpWebRequest.Create(ConfigurationManager.AppSettings["CINETPAY_URL"] + "/v1/transfer/contact?token=" + token + "&lang=fr");
 
                 StringBuilder LstringBuilder = new StringBuilder();
                 string ljson = JsonConvert.SerializeObject(listclsCinetpayContact);
@@ -457,6 +458,7 @@ namespace DrariRex.WCF
                 }
                 HttpWebResponse LhttpWebResponse = (HttpWebResponse)LhttpWebRequest.GetResponse();
                 string LstringJON = new StreamReader(LhttpWebResponse.GetResponseStream()).ReadToEnd();
+                LhttpWebResponse.Close();
 
                 string test = LstringJON;
                 test = LstringJON.Replace("[[", "[");
@@ -478,13 +480,14 @@ namespace DrariRex.WCF
             clsSoldecompteTransfertCinetpay clsSoldecompteTransfertCinetpay = new clsSoldecompteTransfertCinetpay();
             try
             {
-                HttpWebRequest LhttpWebRequest = (HttpWebRequest)HttpWebRequest.Create("https://client.cinetpay.com/v1/transfer/check/balance?token=" + token + "&lang=fr");
+                HttpWebRequest LhttpWebRequest = (HttpWebRequest)HttpWebRequest.Create(ConfigurationManager.AppSettings["CINETPAY_URL"] + "/v1/transfer/check/balance?token=" + token + "&lang=fr");
                 LhttpWebRequest.Method = WebRequestMethods.Http.Get;
                 LhttpWebRequest.ContentType = "application/x-www-form-urlencoded";
 
                 ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
                 HttpWebResponse LhttpWebResponse = (HttpWebResponse)LhttpWebRequest.GetResponse();
                 string LstringJON = new StreamReader(LhttpWebResponse.GetResponseStream()).ReadToEnd();
+                LhttpWebResponse.Close();
 
                 string test = LstringJON;
                 test = LstringJON.Replace("[[", "[");
@@ -508,7 +511,7 @@ namespace DrariRex.WCF
             {
                 string token = clsDataTokens.token;
 
-                HttpWebRequest LhttpWebRequest = (HttpWebRequest)HttpWebRequest.Create("https://client.cinetpay.com/v1/transfer/money/send/contact?token=" + token + "&lang=fr");
+                HttpWebRequest LhttpWebRequest = (HttpWebRequest)HttpWebRequest.Create(ConfigurationManager.AppSettings["CINETPAY_URL"] + "/v1/transfer/money/send/contact?token=" + token + "&lang=fr");
                 StringBuilder LstringBuilder = new StringBuilder();
                 string ljson = JsonConvert.SerializeObject(ListclsCinetpayMoneyContac);
                 LstringBuilder.Append("data=" + HttpUtility.UrlEncode(ljson));
@@ -524,6 +527,7 @@ namespace DrariRex.WCF
                 }
                 HttpWebResponse LhttpWebResponse = (HttpWebResponse)LhttpWebRequest.GetResponse();
                 string LstringJON = new StreamReader(LhttpWebResponse.GetResponseStream()).ReadToEnd();
+                LhttpWebResponse.Close();
 
                 string test = LstringJON;
                 test = LstringJON.Replace("[[", "[");

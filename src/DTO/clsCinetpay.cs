@@ -12,6 +12,9 @@ namespace DrariRex.DTO
         public string customer_country { get; set; }
         public string customer_state { get; set; }
         public string customer_zip_code { get; set; }
+        public int code { get; set; }
+        public string message { get; set; }
+        public clsDataToken data { get; set; }
         public clsObjetEnvoi clsObjetEnvoi { get; set; }
         public clsResultat clsResultat { get; set; }
     }

@@ -12,6 +12,15 @@ namespace DrariRex.WCF.Tests
     /// <summary>What the tests share: the service as WCF creates it, request lists, unique values and the mail sink's log.</summary>
     public static class Outils
     {
+        /// <summary>
+        /// Outside a web host, Mono's System.Web swaps the configuration for an empty web one the first time HttpUtility
+        /// looks for its encoder (the CinetPay calls encode JSON); giving it its encoder keeps App.config in force.
+        /// </summary>
+        static Outils()
+        {
+            System.Web.Util.HttpEncoder.Current = new System.Web.Util.HttpEncoder();
+        }
+
         public static readonly string Racine = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../.."));
 
         /// <summary>A new service object, with the template folder that Global.asax.cs sets on every request.</summary>
