@@ -3,28 +3,12 @@ using System.Linq;
 using DrariRex.DTO;
 using DrariRex.DTO.Common;
 using Xunit;
+using static DrariRex.WCF.Tests.Outils;
 
 namespace DrariRex.WCF.Tests
 {
     public class OrganisationTests
     {
-        private static List<T> Un<T>(T vppObjet)
-        {
-            return new List<T> { vppObjet };
-        }
-
-        private static void Reussi(clsResultat vppResultat)
-        {
-            Assert.True(vppResultat.SL_CODEMESSAGE == "SUCCESS", vppResultat.SL_MESSAGE);
-            Assert.Equal("TRUE", vppResultat.SL_RESULTAT);
-        }
-
-        private static void Absent(clsResultat vppResultat)
-        {
-            Assert.Equal("GNE0280", vppResultat.SL_CODEMESSAGE);
-            Assert.Equal("FALSE", vppResultat.SL_RESULTAT);
-        }
-
         private static T Seul<T>(List<T> vppListe, System.Func<T, clsResultat> vppResultat)
         {
             T vloObjet = Assert.Single(vppListe);

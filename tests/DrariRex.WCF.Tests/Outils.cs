@@ -41,6 +41,25 @@ namespace DrariRex.WCF.Tests
             return new List<clsObjetEnvoiListe> { new clsObjetEnvoiListe { clsObjetEnvoi = Operation("0"), OE_PARAM = vppParametres } };
         }
 
+        public static List<T> Un<T>(T vppObjet)
+        {
+            return new List<T> { vppObjet };
+        }
+
+        /// <summary>The answer of an operation that did its work.</summary>
+        public static void Reussi(clsResultat vppResultat)
+        {
+            Assert.True(vppResultat.SL_CODEMESSAGE == "SUCCESS", vppResultat.SL_MESSAGE);
+            Assert.Equal("TRUE", vppResultat.SL_RESULTAT);
+        }
+
+        /// <summary>The answer of a list that found nothing.</summary>
+        public static void Absent(clsResultat vppResultat)
+        {
+            Assert.Equal("GNE0280", vppResultat.SL_CODEMESSAGE);
+            Assert.Equal("FALSE", vppResultat.SL_RESULTAT);
+        }
+
         public static string Unique(string vppPrefixe)
         {
             return vppPrefixe + Guid.NewGuid().ToString("N").Substring(0, 10);

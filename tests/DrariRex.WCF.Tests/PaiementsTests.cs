@@ -3,24 +3,13 @@ using System.Linq;
 using DrariRex.DTO;
 using DrariRex.DTO.Common;
 using Xunit;
+using static DrariRex.WCF.Tests.Outils;
 
 namespace DrariRex.WCF.Tests
 {
     /// <summary>Payments, wallets, amounts, movement types, baskets and movements, as the service keeps them.</summary>
     public class PaiementsTests
     {
-        private static void Reussi(clsResultat vppResultat)
-        {
-            Assert.True(vppResultat.SL_RESULTAT == "TRUE", vppResultat.SL_MESSAGE);
-            Assert.Equal("SUCCESS", vppResultat.SL_CODEMESSAGE);
-        }
-
-        private static void Absent(clsResultat vppResultat)
-        {
-            Assert.Equal("GNE0280", vppResultat.SL_CODEMESSAGE);
-            Assert.Equal("FALSE", vppResultat.SL_RESULTAT);
-        }
-
         [Fact]
         public void CinetPaySettings_AreAddedListedChangedAndDeleted()
         {

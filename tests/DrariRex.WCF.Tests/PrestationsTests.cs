@@ -4,6 +4,7 @@ using System.Linq;
 using DrariRex.DTO;
 using DrariRex.DTO.Common;
 using Xunit;
+using static DrariRex.WCF.Tests.Outils;
 
 namespace DrariRex.WCF.Tests
 {
@@ -11,11 +12,6 @@ namespace DrariRex.WCF.Tests
     public class PrestationsTests
     {
         private const string Succes = "SUCCESS", Aucun = "GNE0280";
-
-        private static List<T> Un<T>(T vppObjet)
-        {
-            return new List<T> { vppObjet };
-        }
 
         private static clsCompteutilisateur Utilisateur(string vppType, string vppCode, string vppAntenne, string vppNom, string vppEmail)
         {
