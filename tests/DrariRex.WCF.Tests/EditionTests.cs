@@ -12,7 +12,7 @@ using Envoi = DrariRex.DTO.Common.clsObjetEnvoi;
 namespace DrariRex.WCF.Tests
 {
     /// <summary>One branch, agent, actor, booking, movement, payment, service and results for the reports to print.</summary>
-    public class DonneesEdition
+    public class DonneesEdition : IDisposable
     {
         public readonly string M = Outils.Unique("E");
 
@@ -40,6 +40,21 @@ namespace DrariRex.WCF.Tests
             };
             foreach (string vlsRequete in vlsRequetes)
                 vloDonnee.pvgExecuter(vlsRequete, M);
+            vloDonnee.pvgTerminerTransaction(false);
+        }
+
+        public void Dispose()
+        {
+            clsDonnee vloDonnee = new clsDonnee();
+            vloDonnee.pvgDemarrerTransaction();
+            string[] vlsCles =
+            {
+                "etablissement.ET_CODEETABLISSEMENT", "antenne.AN_CODEANTENNE", "compteutilisateur.CU_CODECOMPTEUTULISATEUR", "agent.AG_CODEAGENT",
+                "acteur.AC_CODEACTEUR", "comptecollectif.CL_CODECOMPTECOLLECTIF", "compte.CO_CODECOMPTE", "cleaprestations.PR_CODEPRESTATION",
+                "facturation.FA_CODEFACTURATION", "facturationdetailstock.FS_CODEFACTURATIONDETAILSTOCK", "mouvement.id_mouvement", "cinetpay_success.id_cinsuc", "bulletin.id_bulletin"
+            };
+            foreach (string vlsCle in vlsCles)
+                vloDonnee.pvgExecuter("DELETE FROM " + vlsCle.Replace(".", " WHERE ") + " LIKE @p0 || '%'", M);
             vloDonnee.pvgTerminerTransaction(false);
         }
     }
