@@ -21,7 +21,6 @@ namespace CrystalDecisions.CrystalReports.Engine
             DataDefinition = new DataDefinition();
         }
 
-        public string FileName { get { return _Fichier; } }
         public string RecordSelectionFormula { get; set; }
         public SubreportsCollection Subreports { get; private set; }
         public DataDefinition DataDefinition { get; private set; }
