@@ -34,7 +34,8 @@ echo $! >"$RUN/smtp.pid"
 echo $! >"$RUN/cinetpay.pid"
 
 export MONO_IOMAP=all
-fastcgi-mono-server4 /applications=/:"$ROOT/src" /socket=tcp:127.0.0.1:9000 >"$RUN/fastcgi.log" 2>&1 &
+# the server's culture: the code was written for a French host (dates dd/MM/yyyy, decimal comma)
+LANG=fr_FR.UTF-8 fastcgi-mono-server4 /applications=/:"$ROOT/src" /socket=tcp:127.0.0.1:9000 >"$RUN/fastcgi.log" 2>&1 &
 echo $! >"$RUN/fastcgi.pid"
 
 mkdir -p "$RUN/nginx"
