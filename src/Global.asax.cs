@@ -35,6 +35,7 @@ namespace DrariRex.WCF
 
             if (HttpContext.Current.Request.HttpMethod == "POST")
             {
+                clsDeclaration.DOCUMENT_FICHIER = null;
                 string requestUrl = HttpContext.Current.Request.Url.ToString();
 
                 if (requestUrl.Contains("/NorneLiaCleanServices.svc/pvgUPloadFile3"))
@@ -64,12 +65,15 @@ namespace DrariRex.WCF
                         info.Create();
                     }
 
-                    string filepath = Path.Combine(pathServer, clsDeclaration.DOCUMENT_FICHIER.FileName);
-                    string filepathWT = Path.Combine(pathServer, clsDeclaration.DOCUMENT_FICHIER.FileName.Replace(" ", ""));
+                    if (clsDeclaration.DOCUMENT_FICHIER != null)
+                    {
+                        string filepath = Path.Combine(pathServer, FileNameOnly(clsDeclaration.DOCUMENT_FICHIER.FileName));
+                        string filepathWT = Path.Combine(pathServer, FileNameOnly(clsDeclaration.DOCUMENT_FICHIER.FileName).Replace(" ", ""));
 
 
-                    clsDeclaration.DOCUMENT_FICHIER.SaveAs(filepath);
-                    RenameFile.Main(filepath, filepathWT);
+                        clsDeclaration.DOCUMENT_FICHIER.SaveAs(filepath);
+                        RenameFile.Main(filepath, filepathWT);
+                    }
                 }
 
                 if (requestUrl.Contains("/NorneLiaCleanServices.svc/pvgUPloadFileDoc"))
@@ -100,12 +104,15 @@ namespace DrariRex.WCF
                         info.Create();
                     }
 
-                    string filepath = Path.Combine(pathServer, clsDeclaration.DOCUMENT_FICHIER.FileName);
-                    string filepathWT = Path.Combine(pathServer, clsDeclaration.DOCUMENT_FICHIER.FileName.Replace(" ", ""));
+                    if (clsDeclaration.DOCUMENT_FICHIER != null)
+                    {
+                        string filepath = Path.Combine(pathServer, FileNameOnly(clsDeclaration.DOCUMENT_FICHIER.FileName));
+                        string filepathWT = Path.Combine(pathServer, FileNameOnly(clsDeclaration.DOCUMENT_FICHIER.FileName).Replace(" ", ""));
 
 
-                    clsDeclaration.DOCUMENT_FICHIER.SaveAs(filepath);
-                    RenameFile.Main(filepath, filepathWT);
+                        clsDeclaration.DOCUMENT_FICHIER.SaveAs(filepath);
+                        RenameFile.Main(filepath, filepathWT);
+                    }
                 }
 
                 if (requestUrl.Contains("/NorneLiaCleanServices.svc/pvgUPloadFileDoCorrection"))
@@ -136,12 +143,15 @@ namespace DrariRex.WCF
                         info.Create();
                     }
 
-                    string filepath = Path.Combine(pathServer, clsDeclaration.DOCUMENT_FICHIER.FileName);
-                    string filepathWT = Path.Combine(pathServer, clsDeclaration.DOCUMENT_FICHIER.FileName.Replace(" ", ""));
+                    if (clsDeclaration.DOCUMENT_FICHIER != null)
+                    {
+                        string filepath = Path.Combine(pathServer, FileNameOnly(clsDeclaration.DOCUMENT_FICHIER.FileName));
+                        string filepathWT = Path.Combine(pathServer, FileNameOnly(clsDeclaration.DOCUMENT_FICHIER.FileName).Replace(" ", ""));
 
 
-                    clsDeclaration.DOCUMENT_FICHIER.SaveAs(filepath);
-                    RenameFile.Main(filepath, filepathWT);
+                        clsDeclaration.DOCUMENT_FICHIER.SaveAs(filepath);
+                        RenameFile.Main(filepath, filepathWT);
+                    }
                 }
        
                 if (requestUrl.Contains("/NorneLiaCleanServices.svc/pvgUPloadFileSujetReponseDoc"))
@@ -179,12 +189,12 @@ namespace DrariRex.WCF
                         info.Create();
                     }
 
-                    string filepath = Path.Combine(pathServer, clsDeclaration.DOCUMENT_FICHIER.FileName);
+                    string filepath = clsDeclaration.DOCUMENT_FICHIER != null ? Path.Combine(pathServer, FileNameOnly(clsDeclaration.DOCUMENT_FICHIER.FileName)) : "";
                     string filepathWT = "";
-                    if (clsDeclaration.NomRe_media != null)
+                    if (clsDeclaration.NomRe_media != null && filepath != "")
                     {
                         string[] extention = clsDeclaration.DOCUMENT_FICHIER.FileName.Split('.');
-                        filepathWT = clsDeclaration.NomRe_media[0] + "." + extention[extention.Length - 1];
+                        filepathWT = FileNameOnly(clsDeclaration.NomRe_media[0] + "." + extention[extention.Length - 1]);
                         filepathWT = filepathWT.Replace(" ", "_");
                         filepathWT = filepathWT.Replace("'", "_");
                         clsDeclaration.NomRe_media[0] = filepathWT;
@@ -236,12 +246,12 @@ namespace DrariRex.WCF
                         info.Create();
                     }
 
-                    string filepath = Path.Combine(pathServer, clsDeclaration.DOCUMENT_FICHIER.FileName);
+                    string filepath = clsDeclaration.DOCUMENT_FICHIER != null ? Path.Combine(pathServer, FileNameOnly(clsDeclaration.DOCUMENT_FICHIER.FileName)) : "";
                     string filepathWT = "";
-                    if (clsDeclaration.NomRe_media != null)
+                    if (clsDeclaration.NomRe_media != null && filepath != "")
                     {
                         string[] extention = clsDeclaration.DOCUMENT_FICHIER.FileName.Split('.');
-                        filepathWT = clsDeclaration.NomRe_media[0] + "." + extention[extention.Length - 1];
+                        filepathWT = FileNameOnly(clsDeclaration.NomRe_media[0] + "." + extention[extention.Length - 1]);
                         filepathWT = filepathWT.Replace(" ", "_");
                         filepathWT = filepathWT.Replace("'", "_");
                         clsDeclaration.NomRe_media[0] = filepathWT;
@@ -270,6 +280,14 @@ namespace DrariRex.WCF
             }
 
 
+        }
+
+        /// <summary>
+        /// The last part of a name that a client sent, whichever separator it used, so that the file stays in its folder
+        /// </summary>
+        private static string FileNameOnly(string fileName)
+        {
+            return Path.GetFileName(fileName.Replace('\\', '/'));
         }
 
         /// <summary>

@@ -22,7 +22,8 @@ namespace DrariRex.WCF.Tests
                 MultipartFormDataContent vloContenu = new MultipartFormDataContent();
                 for (int i = 0; i < vppChamps.Length; i += 2)
                     vloContenu.Add(new StringContent(vppChamps[i + 1]), vppChamps[i]);
-                vloContenu.Add(new ByteArrayContent(new byte[] { 1, 2, 3 }), "file", vppNomFichier);
+                if (vppNomFichier != null)
+                    vloContenu.Add(new ByteArrayContent(new byte[] { 1, 2, 3 }), "file", vppNomFichier);
                 return vloClient.PostAsync(Adresse + "NorneLiaCleanServices.svc/" + vppOperation, vloContenu).Result;
             }
         }
@@ -43,6 +44,21 @@ namespace DrariRex.WCF.Tests
             Assert.True(File.Exists(Path.Combine(Racine, "FICHIERS", "CORRECTION", "c" + vlsMarque + ".pdf")));
             Assert.True(File.Exists(Path.Combine(Racine, "SUJETELEVE", "rep_" + vlsMarque + ".jpg")));
             Assert.True(File.Exists(Path.Combine(Racine, "SUJETELEVE", "cor_" + vlsMarque + ".docx")));
+        }
+
+        [Fact]
+        public void Uploads_KeepOnlyTheFileNameAndSaveNothingWithoutAFile()
+        {
+            string vlsMarque = Guid.NewGuid().ToString("N").Substring(0, 8);
+            string vlsFichier = Path.Combine(Racine, "FICHIERS", "w" + vlsMarque + ".png");
+            Envoyer("pvgUPloadFile3", "photos/w " + vlsMarque + ".png", "id_qr", "1");
+            Envoyer("pvgUPloadFileSujetReponseDoc", "a.jpg", "NomRe_media", "answers\\r" + vlsMarque);
+            Assert.True(File.Exists(vlsFichier));
+            Assert.True(File.Exists(Path.Combine(Racine, "SUJETELEVE", "r" + vlsMarque + ".jpg")));
+
+            File.Delete(vlsFichier);
+            Assert.NotEqual(HttpStatusCode.InternalServerError, Envoyer("pvgUPloadFile3", null, "id_qr", "1").StatusCode);
+            Assert.False(File.Exists(vlsFichier));
         }
 
         [Fact]
