@@ -133,6 +133,7 @@ namespace DrariRex.WCF
             }
             catch (System.Data.SqlClient.SqlException ex)
             {
+                dataOperation.OR_BOOLEEN = false;
                 clsJourneetravail objRetour = new clsJourneetravail();
                 objRetour.clsResultat = new clsResultat();
                 objRetour.clsResultat.SL_RESULTAT = "FALSE";
@@ -141,6 +142,7 @@ namespace DrariRex.WCF
             }
             catch (Exception ex)
             {
+                dataOperation.OR_BOOLEEN = false;
                 clsJourneetravail objRetour = new clsJourneetravail();
                 objRetour.clsResultat = new clsResultat();
                 objRetour.clsResultat.SL_RESULTAT = "FALSE";
@@ -152,7 +154,7 @@ namespace DrariRex.WCF
                 clsDonnee.pvgTerminerTransaction(!dataOperation.OR_BOOLEEN);
             }
 
-            return list[0];
+            return list[list.Count - 1];
 
         }
 
@@ -530,6 +532,7 @@ namespace DrariRex.WCF
             }
             catch (System.Data.SqlClient.SqlException ex)
             {
+                dataOperation.OR_BOOLEEN = false;
                 clsComptecollectif objRetour = new clsComptecollectif();
                 objRetour.clsResultat = new clsResultat();
                 objRetour.clsResultat.SL_RESULTAT = "FALSE";
@@ -538,6 +541,7 @@ namespace DrariRex.WCF
             }
             catch (Exception ex)
             {
+                dataOperation.OR_BOOLEEN = false;
                 clsComptecollectif objRetour = new clsComptecollectif();
                 objRetour.clsResultat = new clsResultat();
                 objRetour.clsResultat.SL_RESULTAT = "FALSE";
@@ -549,7 +553,7 @@ namespace DrariRex.WCF
                 clsDonnee.pvgTerminerTransaction(!dataOperation.OR_BOOLEEN);
             }
 
-            return list[0];
+            return list[list.Count - 1];
 
         }
    

@@ -259,6 +259,7 @@ namespace DrariRex.WCF
             }
             catch (SqlException se)
             {
+                loObjRetour.OR_BOOLEEN = false;
                 clsCleaoptionprestation item = new clsCleaoptionprestation();
                 //RETOUR
                 item.clsResultat = new clsResultat();
@@ -268,6 +269,7 @@ namespace DrariRex.WCF
             }
             catch (Exception e)
             {
+                loObjRetour.OR_BOOLEEN = false;
                 clsCleaoptionprestation item = new clsCleaoptionprestation();
                 //RETOUR
                 item.clsResultat = new clsResultat();
@@ -280,7 +282,7 @@ namespace DrariRex.WCF
                 clsDonnee.pvgTerminerTransaction(!loObjRetour.OR_BOOLEEN);
             }
 
-            return loRetour[0];
+            return loRetour[loRetour.Count - 1];
         }
 
         public List<clsCleaoptionprestation> pvgListeOptionPrestation(List<clsObjetEnvoiListe> Objets)

@@ -350,6 +350,7 @@ namespace DrariRex.WCF
             }
             catch (SqlException vlpSQLEx)
             {
+                vlpObjetRetour.OR_BOOLEEN = false;
                 clsCompte vlpMessage = new clsCompte();
                 vlpMessage.clsResultat = new clsResultat();
                 vlpMessage.clsResultat.SL_RESULTAT = "FALSE";
@@ -358,6 +359,7 @@ namespace DrariRex.WCF
             }
             catch (Exception ex)
             {
+                vlpObjetRetour.OR_BOOLEEN = false;
                 clsCompte vlpMessage = new clsCompte();
                 vlpMessage.clsResultat = new clsResultat();
                 vlpMessage.clsResultat.SL_RESULTAT = "FALSE";
@@ -368,7 +370,7 @@ namespace DrariRex.WCF
             {
                 clsDonnee.pvgTerminerTransaction(!vlpObjetRetour.OR_BOOLEEN);
             }
-            return vllListObjects[0];
+            return vllListObjects[vllListObjects.Count - 1];
         }
 
         public List<clsCompte> pvgListeCompte(List<clsObjetEnvoiListe> Objets)

@@ -208,6 +208,7 @@ namespace DrariRex.WCF
 
             catch (SqlException ex)
             {
+                laObjetRetour.OR_BOOLEEN = false;
                 clsAntenne errorResult = new clsAntenne();
                 errorResult.clsResultat = new clsResultat();
                 errorResult.clsResultat.SL_RESULTAT = "FALSE";
@@ -217,6 +218,7 @@ namespace DrariRex.WCF
             }
             catch (Exception ex)
             {
+                laObjetRetour.OR_BOOLEEN = false;
                 clsAntenne errorResult = new clsAntenne();
                 errorResult.clsResultat = new clsResultat();
                 errorResult.clsResultat.SL_RESULTAT = "FALSE";
@@ -228,7 +230,7 @@ namespace DrariRex.WCF
             {
                 clsDonnee.pvgTerminerTransaction(!laObjetRetour.OR_BOOLEEN);
             }
-            return resultat[0];
+            return resultat[resultat.Count - 1];
         }
         #endregion
 		

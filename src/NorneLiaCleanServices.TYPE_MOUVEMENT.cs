@@ -347,6 +347,7 @@ namespace DrariRex.WCF
             }
             catch (SqlException ex)
             {
+                clsObjetRetour.OR_BOOLEEN = false;
                 clsType_mouvement_detail cros = new clsType_mouvement_detail();
                 cros.clsResultat = new clsResultat();
                 cros.clsResultat.SL_RESULTAT = "FALSE";
@@ -355,6 +356,7 @@ namespace DrariRex.WCF
             }
             catch (Exception ex)
             {
+                clsObjetRetour.OR_BOOLEEN = false;
                 clsType_mouvement_detail cros = new clsType_mouvement_detail();
                 cros.clsResultat = new clsResultat();
                 cros.clsResultat.SL_RESULTAT = "FALSE";
@@ -365,7 +367,7 @@ namespace DrariRex.WCF
             {
                 clsDonnee.pvgTerminerTransaction(!clsObjetRetour.OR_BOOLEEN);
             }
-            return OR[0];
+            return OR[OR.Count - 1];
         }
         #endregion
 

@@ -282,6 +282,7 @@ namespace DrariRex.WCF
             }
             catch (SqlException ex)
             {
+                rc.OR_BOOLEEN = false;
                 clsExercice clsDTO = new clsExercice();
                 clsDTO.clsResultat = new clsResultat();
                 clsDTO.clsResultat.SL_RESULTAT = "FALSE";
@@ -292,6 +293,7 @@ namespace DrariRex.WCF
 
             catch (Exception ex)
             {
+                rc.OR_BOOLEEN = false;
                 clsExercice clsDTO = new clsExercice();
                 clsDTO.clsResultat = new clsResultat();
                 clsDTO.clsResultat.SL_RESULTAT = "FALSE";
@@ -305,7 +307,7 @@ namespace DrariRex.WCF
                 clsDonnee.pvgTerminerTransaction(rc.OR_BOOLEEN != true);
             }
 
-            return clsListe[0];
+            return clsListe[clsListe.Count - 1];
         }
 
         /// <summary>

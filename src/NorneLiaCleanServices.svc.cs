@@ -208,6 +208,7 @@ namespace DrariRex.WCF {
                 }
 
             } catch(System.Data.SqlClient.SqlException oException) {
+                clsObjetRetour.OR_BOOLEEN = false;
                 clsEtablissement clsEtablissement1 = new clsEtablissement();
                 clsEtablissement1.clsResultat = new clsResultat();
                 clsEtablissement1.clsResultat.SL_RESULTAT = "FALSE";
@@ -216,6 +217,7 @@ namespace DrariRex.WCF {
                 lstMessages.Add(clsEtablissement1);
 
             }catch(Exception oException) {
+                clsObjetRetour.OR_BOOLEEN = false;
                 clsEtablissement clsEtablissement1 = new clsEtablissement();
                 clsEtablissement1.clsResultat = new clsResultat();
                 clsEtablissement1.clsResultat.SL_RESULTAT = "FALSE";
@@ -225,7 +227,7 @@ namespace DrariRex.WCF {
             } finally {
                 clsDonnee.pvgTerminerTransaction(!clsObjetRetour.OR_BOOLEEN);
             }
-            return lstMessages[0];
+            return lstMessages[lstMessages.Count - 1];
         }
 
 

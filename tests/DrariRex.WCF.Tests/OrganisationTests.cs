@@ -1,7 +1,9 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using DrariRex.DTO;
 using DrariRex.DTO.Common;
+using Newtonsoft.Json;
 using Xunit;
 using static DrariRex.WCF.Tests.Outils;
 
@@ -14,6 +16,14 @@ namespace DrariRex.WCF.Tests
             T vloObjet = Assert.Single(vppListe);
             Reussi(vppResultat(vloObjet));
             return vloObjet;
+        }
+
+        /// <summary>A copy of the item with one change, to send beside it in a batch.</summary>
+        private static T Copie<T>(T vppObjet, Action<T> vppChangement)
+        {
+            T vloCopie = JsonConvert.DeserializeObject<T>(JsonConvert.SerializeObject(vppObjet));
+            vppChangement(vloCopie);
+            return vloCopie;
         }
 
         private static clsCompteutilisateur Utilisateur(string vppCode, string vppType)
@@ -45,6 +55,8 @@ namespace DrariRex.WCF.Tests
                 clsObjetEnvoi = Outils.Operation("0"), ET_CODEETABLISSEMENT = vlsCode, ET_LIBELLEETABLISSEMENT = "Head office " + vlsCode, ET_CONTACT = "0102030405",
                 ET_EMAIL = "office@example.test", ET_MOTDEPASSEEMAIL = "mailpw", ET_ADRESSEGEOGRAPHIQUE = "1 Main Street", ET_DATECREATION = "01/02/2024", ET_DATESAISIE = "03/02/2024"
             };
+            Assert.Equal("FALSE", vloService.pvgMajEtablissement(new List<clsEtablissement> { vloEtablissement, Copie(vloEtablissement, e => e.ET_DATESAISIE = "31/02/2024") }).clsResultat.SL_RESULTAT);
+            Absent(vloService.pvgListeEtablissement(Outils.Liste(vlsCode))[0].clsResultat);
             Reussi(vloService.pvgMajEtablissement(Un(vloEtablissement)).clsResultat);
 
             clsEtablissement vloLu = Seul(vloService.pvgListeEtablissement(Outils.Liste(vlsCode)), e => e.clsResultat);
@@ -78,6 +90,8 @@ namespace DrariRex.WCF.Tests
                 AN_CONTACT = "0203040506", AN_EMAIL = "north@example.test", AN_MOTDEPASSEEMAIL = "northpw", AN_ADRESSEGEOGRAPHIQUE = "2 North Road",
                 AN_DATECREATION = "01/03/2024", AN_DATESAISIE = "02/03/2024"
             };
+            Assert.Equal("FALSE", vloService.pvgMajAntenne(new List<clsAntenne> { vloAntenne, Copie(vloAntenne, a => a.AN_DATESAISIE = "31/02/2024") }).clsResultat.SL_RESULTAT);
+            Absent(vloService.pvgListeAntenne(Outils.Liste(vlsCode))[0].clsResultat);
             Reussi(vloService.pvgMajAntenne(Un(vloAntenne)).clsResultat);
 
             clsAntenne vloLu = Seul(vloService.pvgListeAntenne(Outils.Liste(vlsCode)), a => a.clsResultat);
@@ -111,6 +125,8 @@ namespace DrariRex.WCF.Tests
                 EX_DATEDEBUT = "01/01/2024", EX_DATEFIN = "31/12/2024", EX_DESCEXERCICE = "Year 2024", EX_DATEDEBUTBILAN = "01/01/2024", EX_DATEFINBILAN = "31/12/2024",
                 EX_ETATEXERCICE = "O", EX_DOUBLEEXERCICE = "N", EX_DATESAISIE = "02/01/2024"
             };
+            Assert.Equal("FALSE", vloService.pvgMajExercice(new List<clsExercice> { vloExercice, Copie(vloExercice, x => x.EX_DATESAISIE = "31/02/2024") }).clsResultat.SL_RESULTAT);
+            Absent(vloService.pvgListeExercice(Outils.Liste(vlsAntenne, "2024"))[0].clsResultat);
             Reussi(vloService.pvgMajExercice(Un(vloExercice)).clsResultat);
 
             clsExercice vloLu = Seul(vloService.pvgListeExercice(Outils.Liste(vlsAntenne, "2024")), x => x.clsResultat);
@@ -143,6 +159,8 @@ namespace DrariRex.WCF.Tests
             {
                 clsObjetEnvoi = Outils.Operation("0"), AN_CODEANTENNE = vlsAntenne, JT_DATEJOURNEETRAVAIL = "15/03/2024", JT_STATUT = "O", AG_CODEAGENT = "AG1"
             };
+            Assert.Equal("FALSE", vloService.pvgMajJourneeTravail(new List<clsJourneetravail> { vloJournee, Copie(vloJournee, j => j.JT_DATEJOURNEETRAVAIL = "31/02/2024") }).clsResultat.SL_RESULTAT);
+            Absent(vloService.pvgListeJourneeTravail(Outils.Liste(vlsAntenne))[0].clsResultat);
             Reussi(vloService.pvgMajJourneeTravail(Un(vloJournee)).clsResultat);
 
             clsJourneetravail vloLu = Seul(vloService.pvgListeJourneeTravail(Outils.Liste(vlsAntenne)), j => j.clsResultat);
@@ -171,6 +189,8 @@ namespace DrariRex.WCF.Tests
                 clsObjetEnvoi = Outils.Operation("0"), CL_CODECOMPTECOLLECTIF = vlsCode, ET_CODEETABLISSEMENT = "ET1", CL_LIBELLECOMPTECOLLECTIF = "Customers " + vlsCode,
                 CL_NUMEROCOMPTECOLLECTIF = "411"
             };
+            Assert.Equal("FALSE", vloService.pvgMajCompteCollectif(new List<clsComptecollectif> { vloCompte, vloCompte }).clsResultat.SL_RESULTAT);
+            Absent(vloService.pvgListeCompteCollectif(Outils.Liste(vlsCode))[0].clsResultat);
             Reussi(vloService.pvgMajCompteCollectif(Un(vloCompte)).clsResultat);
 
             clsComptecollectif vloLu = Seul(vloService.pvgListeCompteCollectif(Outils.Liste(vlsCode)), c => c.clsResultat);
@@ -200,6 +220,8 @@ namespace DrariRex.WCF.Tests
             {
                 clsObjetEnvoi = Outils.Operation("0"), CO_CODECOMPTE = vlsCode, CL_CODECOMPTECOLLECTIF = vlsCollectif, CO_LIBELLECOMPTE = "Client " + vlsCode, CO_NUMEROCOMPTE = "411001"
             };
+            Assert.Equal("FALSE", vloService.pvgMajCompte(new List<clsCompte> { vloCompte, vloCompte }).clsResultat.SL_RESULTAT);
+            Absent(vloService.pvgListeCompte(Outils.Liste(vlsCode))[0].clsResultat);
             Reussi(vloService.pvgMajCompte(Un(vloCompte)).clsResultat);
 
             clsCompte vloLu = Seul(vloService.pvgListeCompte(Outils.Liste(vlsCode)), c => c.clsResultat);

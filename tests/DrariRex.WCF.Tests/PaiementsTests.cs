@@ -207,7 +207,10 @@ namespace DrariRex.WCF.Tests
         {
             NorneLiaCleanServices vloService = Outils.Service();
             string vlsId = Outils.Unique("TD"), vlsType = Outils.Unique("TM"), vlsLibelle = Outils.Unique("Mobile money ");
-            Reussi(vloService.pvgMajTypeMouvementDetail(new List<clsType_mouvement_detail> { new clsType_mouvement_detail { clsObjetEnvoi = Outils.Operation("0"), id_type_mouvement_detail = vlsId, id_type_mouvement = vlsType, libelle_type_mouvement_detail = vlsLibelle, abreviation_type_mouvement_detail = "MM" } }).clsResultat);
+            clsType_mouvement_detail vloDetail = new clsType_mouvement_detail { clsObjetEnvoi = Outils.Operation("0"), id_type_mouvement_detail = vlsId, id_type_mouvement = vlsType, libelle_type_mouvement_detail = vlsLibelle, abreviation_type_mouvement_detail = "MM" };
+            Assert.Equal("FALSE", vloService.pvgMajTypeMouvementDetail(new List<clsType_mouvement_detail> { vloDetail, vloDetail }).clsResultat.SL_RESULTAT);
+            Absent(vloService.pvgListeTypeMouvementDetail(Outils.Liste(vlsType)).Single().clsResultat);
+            Reussi(vloService.pvgMajTypeMouvementDetail(new List<clsType_mouvement_detail> { vloDetail }).clsResultat);
 
             clsType_mouvement_detail vloLu = vloService.pvgListeTypeMouvementDetail(Outils.Liste(vlsType)).Single();
             Reussi(vloLu.clsResultat);

@@ -59,6 +59,9 @@ namespace DrariRex.WCF.Tests
         {
             NorneLiaCleanServices s = Outils.Service();
             string vlsLibelle = Outils.Unique("Option ");
+            clsCleaoptionprestation vloDouble = new clsCleaoptionprestation { clsObjetEnvoi = Outils.Operation("0"), OP_CODEOPTION = Outils.Unique("OP"), OP_LIBELLEOPTION = vlsLibelle + "x", OP_ACTIF = "O" };
+            Assert.Equal("FALSE", s.pvgMajOptionPrestation(new List<clsCleaoptionprestation> { vloDouble, vloDouble }).clsResultat.SL_RESULTAT);
+            Assert.Equal(Aucun, s.pvgListeOptionPrestation(Outils.Liste(vloDouble.OP_CODEOPTION)).Single().clsResultat.SL_CODEMESSAGE);
             Assert.Equal(Succes, s.pvgMajOptionPrestation(Un(new clsCleaoptionprestation { clsObjetEnvoi = Outils.Operation("0"), OP_LIBELLEOPTION = vlsLibelle, OP_ACTIF = "O" })).clsResultat.SL_CODEMESSAGE);
             clsCleaoptionprestation vlo = s.pvgListeOptionPrestation(Outils.Liste("")).Single(o => o.OP_LIBELLEOPTION == vlsLibelle);
             Assert.Equal("O", vlo.OP_ACTIF);
