@@ -187,8 +187,8 @@ namespace DrariRex.WCF
                     lAntenne.AN_EMAIL = item.AN_EMAIL;
                     lAntenne.AN_MOTDEPASSEEMAIL = item.AN_MOTDEPASSEEMAIL;
                     lAntenne.AN_ADRESSEGEOGRAPHIQUE = item.AN_ADRESSEGEOGRAPHIQUE;
-                    lAntenne.AN_DATECREATION = DateTime.Parse(item.AN_DATECREATION);
-                    lAntenne.AN_DATESAISIE = DateTime.Parse(item.AN_DATESAISIE);
+                    lAntenne.AN_DATECREATION = !string.IsNullOrEmpty(item.AN_DATECREATION) ? DateTime.Parse(item.AN_DATECREATION) : new DateTime(1900, 1, 1);
+                    lAntenne.AN_DATESAISIE = !string.IsNullOrEmpty(item.AN_DATESAISIE) ? DateTime.Parse(item.AN_DATESAISIE) : new DateTime(1900, 1, 1);
 
                     lAntenne.TYPEOPERATION = item.clsObjetEnvoi.TYPEOPERATION;
                     laObjetRetour.SetValue(true, lAntenneWSBLL.pvgMiseajour(clsDonnee, lAntenne, lesParametres), "Operation successfully completed !!!");

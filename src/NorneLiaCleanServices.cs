@@ -252,15 +252,15 @@ namespace DrariRex.WCF
                     clsBOJ.AN_CODEANTENNE = clsElement.AN_CODEANTENNE;
                     clsBOJ.AG_CODEAGENT = clsElement.AG_CODEAGENT;
                     clsBOJ.EX_EXERCICE = clsElement.EX_EXERCICE;
-                    clsBOJ.JT_DATEJOURNEETRAVAIL = DateTime.Parse(clsElement.JT_DATEJOURNEETRAVAIL);
-                    clsBOJ.EX_DATEDEBUT = DateTime.Parse(clsElement.EX_DATEDEBUT);
-                    clsBOJ.EX_DATEFIN = DateTime.Parse(clsElement.EX_DATEFIN);
+                    clsBOJ.JT_DATEJOURNEETRAVAIL = !string.IsNullOrEmpty(clsElement.JT_DATEJOURNEETRAVAIL) ? DateTime.Parse(clsElement.JT_DATEJOURNEETRAVAIL) : new DateTime(1900, 1, 1);
+                    clsBOJ.EX_DATEDEBUT = !string.IsNullOrEmpty(clsElement.EX_DATEDEBUT) ? DateTime.Parse(clsElement.EX_DATEDEBUT) : new DateTime(1900, 1, 1);
+                    clsBOJ.EX_DATEFIN = !string.IsNullOrEmpty(clsElement.EX_DATEFIN) ? DateTime.Parse(clsElement.EX_DATEFIN) : new DateTime(1900, 1, 1);
                     clsBOJ.EX_DESCEXERCICE = clsElement.EX_DESCEXERCICE;
-                    clsBOJ.EX_DATEDEBUTBILAN = DateTime.Parse(clsElement.EX_DATEDEBUTBILAN);
-                    clsBOJ.EX_DATEFINBILAN = DateTime.Parse(clsElement.EX_DATEFINBILAN);
+                    clsBOJ.EX_DATEDEBUTBILAN = !string.IsNullOrEmpty(clsElement.EX_DATEDEBUTBILAN) ? DateTime.Parse(clsElement.EX_DATEDEBUTBILAN) : new DateTime(1900, 1, 1);
+                    clsBOJ.EX_DATEFINBILAN = !string.IsNullOrEmpty(clsElement.EX_DATEFINBILAN) ? DateTime.Parse(clsElement.EX_DATEFINBILAN) : new DateTime(1900, 1, 1);
                     clsBOJ.EX_ETATEXERCICE = clsElement.EX_ETATEXERCICE;
                     clsBOJ.EX_DOUBLEEXERCICE = clsElement.EX_DOUBLEEXERCICE;
-                    clsBOJ.EX_DATESAISIE = DateTime.Parse(clsElement.EX_DATESAISIE);
+                    clsBOJ.EX_DATESAISIE = !string.IsNullOrEmpty(clsElement.EX_DATESAISIE) ? DateTime.Parse(clsElement.EX_DATESAISIE) : new DateTime(1900, 1, 1);
                     clsBOJ.TYPEOPERATION = clsElement.clsObjetEnvoi.TYPEOPERATION;
 
                     pc.OE_PARAM = new string[] { clsBOJ.AN_CODEANTENNE, clsBOJ.EX_EXERCICE };

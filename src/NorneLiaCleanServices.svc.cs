@@ -189,8 +189,8 @@ namespace DrariRex.WCF {
                     clsEtablissementBoj.ET_EMAIL = clsEtablissement.ET_EMAIL;
                     clsEtablissementBoj.ET_MOTDEPASSEEMAIL = clsEtablissement.ET_MOTDEPASSEEMAIL;
                     clsEtablissementBoj.ET_ADRESSEGEOGRAPHIQUE = clsEtablissement.ET_ADRESSEGEOGRAPHIQUE;
-                    clsEtablissementBoj.ET_DATECREATION = DateTime.Parse(clsEtablissement.ET_DATECREATION);
-                    clsEtablissementBoj.ET_DATESAISIE = DateTime.Parse(clsEtablissement.ET_DATESAISIE);
+                    clsEtablissementBoj.ET_DATECREATION = !string.IsNullOrEmpty(clsEtablissement.ET_DATECREATION) ? DateTime.Parse(clsEtablissement.ET_DATECREATION) : new DateTime(1900, 1, 1);
+                    clsEtablissementBoj.ET_DATESAISIE = !string.IsNullOrEmpty(clsEtablissement.ET_DATESAISIE) ? DateTime.Parse(clsEtablissement.ET_DATESAISIE) : new DateTime(1900, 1, 1);
 
                     clsEtablissementBoj.TYPEOPERATION = clsEtablissement.clsObjetEnvoi.TYPEOPERATION;
 

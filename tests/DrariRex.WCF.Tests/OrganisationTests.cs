@@ -75,6 +75,7 @@ namespace DrariRex.WCF.Tests
             Assert.Equal(new[] { vlsCode, "Renamed " + vlsCode }, new[] { vloLu.ET_CODEETABLISSEMENT, vloLu.ET_LIBELLEETABLISSEMENT });
 
             vloEtablissement.clsObjetEnvoi = Outils.Operation("2");
+            vloEtablissement.ET_DATECREATION = vloEtablissement.ET_DATESAISIE = null;
             Reussi(vloService.pvgMajEtablissement(Un(vloEtablissement)).clsResultat);
             Absent(vloService.pvgListeEtablissement(Outils.Liste(vlsCode))[0].clsResultat);
         }
@@ -110,6 +111,7 @@ namespace DrariRex.WCF.Tests
             Assert.Equal(new[] { vlsCode, "South " + vlsCode }, new[] { vloLu.AN_CODEANTENNE, vloLu.AN_LIBELLEANTENNE });
 
             vloAntenne.clsObjetEnvoi = Outils.Operation("2");
+            vloAntenne.AN_DATECREATION = vloAntenne.AN_DATESAISIE = null;
             Reussi(vloService.pvgMajAntenne(Un(vloAntenne)).clsResultat);
             Absent(vloService.pvgListeAntenne(Outils.Liste(vlsCode))[0].clsResultat);
         }
@@ -146,6 +148,7 @@ namespace DrariRex.WCF.Tests
             Assert.StartsWith("01/01/2024", vloLu.EX_DATEDEBUT);
 
             vloExercice.clsObjetEnvoi = Outils.Operation("2");
+            vloExercice.JT_DATEJOURNEETRAVAIL = vloExercice.EX_DATEDEBUT = vloExercice.EX_DATEFIN = vloExercice.EX_DATEDEBUTBILAN = vloExercice.EX_DATEFINBILAN = vloExercice.EX_DATESAISIE = null;
             Reussi(vloService.pvgMajExercice(Un(vloExercice)).clsResultat);
             Absent(vloService.pvgListeExercice(Outils.Liste(vlsAntenne, "2024"))[0].clsResultat);
         }
