@@ -440,7 +440,7 @@ namespace DrariRex.WCF
                                 loE.CU_CONTACT = loDataRow["CU_CONTACT"].ToString();
                                 loE.CU_EMAIL = loDataRow["CU_EMAIL"].ToString();
                                 loE.CU_LOGIN = loDataRow["CU_LOGIN"].ToString();
-                                loE.CU_MOTDEPASSE = loDataRow["CU_MOTDEPASSE"].ToString();
+                                loE.CU_MOTDEPASSE = "";
                                 loE.CU_DATECREATION = ClasseDate.pvgFormaterDate(loDataRow["CU_DATECREATION"].ToString());
                                 loE.CU_DATECLOTURE = ClasseDate.pvgFormaterDate(loDataRow["CU_DATECLOTURE"].ToString());
                                 loE.CU_TOKEN = loDataRow["CU_TOKEN"].ToString();

@@ -93,7 +93,7 @@ namespace DrariRex.WCF
                                 _loRetour.CU_CONTACT = row["CU_CONTACT"].ToString();
                                 _loRetour.CU_EMAIL = row["CU_EMAIL"].ToString();
                                 _loRetour.CU_LOGIN = row["CU_LOGIN"].ToString();
-                                _loRetour.CU_MOTDEPASSE = row["CU_MOTDEPASSE"].ToString();
+                                _loRetour.CU_MOTDEPASSE = "";
                                 _loRetour.CU_DATECREATION = row["CU_DATECREATION"].ToString();
                                 _loRetour.CU_DATECLOTURE = row["CU_DATECLOTURE"].ToString();
                                 _loRetour.CU_TOKEN = row["CU_TOKEN"].ToString();

@@ -374,6 +374,7 @@ namespace DrariRex.WCF.Tests
             clsCompteutilisateur vloLu = Seul(vloService.pvgLogin(Outils.Liste(vloUtilisateur.CU_LOGIN, vloUtilisateur.CU_MOTDEPASSE)), u => u.clsResultat);
             Assert.Equal(new[] { vloUtilisateur.CU_CODECOMPTEUTULISATEUR, vloUtilisateur.CU_NOMUTILISATEUR, "01/02/2024" },
                 new[] { vloLu.CU_CODECOMPTEUTULISATEUR, vloLu.CU_NOMUTILISATEUR, vloLu.CU_DATECREATION });
+            Assert.Equal(new[] { "", "tok" }, new[] { vloLu.CU_MOTDEPASSE, vloLu.CU_TOKEN });
             clsResultat vloRefus = Assert.Single(vloService.pvgLogin(Outils.Liste(vloUtilisateur.CU_LOGIN, "wrong"))).clsResultat;
             Absent(vloRefus);
             Assert.Equal("Invalid login or password !!!", vloRefus.SL_MESSAGE);
@@ -389,7 +390,7 @@ namespace DrariRex.WCF.Tests
             Reussi(vloService.pvgMajUtilisateurs(Un(vloUtilisateur)).clsResultat);
 
             clsCompteutilisateur vloLu = Seul(vloService.pvgLoginID(Outils.Liste(vloUtilisateur.CU_CODECOMPTEUTULISATEUR)), u => u.clsResultat);
-            Assert.Equal(new[] { vloUtilisateur.CU_LOGIN, vloUtilisateur.CU_NOMUTILISATEUR }, new[] { vloLu.CU_LOGIN, vloLu.CU_NOMUTILISATEUR });
+            Assert.Equal(new[] { vloUtilisateur.CU_LOGIN, vloUtilisateur.CU_NOMUTILISATEUR, "" }, new[] { vloLu.CU_LOGIN, vloLu.CU_NOMUTILISATEUR, vloLu.CU_MOTDEPASSE });
             Assert.StartsWith("01/02/2024", vloLu.CU_DATECREATION);
             clsResultat vloRefus = Assert.Single(vloService.pvgLoginID(Outils.Liste(Outils.Unique("CU")))).clsResultat;
             Absent(vloRefus);
