@@ -93,7 +93,7 @@ namespace DrariRex.WCF
                                 _loRetour.CU_CONTACT = row["CU_CONTACT"].ToString();
                                 _loRetour.CU_EMAIL = row["CU_EMAIL"].ToString();
                                 _loRetour.CU_LOGIN = row["CU_LOGIN"].ToString();
-                                _loRetour.CU_MOTDEPASSE = row["CU_MOTDEPASSE"].ToString();
+                                _loRetour.CU_MOTDEPASSE = "";
                                 _loRetour.CU_DATECREATION = row["CU_DATECREATION"].ToString();
                                 _loRetour.CU_DATECLOTURE = row["CU_DATECLOTURE"].ToString();
                                 _loRetour.CU_TOKEN = row["CU_TOKEN"].ToString();
@@ -259,6 +259,7 @@ namespace DrariRex.WCF
             }
             catch (SqlException se)
             {
+                loObjRetour.OR_BOOLEEN = false;
                 clsCleaoptionprestation item = new clsCleaoptionprestation();
                 //RETOUR
                 item.clsResultat = new clsResultat();
@@ -268,6 +269,7 @@ namespace DrariRex.WCF
             }
             catch (Exception e)
             {
+                loObjRetour.OR_BOOLEEN = false;
                 clsCleaoptionprestation item = new clsCleaoptionprestation();
                 //RETOUR
                 item.clsResultat = new clsResultat();
@@ -280,7 +282,7 @@ namespace DrariRex.WCF
                 clsDonnee.pvgTerminerTransaction(!loObjRetour.OR_BOOLEEN);
             }
 
-            return loRetour[0];
+            return loRetour[loRetour.Count - 1];
         }
 
         public List<clsCleaoptionprestation> pvgListeOptionPrestation(List<clsObjetEnvoiListe> Objets)

@@ -189,8 +189,8 @@ namespace DrariRex.WCF {
                     clsEtablissementBoj.ET_EMAIL = clsEtablissement.ET_EMAIL;
                     clsEtablissementBoj.ET_MOTDEPASSEEMAIL = clsEtablissement.ET_MOTDEPASSEEMAIL;
                     clsEtablissementBoj.ET_ADRESSEGEOGRAPHIQUE = clsEtablissement.ET_ADRESSEGEOGRAPHIQUE;
-                    clsEtablissementBoj.ET_DATECREATION = DateTime.Parse(clsEtablissement.ET_DATECREATION);
-                    clsEtablissementBoj.ET_DATESAISIE = DateTime.Parse(clsEtablissement.ET_DATESAISIE);
+                    clsEtablissementBoj.ET_DATECREATION = !string.IsNullOrEmpty(clsEtablissement.ET_DATECREATION) ? DateTime.Parse(clsEtablissement.ET_DATECREATION) : new DateTime(1900, 1, 1);
+                    clsEtablissementBoj.ET_DATESAISIE = !string.IsNullOrEmpty(clsEtablissement.ET_DATESAISIE) ? DateTime.Parse(clsEtablissement.ET_DATESAISIE) : new DateTime(1900, 1, 1);
 
                     clsEtablissementBoj.TYPEOPERATION = clsEtablissement.clsObjetEnvoi.TYPEOPERATION;
 
@@ -208,6 +208,7 @@ namespace DrariRex.WCF {
                 }
 
             } catch(System.Data.SqlClient.SqlException oException) {
+                clsObjetRetour.OR_BOOLEEN = false;
                 clsEtablissement clsEtablissement1 = new clsEtablissement();
                 clsEtablissement1.clsResultat = new clsResultat();
                 clsEtablissement1.clsResultat.SL_RESULTAT = "FALSE";
@@ -216,6 +217,7 @@ namespace DrariRex.WCF {
                 lstMessages.Add(clsEtablissement1);
 
             }catch(Exception oException) {
+                clsObjetRetour.OR_BOOLEEN = false;
                 clsEtablissement clsEtablissement1 = new clsEtablissement();
                 clsEtablissement1.clsResultat = new clsResultat();
                 clsEtablissement1.clsResultat.SL_RESULTAT = "FALSE";
@@ -225,7 +227,7 @@ namespace DrariRex.WCF {
             } finally {
                 clsDonnee.pvgTerminerTransaction(!clsObjetRetour.OR_BOOLEEN);
             }
-            return lstMessages[0];
+            return lstMessages[lstMessages.Count - 1];
         }
 
 
