@@ -175,6 +175,7 @@ namespace DrariRex.WCF
             }
             catch (System.Data.SqlClient.SqlException EX1)
             {
+                vlObjetRetour.OR_BOOLEEN = false;
                 clsCinetpay vlResultat = new clsCinetpay();
                 vlResultat.clsResultat = new clsResultat();
                 vlResultat.clsResultat.SL_RESULTAT = "FALSE";
@@ -183,6 +184,7 @@ namespace DrariRex.WCF
             }
             catch (Exception EX1)
             {
+                vlObjetRetour.OR_BOOLEEN = false;
                 clsCinetpay vlResultat = new clsCinetpay();
                 vlResultat.clsResultat = new clsResultat();
                 vlResultat.clsResultat.SL_RESULTAT = "FALSE";
@@ -194,7 +196,7 @@ namespace DrariRex.WCF
                 clsDonnee.pvgTerminerTransaction(!vlObjetRetour.OR_BOOLEEN);
             }
 
-            return vlResultatList[0];
+            return vlResultatList[vlResultatList.Count - 1];
         }
 
         public List<clsCinetpay> pvgListeCinetpay(List<clsObjetEnvoiListe> Objets)

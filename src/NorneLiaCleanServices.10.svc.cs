@@ -498,6 +498,7 @@ namespace DrariRex.WCF
             }
             catch (SqlException Exception)
             {
+                OR.OR_BOOLEEN = false;
                 var destination = new DrariRex.DTO.clsFacturation();
                 destination.clsResultat = new DrariRex.DTO.Common.clsResultat();
                 destination.clsResultat.SL_RESULTAT = "FALSE";
@@ -506,6 +507,7 @@ namespace DrariRex.WCF
             }
             catch (Exception Exception)
             {
+                OR.OR_BOOLEEN = false;
                 var destination = new DrariRex.DTO.clsFacturation();
                 destination.clsResultat = new DrariRex.DTO.Common.clsResultat();
                 destination.clsResultat.SL_RESULTAT = "FALSE";
@@ -517,7 +519,7 @@ namespace DrariRex.WCF
                 clsDonnee.pvgTerminerTransaction(!OR.OR_BOOLEEN);
             }
 
-            return VLsFacturationsR[0];
+            return VLsFacturationsR[VLsFacturationsR.Count - 1];
 
         }
 

@@ -114,6 +114,7 @@ namespace DrariRex.WCF
             }
             catch (System.Data.SqlClient.SqlException ex)
             {
+                vleObjetRetour.OR_BOOLEEN = false;
                 clsCleaparstar vleResultat = new clsCleaparstar();
                 vleResultat.clsResultat = new DTO.Common.clsResultat();
                 vleResultat.clsResultat.SL_RESULTAT = "FALSE";
@@ -122,6 +123,7 @@ namespace DrariRex.WCF
             }
             catch (Exception ex)
             {
+                vleObjetRetour.OR_BOOLEEN = false;
                 clsCleaparstar vleResultat = new clsCleaparstar();
                 vleResultat.clsResultat = new DTO.Common.clsResultat();
                 vleResultat.clsResultat.SL_RESULTAT = "FALSE";
@@ -132,7 +134,7 @@ namespace DrariRex.WCF
             {
                 clsDonnee.pvgTerminerTransaction(!vleObjetRetour.OR_BOOLEEN);
             }
-            return vllResultat[0];
+            return vllResultat[vllResultat.Count - 1];
         }
         public List<clsCleaparstar> pvgListeCommentaireStar(List<DTO.Common.clsObjetEnvoiListe> Objets)
         {
@@ -485,6 +487,7 @@ namespace DrariRex.WCF
             }
             catch (System.Data.SqlClient.SqlException ex)
             {
+                vleObjetRetour.OR_BOOLEEN = false;
                 clsCleaparstarcommentaire vleResultat = new clsCleaparstarcommentaire();
                 vleResultat.clsResultat = new DTO.Common.clsResultat();
                 vleResultat.clsResultat.SL_RESULTAT = "FALSE";
@@ -493,6 +496,7 @@ namespace DrariRex.WCF
             }
             catch (Exception ex)
             {
+                vleObjetRetour.OR_BOOLEEN = false;
                 clsCleaparstarcommentaire vleResultat = new clsCleaparstarcommentaire();
                 vleResultat.clsResultat = new DTO.Common.clsResultat();
                 vleResultat.clsResultat.SL_RESULTAT = "FALSE";
@@ -503,7 +507,7 @@ namespace DrariRex.WCF
             {
                 clsDonnee.pvgTerminerTransaction(!vleObjetRetour.OR_BOOLEEN);
             }
-            return vllResultat[0];
+            return vllResultat[vllResultat.Count - 1];
         }
     }
 }

@@ -120,6 +120,7 @@ namespace DrariRex.WCF
             }
             catch (SqlException sqlEx)
             {
+                clsRetour.OR_BOOLEEN = false;
                 clsCleaparnatureprestations retourErreur = new clsCleaparnatureprestations();
                 retourErreur.clsResultat = new DTO.Common.clsResultat();
                 retourErreur.clsResultat.SL_RESULTAT = "FALSE";
@@ -128,6 +129,7 @@ namespace DrariRex.WCF
             }
             catch (Exception ex)
             {
+                clsRetour.OR_BOOLEEN = false;
                 clsCleaparnatureprestations retourErreur = new clsCleaparnatureprestations();
                 retourErreur.clsResultat = new DTO.Common.clsResultat();
                 retourErreur.clsResultat.SL_RESULTAT = "FALSE";
@@ -140,7 +142,7 @@ namespace DrariRex.WCF
                 this.clsDonnee.pvgTerminerTransaction(!clsRetour.OR_BOOLEEN);
             }
 
-            return retour[0];
+            return retour[retour.Count - 1];
         }
 
         public List<clsCleaparnatureprestations> pvgListeNaturePrestation(List<DTO.Common.clsObjetEnvoiListe> Objets)
@@ -516,6 +518,7 @@ namespace DrariRex.WCF
             }
             catch (SqlException sqlEx)
             {
+                clsRetour.OR_BOOLEEN = false;
                 clsCleapartypeprestations retourErreur = new clsCleapartypeprestations();
                 retourErreur.clsResultat = new DTO.Common.clsResultat();
                 retourErreur.clsResultat.SL_RESULTAT = "FALSE";
@@ -524,6 +527,7 @@ namespace DrariRex.WCF
             }
             catch (Exception ex)
             {
+                clsRetour.OR_BOOLEEN = false;
                 clsCleapartypeprestations retourErreur = new clsCleapartypeprestations();
                 retourErreur.clsResultat = new DTO.Common.clsResultat();
                 retourErreur.clsResultat.SL_RESULTAT = "FALSE";
@@ -536,7 +540,7 @@ namespace DrariRex.WCF
                 this.clsDonnee.pvgTerminerTransaction(!clsRetour.OR_BOOLEEN);
             }
 
-            return retour[0];
+            return retour[retour.Count - 1];
 
         }
     }

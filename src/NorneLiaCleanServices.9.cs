@@ -390,6 +390,7 @@ namespace DrariRex.WCF
             }
             catch (SqlException ex)
             {
+                clsObjetRetour.OR_BOOLEEN = false;
                 clsNouscontacter objret_ = new clsNouscontacter();
                 objret_.clsResultat = new clsResultat();
                 objret_.clsResultat.SL_RESULTAT = "FALSE";
@@ -399,6 +400,7 @@ namespace DrariRex.WCF
             }
             catch (Exception ex)
             {
+                clsObjetRetour.OR_BOOLEEN = false;
                 clsNouscontacter objret_ = new clsNouscontacter();
                 objret_.clsResultat = new clsResultat();
                 objret_.clsResultat.SL_RESULTAT = "FALSE";
@@ -411,7 +413,7 @@ namespace DrariRex.WCF
                 clsDonnee.pvgTerminerTransaction(!clsObjetRetour.OR_BOOLEEN);
             }
 
-            return Reflistexc[0];
+            return Reflistexc[Reflistexc.Count - 1];
         }
 
         public List<clsNouscontacter> pvgListeNousContacter(List<clsObjetEnvoiListe> Objets)

@@ -296,6 +296,7 @@ namespace DrariRex.WCF
             }
             catch (SqlException ex)
             {
+                clsObjetRetour.OR_BOOLEEN = false;
                 var erreur = new clsCleaprestations();
                 erreur.clsResultat = new clsResultat();
                 erreur.clsResultat.SL_RESULTAT = "FALSE";
@@ -304,6 +305,7 @@ namespace DrariRex.WCF
             }
             catch (Exception ex)
             {
+                clsObjetRetour.OR_BOOLEEN = false;
                 var erreur = new clsCleaprestations();
                 erreur.clsResultat = new clsResultat();
                 erreur.clsResultat.SL_RESULTAT = "FALSE";
@@ -314,7 +316,7 @@ namespace DrariRex.WCF
             {
                 clsDonnee.pvgTerminerTransaction(!clsObjetRetour.OR_BOOLEEN);
             }
-            return retour[0];
+            return retour[retour.Count - 1];
         }
 
         public List<clsCleaprestations> pvgListePrestations(List<clsObjetEnvoiListe> Objets)

@@ -35,6 +35,10 @@ namespace DrariRex.WCF.Tests
 
             Reussi(vloService.pvgMajCinetpay(new List<clsCinetpay> { new clsCinetpay { clsObjetEnvoi = Outils.Operation("2"), id_cinetpay = vlsId } }).clsResultat);
             Absent(vloService.pvgListeCinetpay(Outils.Liste(vlsId)).Single().clsResultat);
+
+            vloReglage.clsObjetEnvoi = Outils.Operation("0");
+            Assert.Equal("FALSE", vloService.pvgMajCinetpay(new List<clsCinetpay> { vloReglage, vloReglage }).clsResultat.SL_RESULTAT);
+            Absent(vloService.pvgListeCinetpay(Outils.Liste(vlsId)).Single().clsResultat);
         }
 
         [Fact]

@@ -274,6 +274,45 @@ namespace DrariRex.WCF.Tests
         }
 
         [Fact]
+        public void Batches_WhoseLaterItemFails_AnswerFalseAndKeepNoneOfTheirItems()
+        {
+            NorneLiaCleanServices s = Outils.Service();
+            string vlsCle = Outils.Unique("LOT"), vlsType = Outils.Unique("TP"), vlsClient = Outils.Unique("CU");
+            clsCleaparstar vloEtoile = new clsCleaparstar { clsObjetEnvoi = Outils.Operation("0"), ST_IDSTATR = vlsCle, ST_LIBELLESTATR = "Bien", ST_VALEUR = "4" };
+            Assert.Equal("FALSE", s.pvgMajCommentaireStar(new List<clsCleaparstar> { vloEtoile, new clsCleaparstar { clsObjetEnvoi = Outils.Operation("0"), ST_LIBELLESTATR = "Mal", ST_VALEUR = "quatre" } }).clsResultat.SL_RESULTAT);
+            Assert.Equal(Aucun, s.pvgListeCommentaireStar(Outils.Liste(vlsCle)).Single().clsResultat.SL_CODEMESSAGE);
+
+            clsCleaprestations vloPrestation = new clsCleaprestations
+            {
+                clsObjetEnvoi = Outils.Operation("0"), TP_CODETYPEPRESTATION = vlsType, PR_LIBELLEPRESTATION = "Menage", CU_CODECOMPTEUTULISATEURAGENT = "AG1",
+                PR_DESCRIPTION = "Nettoyage", PR_URLIMAGE = "menage.png", PR_DATESAISIE = "15/03/2024", PR_DATECLOTURE = "31/12/2030"
+            };
+            clsCleaprestations vloDateFausse = new clsCleaprestations
+            {
+                clsObjetEnvoi = Outils.Operation("0"), TP_CODETYPEPRESTATION = vlsType, PR_LIBELLEPRESTATION = "Vitres", CU_CODECOMPTEUTULISATEURAGENT = "AG1",
+                PR_DESCRIPTION = "Vitres", PR_URLIMAGE = "vitres.png", PR_DATESAISIE = "31/02/2024", PR_DATECLOTURE = "31/12/2030"
+            };
+            Assert.Equal("FALSE", s.pvgMajPrestations(new List<clsCleaprestations> { vloPrestation, vloDateFausse }).clsResultat.SL_RESULTAT);
+            Assert.Equal(Aucun, s.pvgListePrestations(Outils.Liste(vlsType)).Single().clsResultat.SL_CODEMESSAGE);
+
+            clsFacturationdetailstock vloPrixFaux = Ligne(Outils.Unique("FS"), "01", "PR1", "27/06/2024");
+            vloPrixFaux.FS_PRIXUNITAIREAVENTE = "quinze";
+            List<clsFacturation> vloReservations = new List<clsFacturation> { Reservation("01", "AG1", vlsClient, "A", Ligne(Outils.Unique("FS"), "01", "PR1", "20/06/2024")), Reservation("01", "AG1", vlsClient, "B", vloPrixFaux) };
+            Assert.Equal("FALSE", s.pvgMajFacturation(vloReservations).clsResultat.SL_RESULTAT);
+            Assert.Equal(Aucun, s.pvgListeFacturation(Outils.Liste(vlsClient)).Single().clsResultat.SL_CODEMESSAGE);
+
+            // the same key twice: the database refuses the second item
+            clsCleaparstarcommentaire vloCommentaire = new clsCleaparstarcommentaire { clsObjetEnvoi = Outils.Operation("0"), CM_IDCOMMENTAIRE = vlsCle, ST_IDSTATR = vlsCle, CM_COMMENTAIRE = "Bien", CU_CODECOMPTEUTULISATEUR = vlsClient, CM_STATUT = "N" };
+            Assert.Equal("FALSE", s.pvgMajCommentaire(new List<clsCleaparstarcommentaire> { vloCommentaire, vloCommentaire }).clsResultat.SL_RESULTAT);
+            clsNouscontacter vloContact = new clsNouscontacter { clsObjetEnvoi = Outils.Operation("0"), CT_CODECONTACT = vlsCle, CT_NOMS = "Kouame", CT_EMAIL = "k@clients.test", CT_MESSAGE = "Vos tarifs ?" };
+            Assert.Equal("FALSE", s.pvgMajNousContacter(new List<clsNouscontacter> { vloContact, vloContact }).clsResultat.SL_RESULTAT);
+            clsCleaparnatureprestations vloNature = new clsCleaparnatureprestations { clsObjetEnvoi = Outils.Operation("0"), NP_CODENATUREPRESTATION = vlsCle, NP_LIBELLENATUREPRESTATION = "Nature", NP_ACTIF = "O" };
+            Assert.Equal("FALSE", s.pvgMajNaturePrestation(new List<clsCleaparnatureprestations> { vloNature, vloNature }).clsResultat.SL_RESULTAT);
+            clsCleapartypeprestations vloTypePrestation = new clsCleapartypeprestations { clsObjetEnvoi = Outils.Operation("0"), TP_CODETYPEPRESTATION = vlsCle, NP_CODENATUREPRESTATION = vlsCle, TP_LIBELLETYPEPRESTATION = "Type", TP_ACTIF = "O" };
+            Assert.Equal("FALSE", s.pvgMajTypePrestation(new List<clsCleapartypeprestations> { vloTypePrestation, vloTypePrestation }).clsResultat.SL_RESULTAT);
+        }
+
+        [Fact]
         public void Bookings_SaveTheirLinesAndNewClientAndMailTheClientAndTheAdmin()
         {
             NorneLiaCleanServices s = Outils.Service();
