@@ -276,8 +276,8 @@ namespace DrariRex.WCF
                     clsCleaprestations.CU_CODECOMPTEUTULISATEURAGENT = objet.CU_CODECOMPTEUTULISATEURAGENT;
                     clsCleaprestations.PR_DESCRIPTION = objet.PR_DESCRIPTION;
                     clsCleaprestations.PR_URLIMAGE = objet.PR_URLIMAGE;
-                    clsCleaprestations.PR_DATECLOTURE = DateTime.Parse(objet.PR_DATECLOTURE);
-                    clsCleaprestations.PR_DATESAISIE = DateTime.Parse(objet.PR_DATESAISIE);
+                    clsCleaprestations.PR_DATECLOTURE = !string.IsNullOrEmpty(objet.PR_DATECLOTURE) ? DateTime.Parse(objet.PR_DATECLOTURE) : new DateTime(1900, 1, 1);
+                    clsCleaprestations.PR_DATESAISIE = !string.IsNullOrEmpty(objet.PR_DATESAISIE) ? DateTime.Parse(objet.PR_DATESAISIE) : new DateTime(1900, 1, 1);
                     clsCleaprestations.TYPEOPERATION = objet.clsObjetEnvoi.TYPEOPERATION;
                     //1)Mise à jour de la base de données
                     clsObjetRetour.SetValue(true, clsCleaprestationsWSBLL.pvgMiseajour(clsDonnee, clsCleaprestations, clsObjetEnvoi), "Operation successfully completed !!!");

@@ -173,6 +173,7 @@ namespace DrariRex.WCF.Tests
             Assert.Equal(new[] { vlo.PR_CODEPRESTATION, vlsLibelle + "b" }, new[] { vloCombo.PR_CODEPRESTATION, vloCombo.PR_LIBELLEPRESTATION });
 
             vloPrestation.clsObjetEnvoi = Outils.Operation("2");
+            vloPrestation.PR_DATESAISIE = vloPrestation.PR_DATECLOTURE = "";
             Assert.Equal(Succes, s.pvgMajPrestations(Un(vloPrestation)).clsResultat.SL_CODEMESSAGE);
             Assert.Equal(Aucun, s.pvgListePrestations(Outils.Liste(vlsType)).Single().clsResultat.SL_CODEMESSAGE);
         }
