@@ -216,7 +216,7 @@ namespace DrariRex.WCF
                     return VLsFacturationsR[0];
                 }
 
-                if ((double.Parse(Item.FA_BATHROOMNUMBER) == 0 && double.Parse(Item.FA_BEDROOMNUMBER) == 0) && (Item.clsObjetEnvoi.TYPEOPERATION == "0" || Item.clsObjetEnvoi.TYPEOPERATION == "1"))
+                if (((!string.IsNullOrEmpty(Item.FA_BATHROOMNUMBER) ? double.Parse(Item.FA_BATHROOMNUMBER) : 0) == 0 && (!string.IsNullOrEmpty(Item.FA_BEDROOMNUMBER) ? double.Parse(Item.FA_BEDROOMNUMBER) : 0) == 0) && (Item.clsObjetEnvoi.TYPEOPERATION == "0" || Item.clsObjetEnvoi.TYPEOPERATION == "1"))
                 {
                     var destination = new DrariRex.DTO.clsFacturation();
                     destination.clsResultat = new DrariRex.DTO.Common.clsResultat();
@@ -234,12 +234,15 @@ namespace DrariRex.WCF
                 clsDonnee.pvgDemarrerTransaction();
                 foreach (var Item in Objets)
                 {
-                    var VLdsFacturationdetailstock = new clsFacturationdetailstockWSBLL();
-                    OE.OE_PARAM = new string[] { DateTime.Parse(Item.clsFacturationdetailstocks[0].FS_DATEDEBUT).ToShortDateString(),
-                                                         DateTime.Parse(Item.clsFacturationdetailstocks[0].FS_DATEFIN).ToShortDateString(),
-                                                         Item.clsFacturationdetailstocks[0].FS_HEUREDEBUT,
-                                                         Item.clsFacturationdetailstocks[0].FS_HEUREFIN, "01"};
-                    OR.SetValue(true, VLdsFacturationdetailstock.pvgDisponibilite(clsDonnee, OE), "Operation successfully completed !!!");
+                    if (Item.clsFacturationdetailstocks != null && Item.clsFacturationdetailstocks.Count > 0 && Item.clsFacturationdetailstocks[0].FS_DATEDEBUT != "" && Item.clsFacturationdetailstocks[0].FS_DATEFIN != "")
+                    {
+                        var VLdsFacturationdetailstock = new clsFacturationdetailstockWSBLL();
+                        OE.OE_PARAM = new string[] { DateTime.Parse(Item.clsFacturationdetailstocks[0].FS_DATEDEBUT).ToShortDateString(),
+                                                             DateTime.Parse(Item.clsFacturationdetailstocks[0].FS_DATEFIN).ToShortDateString(),
+                                                             Item.clsFacturationdetailstocks[0].FS_HEUREDEBUT,
+                                                             Item.clsFacturationdetailstocks[0].FS_HEUREFIN, "01"};
+                        OR.SetValue(true, VLdsFacturationdetailstock.pvgDisponibilite(clsDonnee, OE), "Operation successfully completed !!!");
+                    }
 
                     if (Item.clsCompteutilisateur != null)
                     {
@@ -370,11 +373,11 @@ namespace DrariRex.WCF
                     VLsFacturation.CU_CODECOMPTEUTULISATEURAGENT = Item.CU_CODECOMPTEUTULISATEURAGENT;
                     VLsFacturation.FA_LIBELLEFACTURATION = Item.FA_LIBELLEFACTURATION;
                     VLsFacturation.FA_REFERENCEFACTURE = Item.FA_REFERENCEFACTURE;
-                    VLsFacturation.FA_DATEFACTURATION = DateTime.Parse(Item.FA_DATEFACTURATION);
+                    VLsFacturation.FA_DATEFACTURATION = !string.IsNullOrEmpty(Item.FA_DATEFACTURATION) ? DateTime.Parse(Item.FA_DATEFACTURATION) : new DateTime(1900, 1, 1);
                     VLsFacturation.CU_CODECOMPTEUTULISATEURACTEUR = Item.CU_CODECOMPTEUTULISATEURACTEUR;
-                    VLsFacturation.FA_DATEANNULATIONFACTURATION = DateTime.Parse(Item.FA_DATEANNULATIONFACTURATION);
-                    VLsFacturation.FA_DATEVALIDATION = DateTime.Parse(Item.FA_DATEVALIDATION);
-                    VLsFacturation.FA_DATEFINTRAITEMENT = DateTime.Parse(Item.FA_DATEFINTRAITEMENT);
+                    VLsFacturation.FA_DATEANNULATIONFACTURATION = !string.IsNullOrEmpty(Item.FA_DATEANNULATIONFACTURATION) ? DateTime.Parse(Item.FA_DATEANNULATIONFACTURATION) : new DateTime(1900, 1, 1);
+                    VLsFacturation.FA_DATEVALIDATION = !string.IsNullOrEmpty(Item.FA_DATEVALIDATION) ? DateTime.Parse(Item.FA_DATEVALIDATION) : new DateTime(1900, 1, 1);
+                    VLsFacturation.FA_DATEFINTRAITEMENT = !string.IsNullOrEmpty(Item.FA_DATEFINTRAITEMENT) ? DateTime.Parse(Item.FA_DATEFINTRAITEMENT) : new DateTime(1900, 1, 1);
                     VLsFacturation.PF_CODENATUREPRESTATIONFREQUENCE = Item.PF_CODENATUREPRESTATIONFREQUENCE;
                     if (Item.FA_BATHROOMNUMBER != "")
                         VLsFacturation.FA_BATHROOMNUMBER = int.Parse(Item.FA_BATHROOMNUMBER);

@@ -382,6 +382,26 @@ namespace DrariRex.WCF.Tests
             Assert.Equal(Succes, s.pvgMajUtilisateurs(Un(vloClient)).clsResultat.SL_CODEMESSAGE);
         }
 
+        [Fact]
+        public void Bookings_WithoutLinesOrLineDatesAreSavedAndAreDeletedWithoutTheirCountsAndDates()
+        {
+            NorneLiaCleanServices s = Outils.Service();
+            string vlsClient = Outils.Unique("CU");
+            clsFacturation vloSansLigne = Reservation("01", "AG1", vlsClient, Outils.Unique("Menage "), null);
+            vloSansLigne.clsFacturationdetailstocks = null;
+            vloSansLigne.FA_DATEVALIDATION = vloSansLigne.FA_DATEFINTRAITEMENT = "";
+            Assert.Equal(Succes, MajReservation(s, vloSansLigne, "0"));
+            vloSansLigne.FA_CODEFACTURATION = s.pvgListeFacturation(Outils.Liste(vlsClient)).Single().FA_CODEFACTURATION;
+            vloSansLigne.FA_BATHROOMNUMBER = vloSansLigne.FA_BEDROOMNUMBER = vloSansLigne.FA_DATEFACTURATION = vloSansLigne.FA_DATEANNULATIONFACTURATION = "";
+            Assert.Equal(Succes, MajReservation(s, vloSansLigne, "2"));
+            Assert.Equal(Aucun, s.pvgListeFacturation(Outils.Liste(vlsClient)).Single().clsResultat.SL_CODEMESSAGE);
+
+            clsFacturation vloSansDates = Reservation("01", "AG1", vlsClient, Outils.Unique("Menage "), Ligne(Outils.Unique("FS"), "01", "PR1", ""));
+            Assert.Equal(Succes, MajReservation(s, vloSansDates, "0"));
+            vloSansDates.FA_CODEFACTURATION = s.pvgListeFacturation(Outils.Liste(vlsClient)).Single().FA_CODEFACTURATION;
+            Assert.Equal(Succes, MajReservation(s, vloSansDates, "2"));
+        }
+
         private static string Compteurs(NorneLiaCleanServices vppService, string vppAntenne)
         {
             clsTableauDeBord vlo = vppService.pvgTableauDeBords(Outils.Liste(vppAntenne)).Single();
