@@ -276,8 +276,8 @@ namespace DrariRex.WCF
                     clsCleaprestations.CU_CODECOMPTEUTULISATEURAGENT = objet.CU_CODECOMPTEUTULISATEURAGENT;
                     clsCleaprestations.PR_DESCRIPTION = objet.PR_DESCRIPTION;
                     clsCleaprestations.PR_URLIMAGE = objet.PR_URLIMAGE;
-                    clsCleaprestations.PR_DATECLOTURE = DateTime.Parse(objet.PR_DATECLOTURE);
-                    clsCleaprestations.PR_DATESAISIE = DateTime.Parse(objet.PR_DATESAISIE);
+                    clsCleaprestations.PR_DATECLOTURE = !string.IsNullOrEmpty(objet.PR_DATECLOTURE) ? DateTime.Parse(objet.PR_DATECLOTURE) : new DateTime(1900, 1, 1);
+                    clsCleaprestations.PR_DATESAISIE = !string.IsNullOrEmpty(objet.PR_DATESAISIE) ? DateTime.Parse(objet.PR_DATESAISIE) : new DateTime(1900, 1, 1);
                     clsCleaprestations.TYPEOPERATION = objet.clsObjetEnvoi.TYPEOPERATION;
                     //1)Mise à jour de la base de données
                     clsObjetRetour.SetValue(true, clsCleaprestationsWSBLL.pvgMiseajour(clsDonnee, clsCleaprestations, clsObjetEnvoi), "Operation successfully completed !!!");
@@ -296,6 +296,7 @@ namespace DrariRex.WCF
             }
             catch (SqlException ex)
             {
+                clsObjetRetour.OR_BOOLEEN = false;
                 var erreur = new clsCleaprestations();
                 erreur.clsResultat = new clsResultat();
                 erreur.clsResultat.SL_RESULTAT = "FALSE";
@@ -304,6 +305,7 @@ namespace DrariRex.WCF
             }
             catch (Exception ex)
             {
+                clsObjetRetour.OR_BOOLEEN = false;
                 var erreur = new clsCleaprestations();
                 erreur.clsResultat = new clsResultat();
                 erreur.clsResultat.SL_RESULTAT = "FALSE";
@@ -314,7 +316,7 @@ namespace DrariRex.WCF
             {
                 clsDonnee.pvgTerminerTransaction(!clsObjetRetour.OR_BOOLEEN);
             }
-            return retour[0];
+            return retour[retour.Count - 1];
         }
 
         public List<clsCleaprestations> pvgListePrestations(List<clsObjetEnvoiListe> Objets)
