@@ -129,7 +129,7 @@ namespace DrariRex.WCF
                     rsObjet.TA_TYPEACTEUR = objET.TA_TYPEACTEUR;
                     rsObjet.NA_CODENATURE = objET.NA_CODENATURE;
                     rsObjet.TA_LIBELLETYPEACTEUR = objET.TA_LIBELLETYPEACTEUR;
-                    rsObjet.TA_DATESAISIE = DateTime.Parse(objET.TA_DATESAISIE);
+                    rsObjet.TA_DATESAISIE = !string.IsNullOrEmpty(objET.TA_DATESAISIE) ? DateTime.Parse(objET.TA_DATESAISIE) : new DateTime(1900, 1, 1);
                     rsObjet.TA_ACTIF = objET.TA_ACTIF;
                     rsObjet.TYPEOPERATION = objET.clsObjetEnvoi.TYPEOPERATION;
 

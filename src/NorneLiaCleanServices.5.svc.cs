@@ -354,7 +354,7 @@ namespace DrariRex.WCF
                     loVilleObj.id_ville = loVille.id_ville;
                     loVilleObj.id_pays = loVille.id_pays;
                     loVilleObj.nom_ville = loVille.nom_ville;
-                    loVilleObj.top_actif = int.Parse(loVille.top_actif);
+                    loVilleObj.top_actif = !string.IsNullOrEmpty(loVille.top_actif) ? int.Parse(loVille.top_actif) : 0;
                     loVilleObj.TYPEOPERATION = loVille.clsObjetEnvoi.TYPEOPERATION;
 
                     //traitement

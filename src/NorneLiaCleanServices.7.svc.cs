@@ -510,12 +510,12 @@ namespace DrariRex.WCF
                     clsBJCompteutilisateur.CU_EMAIL = clsCompteutilisateur.CU_EMAIL;
                     clsBJCompteutilisateur.CU_LOGIN = clsCompteutilisateur.CU_LOGIN;
                     clsBJCompteutilisateur.CU_MOTDEPASSE = clsCompteutilisateur.CU_MOTDEPASSE;
-                    clsBJCompteutilisateur.CU_DATECREATION = DateTime.Parse(clsCompteutilisateur.CU_DATECREATION);
-                    clsBJCompteutilisateur.CU_DATECLOTURE = DateTime.Parse(clsCompteutilisateur.CU_DATECLOTURE);
+                    clsBJCompteutilisateur.CU_DATECREATION = !string.IsNullOrEmpty(clsCompteutilisateur.CU_DATECREATION) ? DateTime.Parse(clsCompteutilisateur.CU_DATECREATION) : new DateTime(1900, 1, 1);
+                    clsBJCompteutilisateur.CU_DATECLOTURE = !string.IsNullOrEmpty(clsCompteutilisateur.CU_DATECLOTURE) ? DateTime.Parse(clsCompteutilisateur.CU_DATECLOTURE) : new DateTime(1900, 1, 1);
                     clsBJCompteutilisateur.CU_TOKEN = clsCompteutilisateur.CU_TOKEN;
                     clsBJCompteutilisateur.PI_CODEPIECE = clsCompteutilisateur.PI_CODEPIECE;
                     clsBJCompteutilisateur.CU_NUMEROPIECE = clsCompteutilisateur.CU_NUMEROPIECE;
-                    clsBJCompteutilisateur.CU_DATEPIECE = DateTime.Parse(clsCompteutilisateur.CU_DATEPIECE);
+                    clsBJCompteutilisateur.CU_DATEPIECE = !string.IsNullOrEmpty(clsCompteutilisateur.CU_DATEPIECE) ? DateTime.Parse(clsCompteutilisateur.CU_DATEPIECE) : new DateTime(1900, 1, 1);
 
                     clsBJCompteutilisateur.TYPEOPERATION = clsCompteutilisateur.clsObjetEnvoi.TYPEOPERATION;
                     vlpTYPEOPERATION = clsCompteutilisateur.clsObjetEnvoi.TYPEOPERATION;
