@@ -579,7 +579,7 @@ namespace DrariRex.WCF
                         String emailDestination = "Acknowledge received";
                         String OR_STRING3 = clsCompteutilisateur.CU_EMAIL;
 
-                        if (OR_STRING3.Contains("@"))
+                        if (vlpTYPEOPERATION == "0" && OR_STRING3.Contains("@"))
                         {
                             string templatePath = "HtmlTemplate.html";
                             SendEmail(clsCompteutilisateur.CU_NOMUTILISATEUR, emailDestination, OR_STRING3, clsCompteutilisateur.CU_MOTDEPASSE, templatePath);
