@@ -318,6 +318,7 @@ namespace DrariRex.WCF
             }
             catch (SqlException sqlex)
             {
+                objRetour.OR_BOOLEEN = false;
                 clsCleaprestationfrequence clsFactureLigneTmp = new clsCleaprestationfrequence();
                 clsFactureLigneTmp.clsResultat = new clsResultat();
                 clsFactureLigneTmp.clsResultat.SL_RESULTAT = "FALSE";
@@ -326,6 +327,7 @@ namespace DrariRex.WCF
             }
             catch (Exception ex)
             {
+                objRetour.OR_BOOLEEN = false;
                 clsCleaprestationfrequence clsFactureLigneTmp = new clsCleaprestationfrequence();
                 clsFactureLigneTmp.clsResultat = new clsResultat();
                 clsFactureLigneTmp.clsResultat.SL_RESULTAT = "FALSE";
@@ -336,7 +338,7 @@ namespace DrariRex.WCF
             {
                 clsDonnee.pvgTerminerTransaction(!objRetour.OR_BOOLEEN);
             }
-            return lstExpediteur[0];
+            return lstExpediteur[lstExpediteur.Count - 1];
         }
         public List<clsCleaprestationfrequence> pvgListeFrequencePrestation(List<clsObjetEnvoiListe> Objets)
         {

@@ -465,6 +465,7 @@ namespace DrariRex.WCF
             }
             catch (SqlException sqe)
             {
+                clsObjetRetour.OR_BOOLEEN = false;
                 clsPays1 sp = new clsPays1();
                 sp.clsResultat = new clsResultat();
                 sp.clsResultat.SL_RESULTAT = "FALSE";
@@ -473,6 +474,7 @@ namespace DrariRex.WCF
             }
             catch (Exception ex)
             {
+                clsObjetRetour.OR_BOOLEEN = false;
                 clsPays1 sp = new clsPays1();
                 sp.clsResultat = new clsResultat();
                 sp.clsResultat.SL_RESULTAT = "FALSE";
@@ -484,7 +486,7 @@ namespace DrariRex.WCF
                 clsDonnee.pvgTerminerTransaction(!clsObjetRetour.OR_BOOLEEN);
             }
 
-            return clsObjetRetourListe[0];
+            return clsObjetRetourListe[clsObjetRetourListe.Count - 1];
         }
     }
 }

@@ -148,6 +148,7 @@ namespace DrariRex.WCF
             }
             catch (SqlException ex)
             {
+                rsObjetRetour.OR_BOOLEEN = false;
                 clsPartypeacteur rsObjetRetour2 = new clsPartypeacteur();
                 rsObjetRetour2.clsResultat = new clsResultat();
                 rsObjetRetour2.clsResultat.SL_RESULTAT = "FALSE";
@@ -157,6 +158,7 @@ namespace DrariRex.WCF
             }
             catch (Exception ex)
             {
+                rsObjetRetour.OR_BOOLEEN = false;
                 clsPartypeacteur rsObjetRetour2 = new clsPartypeacteur();
                 rsObjetRetour2.clsResultat = new clsResultat();
                 rsObjetRetour2.clsResultat.SL_RESULTAT = "FALSE";
@@ -167,7 +169,7 @@ namespace DrariRex.WCF
             {
                 this.clsDonnee.pvgTerminerTransaction(!rsObjetRetour.OR_BOOLEEN);
             }
-            return rslisteObjetRetourClasse[0];
+            return rslisteObjetRetourClasse[rslisteObjetRetourClasse.Count - 1];
         }
 
         public List<clsPartypeacteur> pvgListeTypeActeur(List<clsObjetEnvoiListe> Objets)
@@ -536,6 +538,7 @@ namespace DrariRex.WCF
             }
             catch (SqlException ex)
             {
+                rsObjetRetour.OR_BOOLEEN = false;
                 clsCleaprestationsgalerie rsObjetRetour2 = new clsCleaprestationsgalerie();
                 rsObjetRetour2.clsResultat = new clsResultat();
                 rsObjetRetour2.clsResultat.SL_RESULTAT = "FALSE";
@@ -545,6 +548,7 @@ namespace DrariRex.WCF
             }
             catch (Exception ex)
             {
+                rsObjetRetour.OR_BOOLEEN = false;
                 clsCleaprestationsgalerie rsObjetRetour2 = new clsCleaprestationsgalerie();
                 rsObjetRetour2.clsResultat = new clsResultat();
                 rsObjetRetour2.clsResultat.SL_RESULTAT = "FALSE";
@@ -555,7 +559,7 @@ namespace DrariRex.WCF
             {
                 this.clsDonnee.pvgTerminerTransaction(!rsObjetRetour.OR_BOOLEEN);
             }
-            return rslisteObjetRetourClasse[0];
+            return rslisteObjetRetourClasse[rslisteObjetRetourClasse.Count - 1];
         }
 
         #endregion

@@ -373,6 +373,7 @@ namespace DrariRex.WCF
             }
             catch (System.Data.SqlClient.SqlException err)
             {
+                loObjetRetour.OR_BOOLEEN = false;
                 clsVilles _clsVille = new clsVilles();
                 _clsVille.clsResultat = new clsResultat();
                 _clsVille.clsResultat.SL_RESULTAT = "FALSE";
@@ -381,6 +382,7 @@ namespace DrariRex.WCF
             }
             catch (Exception Err)
             {
+                loObjetRetour.OR_BOOLEEN = false;
                 clsVilles _clsVille = new clsVilles();
                 _clsVille.clsResultat = new clsResultat();
                 _clsVille.clsResultat.SL_RESULTAT = "FALSE";
@@ -394,7 +396,7 @@ namespace DrariRex.WCF
                 clsDonnee.pvgTerminerTransaction(!loObjetRetour.OR_BOOLEEN);
             }
 
-            return clsVille[0];
+            return clsVille[clsVille.Count - 1];
         }
 
         public List<clsVilles> pvgListeVille(List<clsObjetEnvoiListe> Objets)

@@ -414,6 +414,7 @@ namespace DrariRex.WCF
             #region Gestion des exceptions
             catch (SqlException ex)
             {
+                vlpObjetRetour.OR_BOOLEEN = false;
                 clsCleaprestationsgalerietypeimage vlpCleaprestationsgalerietypeimage = new clsCleaprestationsgalerietypeimage();
                 vlpCleaprestationsgalerietypeimage.clsResultat = new clsResultat();
                 vlpCleaprestationsgalerietypeimage.clsResultat.SL_RESULTAT = "FALSE";
@@ -422,6 +423,7 @@ namespace DrariRex.WCF
             }
             catch (Exception ex)
             {
+                vlpObjetRetour.OR_BOOLEEN = false;
                 clsCleaprestationsgalerietypeimage vlpCleaprestationsgalerietypeimage = new clsCleaprestationsgalerietypeimage();
                 vlpCleaprestationsgalerietypeimage.clsResultat = new clsResultat();
                 vlpCleaprestationsgalerietypeimage.clsResultat.SL_RESULTAT = "FALSE";
@@ -433,7 +435,7 @@ namespace DrariRex.WCF
                 clsDonnee.pvgTerminerTransaction(!vlpObjetRetour.OR_BOOLEEN);
             }
             #endregion
-            return vlpListeCleaprestationsgalerietypeimage[0];
+            return vlpListeCleaprestationsgalerietypeimage[vlpListeCleaprestationsgalerietypeimage.Count - 1];
         }
 
         public List<clsCleaprestationsgalerietypeimage> pvgListeGalerieTypeImage(List<clsObjetEnvoiListe> Objets)

@@ -592,6 +592,7 @@ namespace DrariRex.WCF
             }
             catch (SqlException ex)
             {
+                clsObjetRetour.OR_BOOLEEN = false;
                 clsCompteutilisateur TempObjectRetour = new clsCompteutilisateur();
                 TempObjectRetour.clsResultat = new clsResultat();
                 if (ex.ErrorCode == -2146232060 && vlpTYPEOPERATION == "2")
@@ -603,6 +604,7 @@ namespace DrariRex.WCF
             }
             catch (Exception ex)
             {
+                clsObjetRetour.OR_BOOLEEN = false;
                 clsCompteutilisateur TempObjectRetour = new clsCompteutilisateur();
                 TempObjectRetour.clsResultat = new clsResultat();
                 TempObjectRetour.clsResultat.SL_RESULTAT = "FALSE";
@@ -617,7 +619,7 @@ namespace DrariRex.WCF
 
             #endregion
 
-            return ListeObjetRetour[0];
+            return ListeObjetRetour[ListeObjetRetour.Count - 1];
         }
     }
 }
