@@ -270,6 +270,10 @@ namespace DrariRex.WCF.Tests
             vloPays.clsObjetEnvoi = Outils.Operation("2");
             Reussi(vloService.pvgMajPays(Un(vloPays)).clsResultat);
             Absent(vloService.pvgListePays(Outils.Liste(vlsId))[0].clsResultat);
+
+            vloPays.clsObjetEnvoi = Outils.Operation("0");
+            Assert.Equal("FALSE", vloService.pvgMajPays(new List<clsPays1> { vloPays, vloPays }).clsResultat.SL_RESULTAT);
+            Absent(vloService.pvgListePays(Outils.Liste(vlsId))[0].clsResultat);
         }
 
         [Fact]
@@ -294,7 +298,14 @@ namespace DrariRex.WCF.Tests
             Assert.Equal(new[] { vlsId, "City " + vlsId }, new[] { vloLu.id_ville, vloLu.nom_ville });
 
             vloVille.clsObjetEnvoi = Outils.Operation("2");
+            vloVille.top_actif = null;
             Reussi(vloService.pvgMajVille(Un(vloVille)).clsResultat);
+            Absent(vloService.pvgListeVille(Outils.Liste(vlsId))[0].clsResultat);
+
+            clsVilles vloMauvaise = new clsVilles { clsObjetEnvoi = Outils.Operation("0"), id_ville = Outils.Unique("VI"), id_pays = "PA1", nom_ville = "Town " + vlsId, top_actif = "yes" };
+            vloVille.clsObjetEnvoi = Outils.Operation("0");
+            vloVille.top_actif = "1";
+            Assert.Equal("FALSE", vloService.pvgMajVille(new List<clsVilles> { vloVille, vloMauvaise }).clsResultat.SL_RESULTAT);
             Absent(vloService.pvgListeVille(Outils.Liste(vlsId))[0].clsResultat);
         }
 
@@ -337,6 +348,27 @@ namespace DrariRex.WCF.Tests
 
             Supprimer(vloService, vloAgent);
             Supprimer(vloService, vloActeur);
+        }
+
+        [Fact]
+        public void Users_WithoutClosingDate_AreChangedWithoutPasswordMailAndDeletedByCode_AndABadBatchSavesNothing()
+        {
+            NorneLiaCleanServices vloService = Outils.Service();
+            clsCompteutilisateur vloUtilisateur = Utilisateur(Outils.Unique("CU"), "03");
+            vloUtilisateur.CU_DATECLOTURE = null;
+            Reussi(vloService.pvgMajUtilisateurs(Un(vloUtilisateur)).clsResultat);
+            Assert.Equal("01/01/1900", Seul(vloService.pvgListeUtilisateurs(Outils.Liste(vloUtilisateur.CU_CODECOMPTEUTULISATEUR)), u => u.clsResultat).CU_DATECLOTURE);
+
+            vloUtilisateur.clsObjetEnvoi = Outils.Operation("1");
+            vloUtilisateur.CU_MOTDEPASSE = Outils.Unique("pw");
+            Reussi(vloService.pvgMajUtilisateurs(Un(vloUtilisateur)).clsResultat);
+            Assert.False(Outils.MailRecu(vloUtilisateur.CU_MOTDEPASSE));
+            Supprimer(vloService, new clsCompteutilisateur { CU_CODECOMPTEUTULISATEUR = vloUtilisateur.CU_CODECOMPTEUTULISATEUR });
+
+            clsCompteutilisateur vloBon = Utilisateur(Outils.Unique("CU"), "03"), vloMauvais = Utilisateur(Outils.Unique("CU"), "03");
+            vloMauvais.CU_DATECREATION = "31/02/2024";
+            Assert.Equal("FALSE", vloService.pvgMajUtilisateurs(new List<clsCompteutilisateur> { vloBon, vloMauvais }).clsResultat.SL_RESULTAT);
+            Absent(vloService.pvgListeUtilisateurs(Outils.Liste(vloBon.CU_CODECOMPTEUTULISATEUR))[0].clsResultat);
         }
 
         [Fact]

@@ -125,7 +125,13 @@ namespace DrariRex.WCF.Tests
             clsPartypeacteur vloCombo = s.pvgListeTypeActeurCombo(Outils.Liste(vlsNature)).Single();
             Assert.Equal(new[] { vlo.TA_TYPEACTEUR, vlsLibelle + "b" }, new[] { vloCombo.TA_TYPEACTEUR, vloCombo.TA_LIBELLETYPEACTEUR });
 
-            Assert.Equal(Succes, s.pvgMajTypeActeur(Un(new clsPartypeacteur { clsObjetEnvoi = Outils.Operation("2"), TA_TYPEACTEUR = vlo.TA_TYPEACTEUR, TA_DATESAISIE = vlo.TA_DATESAISIE })).clsResultat.SL_CODEMESSAGE);
+            Assert.Equal(Succes, s.pvgMajTypeActeur(Un(new clsPartypeacteur { clsObjetEnvoi = Outils.Operation("2"), TA_TYPEACTEUR = vlo.TA_TYPEACTEUR })).clsResultat.SL_CODEMESSAGE);
+            Assert.Equal(Aucun, s.pvgListeTypeActeur(Outils.Liste(vlsNature)).Single().clsResultat.SL_CODEMESSAGE);
+
+            List<clsPartypeacteur> vlaLot = new List<clsPartypeacteur> {
+                new clsPartypeacteur { clsObjetEnvoi = Outils.Operation("0"), NA_CODENATURE = vlsNature, TA_LIBELLETYPEACTEUR = vlsLibelle, TA_DATESAISIE = "15/03/2024", TA_ACTIF = "O" },
+                new clsPartypeacteur { clsObjetEnvoi = Outils.Operation("0"), NA_CODENATURE = vlsNature, TA_LIBELLETYPEACTEUR = vlsLibelle, TA_DATESAISIE = "31/02/2024", TA_ACTIF = "O" } };
+            Assert.Equal("FALSE", s.pvgMajTypeActeur(vlaLot).clsResultat.SL_RESULTAT);
             Assert.Equal(Aucun, s.pvgListeTypeActeur(Outils.Liste(vlsNature)).Single().clsResultat.SL_CODEMESSAGE);
         }
 
@@ -145,6 +151,10 @@ namespace DrariRex.WCF.Tests
 
             Assert.Equal(Succes, s.pvgMajFrequencePrestation(Un(new clsCleaprestationfrequence { clsObjetEnvoi = Outils.Operation("2"), PF_CODENATUREPRESTATIONFREQUENCE = vlo.PF_CODENATUREPRESTATIONFREQUENCE })).clsResultat.SL_CODEMESSAGE);
             Assert.Equal(Aucun, s.pvgListeFrequencePrestation(Outils.Liste(vlo.PF_CODENATUREPRESTATIONFREQUENCE)).Single().clsResultat.SL_CODEMESSAGE);
+
+            clsCleaprestationfrequence vloDouble = new clsCleaprestationfrequence { clsObjetEnvoi = Outils.Operation("0"), PF_CODENATUREPRESTATIONFREQUENCE = Outils.Unique("PF"), PF_LIBELLEPRESTATIONFREQUENCE = vlsLibelle, PF_ACTIF = "O" };
+            Assert.Equal("FALSE", s.pvgMajFrequencePrestation(new List<clsCleaprestationfrequence> { vloDouble, vloDouble }).clsResultat.SL_RESULTAT);
+            Assert.Equal(Aucun, s.pvgListeFrequencePrestation(Outils.Liste(vloDouble.PF_CODENATUREPRESTATIONFREQUENCE)).Single().clsResultat.SL_CODEMESSAGE);
         }
 
         [Fact]
@@ -194,6 +204,10 @@ namespace DrariRex.WCF.Tests
 
             Assert.Equal(Succes, s.pvgMajGalerie(Un(new clsCleaprestationsgalerie { clsObjetEnvoi = Outils.Operation("2"), GA_CODEGALERIE = vlo.GA_CODEGALERIE })).clsResultat.SL_CODEMESSAGE);
             Assert.Equal(Aucun, s.pvgListeGalerie(Outils.Liste(vlsPrestation)).Single().clsResultat.SL_CODEMESSAGE);
+
+            clsCleaprestationsgalerie vloDouble = new clsCleaprestationsgalerie { clsObjetEnvoi = Outils.Operation("0"), GA_CODEGALERIE = Outils.Unique("GA"), PR_CODEPRESTATION = vlsPrestation, TI_CODETYPEIMAGE = "01", GA_URLIMAGE = vlsImage, GA_URLIMAGEAPRES = "apres.png" };
+            Assert.Equal("FALSE", s.pvgMajGalerie(new List<clsCleaprestationsgalerie> { vloDouble, vloDouble }).clsResultat.SL_RESULTAT);
+            Assert.Equal(Aucun, s.pvgListeGalerie(Outils.Liste(vlsPrestation)).Single().clsResultat.SL_CODEMESSAGE);
         }
 
         [Fact]
@@ -210,6 +224,10 @@ namespace DrariRex.WCF.Tests
             Assert.Equal(new[] { vlsCode, vlsLibelle + "b" }, new[] { vloCombo.TI_CODETYPEIMAGE, vloCombo.TI_LIBELLE });
 
             Assert.Equal(Succes, s.pvgMajGalerieTypeImage(Un(new clsCleaprestationsgalerietypeimage { clsObjetEnvoi = Outils.Operation("2"), TI_CODETYPEIMAGE = vlsCode })).clsResultat.SL_CODEMESSAGE);
+            Assert.Equal(Aucun, s.pvgListeGalerieTypeImage(Outils.Liste(vlsCode)).Single().clsResultat.SL_CODEMESSAGE);
+
+            clsCleaprestationsgalerietypeimage vloDouble = new clsCleaprestationsgalerietypeimage { clsObjetEnvoi = Outils.Operation("0"), TI_CODETYPEIMAGE = vlsCode, TI_LIBELLE = vlsLibelle };
+            Assert.Equal("FALSE", s.pvgMajGalerieTypeImage(new List<clsCleaprestationsgalerietypeimage> { vloDouble, vloDouble }).clsResultat.SL_RESULTAT);
             Assert.Equal(Aucun, s.pvgListeGalerieTypeImage(Outils.Liste(vlsCode)).Single().clsResultat.SL_CODEMESSAGE);
         }
 
