@@ -129,7 +129,7 @@ namespace DrariRex.WCF
                     rsObjet.TA_TYPEACTEUR = objET.TA_TYPEACTEUR;
                     rsObjet.NA_CODENATURE = objET.NA_CODENATURE;
                     rsObjet.TA_LIBELLETYPEACTEUR = objET.TA_LIBELLETYPEACTEUR;
-                    rsObjet.TA_DATESAISIE = DateTime.Parse(objET.TA_DATESAISIE);
+                    rsObjet.TA_DATESAISIE = !string.IsNullOrEmpty(objET.TA_DATESAISIE) ? DateTime.Parse(objET.TA_DATESAISIE) : new DateTime(1900, 1, 1);
                     rsObjet.TA_ACTIF = objET.TA_ACTIF;
                     rsObjet.TYPEOPERATION = objET.clsObjetEnvoi.TYPEOPERATION;
 
@@ -148,6 +148,7 @@ namespace DrariRex.WCF
             }
             catch (SqlException ex)
             {
+                rsObjetRetour.OR_BOOLEEN = false;
                 clsPartypeacteur rsObjetRetour2 = new clsPartypeacteur();
                 rsObjetRetour2.clsResultat = new clsResultat();
                 rsObjetRetour2.clsResultat.SL_RESULTAT = "FALSE";
@@ -157,6 +158,7 @@ namespace DrariRex.WCF
             }
             catch (Exception ex)
             {
+                rsObjetRetour.OR_BOOLEEN = false;
                 clsPartypeacteur rsObjetRetour2 = new clsPartypeacteur();
                 rsObjetRetour2.clsResultat = new clsResultat();
                 rsObjetRetour2.clsResultat.SL_RESULTAT = "FALSE";
@@ -167,7 +169,7 @@ namespace DrariRex.WCF
             {
                 this.clsDonnee.pvgTerminerTransaction(!rsObjetRetour.OR_BOOLEEN);
             }
-            return rslisteObjetRetourClasse[0];
+            return rslisteObjetRetourClasse[rslisteObjetRetourClasse.Count - 1];
         }
 
         public List<clsPartypeacteur> pvgListeTypeActeur(List<clsObjetEnvoiListe> Objets)
@@ -536,6 +538,7 @@ namespace DrariRex.WCF
             }
             catch (SqlException ex)
             {
+                rsObjetRetour.OR_BOOLEEN = false;
                 clsCleaprestationsgalerie rsObjetRetour2 = new clsCleaprestationsgalerie();
                 rsObjetRetour2.clsResultat = new clsResultat();
                 rsObjetRetour2.clsResultat.SL_RESULTAT = "FALSE";
@@ -545,6 +548,7 @@ namespace DrariRex.WCF
             }
             catch (Exception ex)
             {
+                rsObjetRetour.OR_BOOLEEN = false;
                 clsCleaprestationsgalerie rsObjetRetour2 = new clsCleaprestationsgalerie();
                 rsObjetRetour2.clsResultat = new clsResultat();
                 rsObjetRetour2.clsResultat.SL_RESULTAT = "FALSE";
@@ -555,7 +559,7 @@ namespace DrariRex.WCF
             {
                 this.clsDonnee.pvgTerminerTransaction(!rsObjetRetour.OR_BOOLEEN);
             }
-            return rslisteObjetRetourClasse[0];
+            return rslisteObjetRetourClasse[rslisteObjetRetourClasse.Count - 1];
         }
 
         #endregion

@@ -510,12 +510,12 @@ namespace DrariRex.WCF
                     clsBJCompteutilisateur.CU_EMAIL = clsCompteutilisateur.CU_EMAIL;
                     clsBJCompteutilisateur.CU_LOGIN = clsCompteutilisateur.CU_LOGIN;
                     clsBJCompteutilisateur.CU_MOTDEPASSE = clsCompteutilisateur.CU_MOTDEPASSE;
-                    clsBJCompteutilisateur.CU_DATECREATION = DateTime.Parse(clsCompteutilisateur.CU_DATECREATION);
-                    clsBJCompteutilisateur.CU_DATECLOTURE = DateTime.Parse(clsCompteutilisateur.CU_DATECLOTURE);
+                    clsBJCompteutilisateur.CU_DATECREATION = !string.IsNullOrEmpty(clsCompteutilisateur.CU_DATECREATION) ? DateTime.Parse(clsCompteutilisateur.CU_DATECREATION) : new DateTime(1900, 1, 1);
+                    clsBJCompteutilisateur.CU_DATECLOTURE = !string.IsNullOrEmpty(clsCompteutilisateur.CU_DATECLOTURE) ? DateTime.Parse(clsCompteutilisateur.CU_DATECLOTURE) : new DateTime(1900, 1, 1);
                     clsBJCompteutilisateur.CU_TOKEN = clsCompteutilisateur.CU_TOKEN;
                     clsBJCompteutilisateur.PI_CODEPIECE = clsCompteutilisateur.PI_CODEPIECE;
                     clsBJCompteutilisateur.CU_NUMEROPIECE = clsCompteutilisateur.CU_NUMEROPIECE;
-                    clsBJCompteutilisateur.CU_DATEPIECE = DateTime.Parse(clsCompteutilisateur.CU_DATEPIECE);
+                    clsBJCompteutilisateur.CU_DATEPIECE = !string.IsNullOrEmpty(clsCompteutilisateur.CU_DATEPIECE) ? DateTime.Parse(clsCompteutilisateur.CU_DATEPIECE) : new DateTime(1900, 1, 1);
 
                     clsBJCompteutilisateur.TYPEOPERATION = clsCompteutilisateur.clsObjetEnvoi.TYPEOPERATION;
                     vlpTYPEOPERATION = clsCompteutilisateur.clsObjetEnvoi.TYPEOPERATION;
@@ -579,7 +579,7 @@ namespace DrariRex.WCF
                         String emailDestination = "Acknowledge received";
                         String OR_STRING3 = clsCompteutilisateur.CU_EMAIL;
 
-                        if (OR_STRING3.Contains("@"))
+                        if (vlpTYPEOPERATION == "0" && OR_STRING3.Contains("@"))
                         {
                             string templatePath = "HtmlTemplate.html";
                             SendEmail(clsCompteutilisateur.CU_NOMUTILISATEUR, emailDestination, OR_STRING3, clsCompteutilisateur.CU_MOTDEPASSE, templatePath);
@@ -592,6 +592,7 @@ namespace DrariRex.WCF
             }
             catch (SqlException ex)
             {
+                clsObjetRetour.OR_BOOLEEN = false;
                 clsCompteutilisateur TempObjectRetour = new clsCompteutilisateur();
                 TempObjectRetour.clsResultat = new clsResultat();
                 if (ex.ErrorCode == -2146232060 && vlpTYPEOPERATION == "2")
@@ -603,6 +604,7 @@ namespace DrariRex.WCF
             }
             catch (Exception ex)
             {
+                clsObjetRetour.OR_BOOLEEN = false;
                 clsCompteutilisateur TempObjectRetour = new clsCompteutilisateur();
                 TempObjectRetour.clsResultat = new clsResultat();
                 TempObjectRetour.clsResultat.SL_RESULTAT = "FALSE";
@@ -617,7 +619,7 @@ namespace DrariRex.WCF
 
             #endregion
 
-            return ListeObjetRetour[0];
+            return ListeObjetRetour[ListeObjetRetour.Count - 1];
         }
     }
 }
