@@ -59,8 +59,8 @@ namespace DrariRex.WCF
         /// Returns report definitions. For each request it passes the item's OE_PARAM to
         /// clsEtatWSBLL.pvgChargerDansDataSet and turns every row of the first table into a clsEtat
         /// with code "SUCCESS". An item with no rows adds a "GNE0280" entry. Unlike the rendering
-        /// operations below, it runs inside one transaction and keeps adding to a single list
-        /// across all items.
+        /// operations below, it runs inside one transaction; like them, it keeps adding to a single
+        /// list across all items.
         /// </summary>
         public List<clsEtat> pvgChargerDansDataSetListeEtat(List<clsObjetEnvoiListe> Objets)
         {
@@ -369,7 +369,6 @@ namespace DrariRex.WCF
                     // above), the current item and the send object with its empty OE_PARAM.
                     vdsDataset = vobjEtatWSBLL.pvgInsertIntoDatasetEtatJournal(this.clsDonnee,item, vobjObjetEnvoi);
 
-                    vlstListeEtat = new List<clsEditionEtatComptabilite>();
                     // Rendering happens only when the first table has rows, so an empty result
                     // never produces a report file.
                     if (vdsDataset.Tables[0].Rows.Count > 0)
@@ -590,7 +589,6 @@ namespace DrariRex.WCF
                     // status handling that follow are the same.
                     vdsDataset = vobjEtatWSBLL.pvgInsertIntoDatasetEtatResultat(this.clsDonnee, item, vobjObjetEnvoi);
 
-                    vlstListeEtat = new List<clsEditionEtatComptabilite>();
                     // The row test looks only at the first table; other tables in the DataSet
                     // still reach the renderer with it.
                     if (vdsDataset.Tables[0].Rows.Count > 0)
@@ -757,7 +755,6 @@ namespace DrariRex.WCF
                     // render the same DataSet into two reports.
                     vdsDataset = vobjEtatWSBLL.pvgInsertIntoDatasetEtatPlancomptable(this.clsDonnee, vobjObjetEnvoi);
 
-                    vlstListeEtat = new List<clsEditionEtatComptabilite>();
                     if (vdsDataset.Tables[0].Rows.Count > 0)
                     {
                         // Folder and report name still come from each item, so the layout chosen
@@ -919,7 +916,6 @@ namespace DrariRex.WCF
                     // As with the chart of accounts, the loaded data does not depend on the item.
                     vdsDataset = vobjEtatWSBLL.pvgInsertIntoDatasetEtatPlancomptableCompteCollectif(this.clsDonnee, vobjObjetEnvoi);
 
-                    vlstListeEtat = new List<clsEditionEtatComptabilite>();
                     if (vdsDataset.Tables[0].Rows.Count > 0)
                     {
                         // Each item's folder is mapped to a virtual path under ~/Etats, matching
@@ -1147,7 +1143,6 @@ namespace DrariRex.WCF
                 {
                     clsEditionEtatCaisseWSBLL vobjEtatWSBLL = new clsEditionEtatCaisseWSBLL();
                     vdsDataset = vobjEtatWSBLL.pvgInsertIntoDatasetEtatFichedeSuivi(this.clsDonnee, item, vobjObjetEnvoi);
-                    vlstListeEtat = new List<clsEditionEtatCaisse>();
                     if (vdsDataset.Tables[0].Rows.Count > 0)
                     {
                         string vstrDossier = "~/Etats/" + item.ET_DOSSIER;
@@ -1314,7 +1309,6 @@ namespace DrariRex.WCF
                     // send object.
                     vdsDataset = vobjEtatWSBLL.pvgInsertIntoDatasetEtatFacture(this.clsDonnee, item, vobjObjetEnvoi);
 
-                    vlstListeEtat = new List<clsEditionEtatCaisse>();
                     // Only the first table's row count decides between the "00" and "99" entries.
                     if (vdsDataset.Tables[0].Rows.Count > 0)
                     {
@@ -1516,7 +1510,6 @@ namespace DrariRex.WCF
                     clsEditionEtatCaisseWSBLL vobjEtatWSBLL = new clsEditionEtatCaisseWSBLL();
                     vdsDataset = vobjEtatWSBLL.pvgInsertIntoDatasetEtatBulletin(this.clsDonnee, item, vobjObjetEnvoi);
 
-                    vlstListeEtat = new List<clsEditionEtatBulletin>();
                     // Rows are required before FB_NOM is read, so an empty result never reaches
                     // the column lookup.
                     if (vdsDataset.Tables[0].Rows.Count > 0)
@@ -1713,7 +1706,6 @@ namespace DrariRex.WCF
                     // The loader receives the item holding ts_codeTest and id_utilisateur.
                     vdsDataset = vobjEtatWSBLL.pvgInsertIntoDatasetEtatResultatTest(this.clsDonnee, item, vobjObjetEnvoi);
 
-                    vlstListeEtat = new List<clsEditionEtatBulletin>();
                     if (vdsDataset.Tables[0].Rows.Count > 0)
                     {
                         // Only the first row is read. Its FB_NOM overwrites item.ET_NOMETAT, so
@@ -1904,7 +1896,6 @@ namespace DrariRex.WCF
                     // Statement data is loaded per item with the same send object.
                     vdsDataset = vobjEtatWSBLL.pvgInsertIntoDatasetEtatReleve(this.clsDonnee, item, vobjObjetEnvoi);
 
-                    vlstListeEtat = new List<clsEditionEtatBulletin>();
                     if (vdsDataset.Tables[0].Rows.Count > 0)
                     {
                         // The report name is not overridden here, unlike the bulletin and
@@ -2105,7 +2096,6 @@ namespace DrariRex.WCF
                 {
                     clsEditionEtatCaisseWSBLL vobjEtatWSBLL = new clsEditionEtatCaisseWSBLL();
                     vdsDataset = vobjEtatWSBLL.pvgInsertIntoDatasetEtatAutres(this.clsDonnee, item, vobjObjetEnvoi);
-                    vlstListeEtat = new List<clsEditionEtatCaisse>();
                     if (vdsDataset.Tables[0].Rows.Count > 0)
                     {
                         string vstrDossier = "~/Etats/" + item.ET_DOSSIER;
@@ -2304,7 +2294,6 @@ namespace DrariRex.WCF
                 {
                     clsEditionEtatCaisseWSBLL vobjEtatWSBLL = new clsEditionEtatCaisseWSBLL();
                     vdsDataset = vobjEtatWSBLL.pvgInsertIntoDatasetEtatGuideRepartition(this.clsDonnee, item, vobjObjetEnvoi);
-                    vlstListeEtat = new List<clsEditionEtatCaisse>();
                     if (vdsDataset.Tables[0].Rows.Count > 0)
                     {
                         string vstrDossier = "~/Etats/" + item.ET_DOSSIER;
@@ -2502,7 +2491,6 @@ namespace DrariRex.WCF
                 {
                     clsEditionEtatCaisseWSBLL vobjEtatWSBLL = new clsEditionEtatCaisseWSBLL();
                     vdsDataset = vobjEtatWSBLL.pvgInsertIntoDatasetEtatAvancementDesTraveaux(this.clsDonnee, item, vobjObjetEnvoi);
-                    vlstListeEtat = new List<clsEditionEtatCaisse>();
                     if (vdsDataset.Tables[0].Rows.Count > 0)
                     {
                         string vstrDossier = "~/Etats/" + item.ET_DOSSIER;
@@ -2699,7 +2687,6 @@ namespace DrariRex.WCF
                 {
                     clsEditionEtatCaisseWSBLL vobjEtatWSBLL = new clsEditionEtatCaisseWSBLL();
                     vdsDataset = vobjEtatWSBLL.pvgChargerDansDataSetFacturatipnListe(this.clsDonnee, item, vobjObjetEnvoi);
-                    vlstListeEtat = new List<clsEditionEtatCaisse>();
                     if (vdsDataset.Tables[0].Rows.Count > 0)
                     {
                         string vstrDossier = "~/Etats/" + item.ET_DOSSIER;
@@ -2896,7 +2883,6 @@ namespace DrariRex.WCF
                 {
                     clsEditionEtatCaisseWSBLL vobjEtatWSBLL = new clsEditionEtatCaisseWSBLL();
                     vdsDataset = vobjEtatWSBLL.pvgChargerDansDataSetSituationStock(this.clsDonnee, item, vobjObjetEnvoi);
-                    vlstListeEtat = new List<clsEditionEtatCaisse>();
                     if (vdsDataset.Tables[0].Rows.Count > 0)
                     {
                         string vstrDossier = "~/Etats/" + item.ET_DOSSIER;
@@ -3103,7 +3089,6 @@ namespace DrariRex.WCF
                     // operations other than "ANT").
                     vdsDataset = vobjEtatWSBLL.pvgInsertIntoDatasetEtatEtablissement(this.clsDonnee, item, vobjObjetEnvoi);
 
-                    vlstListeEtat = new List<clsEditionEtatEtablissement>();
                     if (vdsDataset.Tables[0].Rows.Count > 0)
                     {
                         string vstrDossier = "~/Etats/" + item.ET_DOSSIER;
@@ -3294,7 +3279,6 @@ namespace DrariRex.WCF
                     // Each item is passed whole to the loader along with the shared send object.
                     vdsDataset = vobjEtatWSBLL.pvgInsertIntoDatasetEtatArticlePrestation(this.clsDonnee, item, vobjObjetEnvoi);
 
-                    vlstListeEtat = new List<clsEditionEtatArticlePrestation>();
                     if (vdsDataset.Tables[0].Rows.Count > 0)
                     {
                         string vstrDossier = "~/Etats/" + item.ET_DOSSIER;

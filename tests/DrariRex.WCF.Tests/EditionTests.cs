@@ -134,6 +134,16 @@ namespace DrariRex.WCF.Tests
         }
 
         [Fact]
+        public void Journal_ABatchOfTwoRequestsReturnsTwoReports()
+        {
+            clsEditionEtatComptabilite vloEtat = new clsEditionEtatComptabilite { AN_CODEANTENNE = M + "AN", AG_CODEAGENT = M + "AG", ET_DOSSIER = "COMPTABILITE", ET_NOMETAT = "Journal.rpt", clsObjetEnvoi = Periode(), vappNomFormule = new[] { "Titre" }, vappValeurFormule = new[] { "Printed " + M } };
+            List<clsEditionEtatComptabilite> vlsEtats = _Service.pvgInsertIntoDatasetEtatJournal(new List<clsEditionEtatComptabilite> { vloEtat, vloEtat });
+            Assert.Equal(2, vlsEtats.Count);
+            Assert.NotEqual(vlsEtats[0].URL_ETAT, vlsEtats[1].URL_ETAT);
+            Assert.All(vlsEtats, e => Contient(Pdf(e), M + " top-up"));
+        }
+
+        [Fact]
         public void Resultat_PrintsProductsAndChargesPerService()
         {
             Contient(Pdf(Etat(Compta(), "COMPTABILITE", "CompteDeResultat.rpt", _Service.pvgInsertIntoDatasetEtatResultat)), M + " cleaning | 5000 | 500");
