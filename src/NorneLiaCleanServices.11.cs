@@ -168,6 +168,7 @@ namespace DrariRex.WCF
             }
             catch (System.Data.SqlClient.SqlException ex)
             {
+                lclsObjetRetourRetour.OR_BOOLEEN = false;
                 DrariRex.DTO.clsMontant lclsObjetclsMontantRetour = new DrariRex.DTO.clsMontant();
 
                 lclsObjetclsMontantRetour.clsResultat = new clsResultat();
@@ -178,6 +179,7 @@ namespace DrariRex.WCF
             }
             catch (Exception ex)
             {
+                lclsObjetRetourRetour.OR_BOOLEEN = false;
                 DrariRex.DTO.clsMontant lclsObjetclsMontantRetour = new DrariRex.DTO.clsMontant();
 
                 lclsObjetclsMontantRetour.clsResultat = new clsResultat();
@@ -191,7 +193,7 @@ namespace DrariRex.WCF
                 clsDonnee.pvgTerminerTransaction(!lclsObjetRetourRetour.OR_BOOLEEN);
             }
 
-            return lclsObjetclsMontantRetours[0];
+            return lclsObjetclsMontantRetours[lclsObjetclsMontantRetours.Count - 1];
         }
 
 
@@ -589,6 +591,7 @@ namespace DrariRex.WCF
             }
             catch (System.Data.SqlClient.SqlException ex)
             {
+                lclsObjetRetourRetour.OR_BOOLEEN = false;
                 DrariRex.DTO.clsType_mouvement lclsObjetclsType_mouvementRetour = new DrariRex.DTO.clsType_mouvement();
 
                 lclsObjetclsType_mouvementRetour.clsResultat = new clsResultat();
@@ -599,6 +602,7 @@ namespace DrariRex.WCF
             }
             catch (Exception ex)
             {
+                lclsObjetRetourRetour.OR_BOOLEEN = false;
                 DrariRex.DTO.clsType_mouvement lclsObjetclsType_mouvementRetour = new DrariRex.DTO.clsType_mouvement();
 
                 lclsObjetclsType_mouvementRetour.clsResultat = new clsResultat();
@@ -612,7 +616,7 @@ namespace DrariRex.WCF
                 clsDonnee.pvgTerminerTransaction(!lclsObjetRetourRetour.OR_BOOLEEN);
             }
 
-            return lclsObjetclsType_mouvementRetours[0];
+            return lclsObjetclsType_mouvementRetours[lclsObjetclsType_mouvementRetours.Count - 1];
         }   
         #endregion clsType_mouvement
 

@@ -259,6 +259,7 @@ namespace DrariRex.WCF
             }
             catch (SqlException ex)
             {
+                clsObjetRetour.OR_BOOLEEN = false;
                 var clsMouvement = new clsMouvement();
                 clsMouvement.clsResultat = new clsResultat();
                 clsMouvement.clsResultat.SL_RESULTAT = "FALSE";
@@ -268,6 +269,7 @@ namespace DrariRex.WCF
             }
             catch (Exception ex)
             {
+                clsObjetRetour.OR_BOOLEEN = false;
                 var clsMouvement = new clsMouvement();
                 clsMouvement.clsResultat = new clsResultat();
                 clsMouvement.clsResultat.SL_RESULTAT = "FALSE";
@@ -278,7 +280,7 @@ namespace DrariRex.WCF
             {
                 clsDonnee.pvgTerminerTransaction(!clsObjetRetour.OR_BOOLEEN);
             }
-            return lobjListe[0];
+            return lobjListe[lobjListe.Count - 1];
         }
 
 

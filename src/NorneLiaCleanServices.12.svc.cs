@@ -129,6 +129,7 @@ namespace DrariRex.WCF
             }
             catch (SqlException ex)
             {
+                clsObjetRetour.OR_BOOLEEN = false;
                 clsAdministrateurs clsAdministrateurs = new clsAdministrateurs();
                 clsAdministrateurs.clsResultat = new clsResultat();
                 clsAdministrateurs.clsResultat.SL_RESULTAT = "FALSE";
@@ -137,6 +138,7 @@ namespace DrariRex.WCF
             }
             catch (Exception ex)
             {
+                clsObjetRetour.OR_BOOLEEN = false;
                 clsAdministrateurs clsAdministrateurs = new clsAdministrateurs();
                 clsAdministrateurs.clsResultat = new clsResultat();
                 clsAdministrateurs.clsResultat.SL_RESULTAT = "FALSE";
@@ -148,7 +150,7 @@ namespace DrariRex.WCF
                 clsDonnee.pvgTerminerTransaction(!clsObjetRetour.OR_BOOLEEN);
             }
 
-            return clsListeAdministrateursSortie[0];
+            return clsListeAdministrateursSortie[clsListeAdministrateursSortie.Count - 1];
         }
 
         public List<clsAdministrateurs> pvgListeAdministrateurs(List<clsObjetEnvoiListe> Objets)
@@ -543,6 +545,7 @@ namespace DrariRex.WCF
             }
             catch (SqlException ex)
             {
+                clsObjetRetour.OR_BOOLEEN = false;
                 clsCelpay clsCelpay = new clsCelpay();
                 clsCelpay.clsResultat = new clsResultat();
                 clsCelpay.clsResultat.SL_RESULTAT = "FALSE";
@@ -551,6 +554,7 @@ namespace DrariRex.WCF
             }
             catch (Exception ex)
             {
+                clsObjetRetour.OR_BOOLEEN = false;
                 clsCelpay clsCelpay = new clsCelpay();
                 clsCelpay.clsResultat = new clsResultat();
                 clsCelpay.clsResultat.SL_RESULTAT = "FALSE";
@@ -562,7 +566,7 @@ namespace DrariRex.WCF
                 clsDonnee.pvgTerminerTransaction(!clsObjetRetour.OR_BOOLEEN);
             }
 
-            return clsListeClsCelpay[0];
+            return clsListeClsCelpay[clsListeClsCelpay.Count - 1];
         }
 
         public List<clsCelpay> pvgListeCelpay(List<clsObjetEnvoiListe> Objets)

@@ -166,6 +166,7 @@ namespace DrariRex.WCF
             }
             catch (SqlException sqlEx)
             {
+                clsObjetRetour.OR_BOOLEEN = false;
                 var clsCelpay_transactions = new WSDTO.clsCelpay_transactions();
                 clsCelpay_transactions.clsResultat = new WSDTO.Common.clsResultat();
 
@@ -176,6 +177,7 @@ namespace DrariRex.WCF
             }
             catch (Exception ex)
             {
+                clsObjetRetour.OR_BOOLEEN = false;
 
                 var clsCelpay_transactions = new WSDTO.clsCelpay_transactions();
                 clsCelpay_transactions.clsResultat = new WSDTO.Common.clsResultat();
@@ -190,7 +192,7 @@ namespace DrariRex.WCF
                 clsDonnee.pvgTerminerTransaction(!clsObjetRetour.OR_BOOLEEN);
             }
 
-            return clsDTOResultat[0];
+            return clsDTOResultat[clsDTOResultat.Count - 1];
         }
         #endregion
 

@@ -195,6 +195,7 @@ namespace DrariRex.WCF
       }
       catch (SqlException x)
       {
+        vpiObjetRetour.OR_BOOLEEN = false;
         clsCinetpay_success dev = new clsCinetpay_success();
         dev.clsResultat = new clsResultat();
         dev.clsResultat.SL_RESULTAT = "FALSE";
@@ -203,6 +204,7 @@ namespace DrariRex.WCF
       }
       catch (Exception ex)
       {
+        vpiObjetRetour.OR_BOOLEEN = false;
         clsCinetpay_success dev = new clsCinetpay_success();
         dev.clsResultat = new clsResultat();
         dev.clsResultat.SL_RESULTAT = "FALSE";
@@ -213,7 +215,7 @@ namespace DrariRex.WCF
       {
         clsDonnee.pvgTerminerTransaction(!vpiObjetRetour.OR_BOOLEEN);
       }
-      return lcs[0];
+      return lcs[lcs.Count - 1];
     }
     public List<clsCinetpay_success> pvgListeCinetpaySuccess(List<clsObjetEnvoiListe> Objets)
     {

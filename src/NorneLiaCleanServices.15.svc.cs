@@ -368,6 +368,7 @@ namespace DrariRex.WCF
             }
             catch (SqlException sqlEx)
             {
+                objRetour.OR_BOOLEEN = false;
                 var resultat = new clsPanier()
                 {
                     clsResultat = new clsResultat()
@@ -381,6 +382,7 @@ namespace DrariRex.WCF
             }
             catch (Exception ex)
             {
+                objRetour.OR_BOOLEEN = false;
                 var resultat = new clsPanier()
                 {
                     clsResultat = new clsResultat()
@@ -396,7 +398,7 @@ namespace DrariRex.WCF
             {
                 clsDonnee.pvgTerminerTransaction(!objRetour.OR_BOOLEEN);
             }
-            return ListeretourPanier[0];
+            return ListeretourPanier[ListeretourPanier.Count - 1];
         }
         public List<clsPanier> pvgListePanier(List<clsObjetEnvoiListe> Objets)
         {

@@ -336,6 +336,7 @@ namespace DrariRex.WCF
             }
             catch (System.Data.SqlClient.SqlException ex)
             {
+                ClsObjetRetour.OR_BOOLEEN = false;
                 clsCinetpay_transactions Retour = new clsCinetpay_transactions
                 {
                     clsResultat =
@@ -348,6 +349,7 @@ namespace DrariRex.WCF
             }
             catch (Exception e)
             {
+                ClsObjetRetour.OR_BOOLEEN = false;
                 clsCinetpay_transactions Retour = new clsCinetpay_transactions
                 {
                     clsResultat =
@@ -363,7 +365,7 @@ namespace DrariRex.WCF
                 clsDonnee.pvgTerminerTransaction(!ClsObjetRetour.OR_BOOLEEN);
             }
 
-            return ListeRetour[0];
+            return ListeRetour[ListeRetour.Count - 1];
         }
 
         public List<clsCinetpay_transactions> pvgListeCinetpayTransactions(List<Common.clsObjetEnvoiListe> Objets)

@@ -393,6 +393,15 @@ namespace DrariRex.WCF.Tests
             vloAdmin.clsObjetEnvoi = Outils.Operation("2");
             Reussi(vloService.pvgMajAdministrateurs(Un(vloAdmin)).clsResultat);
             Absent(vloService.pvgListeAdministrateurs(Outils.Liste(vlsId))[0].clsResultat);
+
+            // a batch whose later item fails answers the failure and keeps none of it
+            string vlsNouveau = Outils.Unique("AD");
+            vloAdmin.clsObjetEnvoi = Outils.Operation("0");
+            Reussi(vloService.pvgMajAdministrateurs(Un(vloAdmin)).clsResultat);
+            Assert.Equal("FALSE", vloService.pvgMajAdministrateurs(new List<clsAdministrateurs> { new clsAdministrateurs { clsObjetEnvoi = Outils.Operation("0"), id_admin = vlsNouveau, privilèges = "read" }, vloAdmin }).clsResultat.SL_RESULTAT);
+            Absent(vloService.pvgListeAdministrateurs(Outils.Liste(vlsNouveau))[0].clsResultat);
+            vloAdmin.clsObjetEnvoi = Outils.Operation("2");
+            Reussi(vloService.pvgMajAdministrateurs(Un(vloAdmin)).clsResultat);
         }
 
         [Fact]

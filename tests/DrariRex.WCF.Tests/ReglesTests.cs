@@ -48,11 +48,12 @@ namespace DrariRex.WCF.Tests
             Assert.Equal("FALSE", vloRetour.clsResultat.SL_RESULTAT);
             Assert.Contains("duplicate key", vloRetour.clsResultat.SL_MESSAGE);
 
-            vloService.pvgMajTypeMouvement(new List<clsType_mouvement>
+            vloRetour = vloService.pvgMajTypeMouvement(new List<clsType_mouvement>
             {
                 new clsType_mouvement { clsObjetEnvoi = Outils.Operation("0"), id_type_mouvement = vlsNouveau, libelle_type_mouvement = "Bonus", abreviation_type_mouvement = "BON" },
                 vloDoublon
             });
+            Assert.Equal("FALSE", vloRetour.clsResultat.SL_RESULTAT);
             Assert.Equal("GNE0280", vloService.pvgListeTypeMouvement(Outils.Liste(vlsNouveau)).Single().clsResultat.SL_CODEMESSAGE);
         }
     }
