@@ -145,9 +145,9 @@ namespace DrariRex.WCF
 
                     lclsclsMontant.id_montant = lclsObjetclsMontant.id_montant;                     
                     lclsclsMontant.libelle_montant = lclsObjetclsMontant.libelle_montant;                     
-                    lclsclsMontant.top_recharge = int.Parse(lclsObjetclsMontant.top_recharge);                     
-                    lclsclsMontant.top_transfert = int.Parse(lclsObjetclsMontant.top_transfert);
-                    lclsclsMontant.top_actif = int.Parse(lclsObjetclsMontant.top_actif);
+                    lclsclsMontant.top_recharge = !string.IsNullOrEmpty(lclsObjetclsMontant.top_recharge) ? int.Parse(lclsObjetclsMontant.top_recharge) : 0;                     
+                    lclsclsMontant.top_transfert = !string.IsNullOrEmpty(lclsObjetclsMontant.top_transfert) ? int.Parse(lclsObjetclsMontant.top_transfert) : 0;
+                    lclsclsMontant.top_actif = !string.IsNullOrEmpty(lclsObjetclsMontant.top_actif) ? int.Parse(lclsObjetclsMontant.top_actif) : 0;
                     lclsclsMontant.TYPEOPERATION = lclsObjetclsMontant.clsObjetEnvoi.TYPEOPERATION;
 
 

@@ -522,10 +522,10 @@ namespace DrariRex.WCF
                     BOJ.clsCelpay clsCelpay = new BOJ.clsCelpay();
 
                     clsCelpay.id_celpay = item.id_celpay;
-                    clsCelpay.solde = double.Parse(item.solde);
+                    clsCelpay.solde = !string.IsNullOrEmpty(item.solde) ? double.Parse(item.solde) : 0;
                     clsCelpay.id_utilisateur = item.id_utilisateur;
-                    clsCelpay.updated_at = DateTime.Parse(item.updated_at);
-                    clsCelpay.created_at = DateTime.Parse(item.created_at);
+                    clsCelpay.updated_at = !string.IsNullOrEmpty(item.updated_at) ? DateTime.Parse(item.updated_at) : new DateTime(1900, 1, 1);
+                    clsCelpay.created_at = !string.IsNullOrEmpty(item.created_at) ? DateTime.Parse(item.created_at) : new DateTime(1900, 1, 1);
                     clsCelpay.TYPEOPERATION = item.clsObjetEnvoi.TYPEOPERATION;
 
                     clsObjetRetour.SetValue(true, clsCelpayWSBLL.pvgMiseajour(clsDonnee, clsCelpay, clsObjetEnvoi), "Operation successfully completed !!!");

@@ -144,8 +144,8 @@ namespace DrariRex.WCF
                     clsBOCelpay_transactions.id_transaction = objet.id_transaction;
                     clsBOCelpay_transactions.id_utilisateur_expediteur = objet.id_utilisateur_expediteur;
                     clsBOCelpay_transactions.id_utilisateur_beneficiaire = objet.id_utilisateur_beneficiaire;
-                    clsBOCelpay_transactions.created_at = DateTime.Parse(objet.created_at);
-                    clsBOCelpay_transactions.montant = double.Parse(objet.montant);
+                    clsBOCelpay_transactions.created_at = !string.IsNullOrEmpty(objet.created_at) ? DateTime.Parse(objet.created_at) : new DateTime(1900, 1, 1);
+                    clsBOCelpay_transactions.montant = !string.IsNullOrEmpty(objet.montant) ? double.Parse(objet.montant) : 0;
                     
                     clsBOCelpay_transactions.TYPEOPERATION = objet.clsObjetEnvoi.TYPEOPERATION;
 

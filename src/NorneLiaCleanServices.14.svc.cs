@@ -175,9 +175,9 @@ namespace DrariRex.WCF
           vpiObjetApp.id_transaction = item.id_transaction;
           vpiObjetApp.moyen_paiement = item.moyen_paiement;
           vpiObjetApp.id_operateur = item.id_operateur;
-          vpiObjetApp.created_at = DateTime.Parse(item.created_at);
-          vpiObjetApp.montant = double.Parse(item.montant);
-          vpiObjetApp.date_paiement = DateTime.Parse(item.date_paiement);
+          vpiObjetApp.created_at = !string.IsNullOrEmpty(item.created_at) ? DateTime.Parse(item.created_at) : new DateTime(1900, 1, 1);
+          vpiObjetApp.montant = !string.IsNullOrEmpty(item.montant) ? double.Parse(item.montant) : 0;
+          vpiObjetApp.date_paiement = !string.IsNullOrEmpty(item.date_paiement) ? DateTime.Parse(item.date_paiement) : new DateTime(1900, 1, 1);
           vpiObjetApp.TYPEOPERATION = item.clsObjetEnvoi.TYPEOPERATION;
 
           vpiObjetRetour.SetValue(true, cins.pvgMiseajour(clsDonnee, vpiObjetApp, vpiObjetEnvoi), "Operation successfully completed !!!");

@@ -342,9 +342,9 @@ namespace DrariRex.WCF
                     parameter.id_utilisateur = item.id_utilisateur;
 
                     parameter.id_sujet = item.id_sujet;
-                    parameter.quantite = int.Parse(item.quantite);
-                    parameter.top_panier = int.Parse(item.top_panier);
-                    parameter.created_at = DateTime.Parse(item.created_at);
+                    parameter.quantite = !string.IsNullOrEmpty(item.quantite) ? int.Parse(item.quantite) : 0;
+                    parameter.top_panier = !string.IsNullOrEmpty(item.top_panier) ? int.Parse(item.top_panier) : 0;
+                    parameter.created_at = !string.IsNullOrEmpty(item.created_at) ? DateTime.Parse(item.created_at) : new DateTime(1900, 1, 1);
 
                     parameter.TYPEOPERATION = item.clsObjetEnvoi.TYPEOPERATION;
 

@@ -299,7 +299,7 @@ namespace DrariRex.WCF
                             id_cinetrans = item.id_cinetrans,
                             id_cinetpay = item.id_cinetpay,
                             id_utilisateur = item.id_utilisateur,
-                            montant = Double.Parse(item.montant.Replace(".", ",")),
+                            montant = !string.IsNullOrEmpty(item.montant) ? Double.Parse(item.montant.Replace(".", ",")) : 0,
                             transaction_id = item.transaction_id,
                             payment_token = item.payment_token,
                             payment_url = item.payment_url,
@@ -311,7 +311,7 @@ namespace DrariRex.WCF
                             id_type_mouvement = item.id_type_mouvement,
                             payment_method = item.payment_method,
                             messagess = item.messagess,
-                            created_at = DateTime.Parse(item.created_at),
+                            created_at = !string.IsNullOrEmpty(item.created_at) ? DateTime.Parse(item.created_at) : new DateTime(1900, 1, 1),
                             ts_codeTest = item.ts_codeTest,
                             TYPEOPERATION = item.clsObjetEnvoi.TYPEOPERATION,
                         };

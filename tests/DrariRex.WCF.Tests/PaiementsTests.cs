@@ -65,6 +65,15 @@ namespace DrariRex.WCF.Tests
             vloSucces.clsObjetEnvoi = Outils.Operation("2");
             Reussi(vloService.pvgMajCinetpaySuccess(new List<clsCinetpay_success> { vloSucces }).clsResultat);
             Absent(vloService.pvgListeCinetpaySuccess(Outils.Liste(vlsUtilisateur)).Single().clsResultat);
+
+            // a batch whose later item fails keeps none of it; a delete needs only the key
+            vloSucces.clsObjetEnvoi = Outils.Operation("0");
+            clsCinetpay_success vloMauvais = new clsCinetpay_success { clsObjetEnvoi = Outils.Operation("0"), id_cinsuc = Outils.Unique("CS"), id_cinetrans = "CT", id_utilisateur = vlsUtilisateur, id_transaction = "TR", montant = "1", moyen_paiement = "OM", id_operateur = "OP1", date_paiement = "10/04/2024", created_at = "31/02/2024" };
+            Assert.Equal("FALSE", vloService.pvgMajCinetpaySuccess(new List<clsCinetpay_success> { vloSucces, vloMauvais }).clsResultat.SL_RESULTAT);
+            Absent(vloService.pvgListeCinetpaySuccess(Outils.Liste(vlsUtilisateur)).Single().clsResultat);
+            Reussi(vloService.pvgMajCinetpaySuccess(Un(vloSucces)).clsResultat);
+            Reussi(vloService.pvgMajCinetpaySuccess(Un(new clsCinetpay_success { clsObjetEnvoi = Outils.Operation("2"), id_cinsuc = vlsId })).clsResultat);
+            Absent(vloService.pvgListeCinetpaySuccess(Outils.Liste(vlsUtilisateur)).Single().clsResultat);
         }
 
         [Fact]
@@ -95,6 +104,15 @@ namespace DrariRex.WCF.Tests
             vloTransaction.clsObjetEnvoi = Outils.Operation("2");
             Reussi(vloService.pvgMajCinetpayTransactions(new List<clsCinetpay_transactions> { vloTransaction }).clsResultat);
             Absent(vloService.pvgListeCinetpayTransactions(Outils.Liste(vlsUtilisateur)).Single().clsResultat);
+
+            // a batch whose later item fails keeps none of it; a delete needs only the key
+            vloTransaction.clsObjetEnvoi = Outils.Operation("0");
+            clsCinetpay_transactions vloMauvaise = new clsCinetpay_transactions { clsObjetEnvoi = Outils.Operation("0"), id_cinetrans = Outils.Unique("CT"), id_cinetpay = "CP1", id_utilisateur = vlsUtilisateur, montant = "1", transaction_id = Outils.Unique("TR"), payment_token = "tok", payment_url = "https://pay.example/t", statuss = "PENDING", code = "201", operator_id = "OP1", cel_phone_num = "0700000000", api_response_id = "API1", id_type_mouvement = "01", payment_method = "OM", messagess = "created", created_at = "31/02/2024" };
+            Assert.Equal("FALSE", vloService.pvgMajCinetpayTransactions(new List<clsCinetpay_transactions> { vloTransaction, vloMauvaise }).clsResultat.SL_RESULTAT);
+            Absent(vloService.pvgListeCinetpayTransactions(Outils.Liste(vlsUtilisateur)).Single().clsResultat);
+            Reussi(vloService.pvgMajCinetpayTransactions(Un(vloTransaction)).clsResultat);
+            Reussi(vloService.pvgMajCinetpayTransactions(Un(new clsCinetpay_transactions { clsObjetEnvoi = Outils.Operation("2"), id_cinetrans = vlsId })).clsResultat);
+            Absent(vloService.pvgListeCinetpayTransactions(Outils.Liste(vlsUtilisateur)).Single().clsResultat);
         }
 
         [Fact]
@@ -124,6 +142,15 @@ namespace DrariRex.WCF.Tests
             vloPortefeuille.clsObjetEnvoi = Outils.Operation("2");
             Reussi(vloService.pvgMajCelpay(new List<clsCelpay> { vloPortefeuille }).clsResultat);
             Absent(vloService.pvgListeCelpay(Outils.Liste(vlsUtilisateur)).Single().clsResultat);
+
+            // a batch whose later item fails keeps none of it; a delete needs only the key
+            vloPortefeuille.clsObjetEnvoi = Outils.Operation("0");
+            clsCelpay vloMauvais = new clsCelpay { clsObjetEnvoi = Outils.Operation("0"), id_celpay = Outils.Unique("CW"), solde = "1", id_utilisateur = vlsUtilisateur, created_at = "31/02/2024", updated_at = "01/02/2024" };
+            Assert.Equal("FALSE", vloService.pvgMajCelpay(new List<clsCelpay> { vloPortefeuille, vloMauvais }).clsResultat.SL_RESULTAT);
+            Absent(vloService.pvgListeCelpay(Outils.Liste(vlsUtilisateur)).Single().clsResultat);
+            Reussi(vloService.pvgMajCelpay(Un(vloPortefeuille)).clsResultat);
+            Reussi(vloService.pvgMajCelpay(Un(new clsCelpay { clsObjetEnvoi = Outils.Operation("2"), id_celpay = vlsId })).clsResultat);
+            Absent(vloService.pvgListeCelpay(Outils.Liste(vlsUtilisateur)).Single().clsResultat);
         }
 
         [Fact]
@@ -149,6 +176,15 @@ namespace DrariRex.WCF.Tests
 
             vloTransfert.clsObjetEnvoi = Outils.Operation("2");
             Reussi(vloService.pvgMajCelpayTransactions(new List<clsCelpay_transactions> { vloTransfert }).clsResultat);
+            Absent(vloService.pvgListeCelpayTransactions(Outils.Liste(vlsExpediteur)).Single().clsResultat);
+
+            // a batch whose later item fails keeps none of it; a delete needs only the key
+            vloTransfert.clsObjetEnvoi = Outils.Operation("0");
+            clsCelpay_transactions vloMauvais = new clsCelpay_transactions { clsObjetEnvoi = Outils.Operation("0"), id_transaction = Outils.Unique("CX"), id_utilisateur_expediteur = vlsExpediteur, id_utilisateur_beneficiaire = vlsBeneficiaire, montant = "1", created_at = "31/02/2024" };
+            Assert.Equal("FALSE", vloService.pvgMajCelpayTransactions(new List<clsCelpay_transactions> { vloTransfert, vloMauvais }).clsResultat.SL_RESULTAT);
+            Absent(vloService.pvgListeCelpayTransactions(Outils.Liste(vlsExpediteur)).Single().clsResultat);
+            Reussi(vloService.pvgMajCelpayTransactions(Un(vloTransfert)).clsResultat);
+            Reussi(vloService.pvgMajCelpayTransactions(Un(new clsCelpay_transactions { clsObjetEnvoi = Outils.Operation("2"), id_transaction = vlsId })).clsResultat);
             Absent(vloService.pvgListeCelpayTransactions(Outils.Liste(vlsExpediteur)).Single().clsResultat);
         }
 
@@ -177,6 +213,15 @@ namespace DrariRex.WCF.Tests
 
             vloMontant.clsObjetEnvoi = Outils.Operation("2");
             Reussi(vloService.pvgMajMontant(new List<clsMontant> { vloMontant }).clsResultat);
+            Absent(vloService.pvgListeMontant(Outils.Liste(vlsId)).Single().clsResultat);
+
+            // a batch whose later item fails keeps none of it; a delete needs only the key
+            vloMontant.clsObjetEnvoi = Outils.Operation("0");
+            clsMontant vloMauvais = new clsMontant { clsObjetEnvoi = Outils.Operation("0"), id_montant = Outils.Unique("MT"), libelle_montant = vlsLibelle, top_recharge = "oui", top_transfert = "0", top_actif = "1" };
+            Assert.Equal("FALSE", vloService.pvgMajMontant(new List<clsMontant> { vloMontant, vloMauvais }).clsResultat.SL_RESULTAT);
+            Absent(vloService.pvgListeMontant(Outils.Liste(vlsId)).Single().clsResultat);
+            Reussi(vloService.pvgMajMontant(Un(vloMontant)).clsResultat);
+            Reussi(vloService.pvgMajMontant(Un(new clsMontant { clsObjetEnvoi = Outils.Operation("2"), id_montant = vlsId })).clsResultat);
             Absent(vloService.pvgListeMontant(Outils.Liste(vlsId)).Single().clsResultat);
         }
 
@@ -250,6 +295,15 @@ namespace DrariRex.WCF.Tests
             vloPanier.clsObjetEnvoi = Outils.Operation("2");
             Reussi(vloService.pvgMajPanier(new List<clsPanier> { vloPanier }).clsResultat);
             Absent(vloService.pvgListePanier(Outils.Liste(vlsUtilisateur)).Single().clsResultat);
+
+            // a batch whose later item fails keeps none of it; a delete needs only the key
+            vloPanier.clsObjetEnvoi = Outils.Operation("0");
+            clsPanier vloMauvais = new clsPanier { clsObjetEnvoi = Outils.Operation("0"), id_panier = Outils.Unique("PA"), id_utilisateur = vlsUtilisateur, id_sujet = vlsSujet, quantite = "1", top_panier = "1", created_at = "31/02/2024" };
+            Assert.Equal("FALSE", vloService.pvgMajPanier(new List<clsPanier> { vloPanier, vloMauvais }).clsResultat.SL_RESULTAT);
+            Absent(vloService.pvgListePanier(Outils.Liste(vlsUtilisateur)).Single().clsResultat);
+            Reussi(vloService.pvgMajPanier(Un(vloPanier)).clsResultat);
+            Reussi(vloService.pvgMajPanier(Un(new clsPanier { clsObjetEnvoi = Outils.Operation("2"), id_panier = vlsId })).clsResultat);
+            Absent(vloService.pvgListePanier(Outils.Liste(vlsUtilisateur)).Single().clsResultat);
         }
 
         [Fact]
@@ -265,6 +319,13 @@ namespace DrariRex.WCF.Tests
             Assert.Equal("1000,5", vloSolde.SOLDE);
             Assert.Equal("500", vloService.pvgChargerDansDataSetSoldeCompte(new List<clsMouvement> { new clsMouvement { clsObjetEnvoi = Outils.Operation("0"), id_utilisateur = vlsBeneficiaire } }).SOLDE);
             Assert.Equal("0", vloService.pvgChargerDansDataSetSoldeCompte(new List<clsMouvement> { new clsMouvement { clsObjetEnvoi = Outils.Operation("0"), id_utilisateur = Outils.Unique("U") } }).SOLDE);
+
+            // a batch whose later movement fails posts none of them
+            string vlsAutre = Outils.Unique("U");
+            clsMouvement vloRecharge = new clsMouvement { clsObjetEnvoi = Outils.Operation("0"), id_type_mouvement = "01", libelle_mouvement = "Recharge", id_utilisateur = vlsAutre, montant_debit_mouvement = "0", montant_credit_mouvement = "100" };
+            clsMouvement vloMauvais = new clsMouvement { clsObjetEnvoi = Outils.Operation("0"), id_type_mouvement = "01", libelle_mouvement = "Recharge", id_utilisateur = vlsAutre, montant_debit_mouvement = "0", montant_credit_mouvement = "cent" };
+            Assert.Equal("FALSE", vloService.pvgMouvement(new List<clsMouvement> { vloRecharge, vloMauvais }).clsResultat.SL_RESULTAT);
+            Assert.Equal("0", vloService.pvgChargerDansDataSetSoldeCompte(new List<clsMouvement> { new clsMouvement { clsObjetEnvoi = Outils.Operation("0"), id_utilisateur = vlsAutre } }).SOLDE);
         }
     }
 }
