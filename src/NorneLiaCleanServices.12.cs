@@ -500,7 +500,8 @@ namespace DrariRex.WCF
             }
             catch (Exception ex)
             {
-                var Message = ex.Message;
+                clsSoldecompteTransfertCinetpay.code = -1;
+                clsSoldecompteTransfertCinetpay.message = ex.Message;
             }
             return clsSoldecompteTransfertCinetpay;
         }
