@@ -129,6 +129,7 @@ namespace DrariRex.WCF
             }
             catch (SqlException ex)
             {
+                clsObjetRetour.OR_BOOLEEN = false;
                 clsAdministrateurs clsAdministrateurs = new clsAdministrateurs();
                 clsAdministrateurs.clsResultat = new clsResultat();
                 clsAdministrateurs.clsResultat.SL_RESULTAT = "FALSE";
@@ -137,6 +138,7 @@ namespace DrariRex.WCF
             }
             catch (Exception ex)
             {
+                clsObjetRetour.OR_BOOLEEN = false;
                 clsAdministrateurs clsAdministrateurs = new clsAdministrateurs();
                 clsAdministrateurs.clsResultat = new clsResultat();
                 clsAdministrateurs.clsResultat.SL_RESULTAT = "FALSE";
@@ -148,7 +150,7 @@ namespace DrariRex.WCF
                 clsDonnee.pvgTerminerTransaction(!clsObjetRetour.OR_BOOLEEN);
             }
 
-            return clsListeAdministrateursSortie[0];
+            return clsListeAdministrateursSortie[clsListeAdministrateursSortie.Count - 1];
         }
 
         public List<clsAdministrateurs> pvgListeAdministrateurs(List<clsObjetEnvoiListe> Objets)
@@ -520,10 +522,10 @@ namespace DrariRex.WCF
                     BOJ.clsCelpay clsCelpay = new BOJ.clsCelpay();
 
                     clsCelpay.id_celpay = item.id_celpay;
-                    clsCelpay.solde = double.Parse(item.solde);
+                    clsCelpay.solde = !string.IsNullOrEmpty(item.solde) ? double.Parse(item.solde) : 0;
                     clsCelpay.id_utilisateur = item.id_utilisateur;
-                    clsCelpay.updated_at = DateTime.Parse(item.updated_at);
-                    clsCelpay.created_at = DateTime.Parse(item.created_at);
+                    clsCelpay.updated_at = !string.IsNullOrEmpty(item.updated_at) ? DateTime.Parse(item.updated_at) : new DateTime(1900, 1, 1);
+                    clsCelpay.created_at = !string.IsNullOrEmpty(item.created_at) ? DateTime.Parse(item.created_at) : new DateTime(1900, 1, 1);
                     clsCelpay.TYPEOPERATION = item.clsObjetEnvoi.TYPEOPERATION;
 
                     clsObjetRetour.SetValue(true, clsCelpayWSBLL.pvgMiseajour(clsDonnee, clsCelpay, clsObjetEnvoi), "Operation successfully completed !!!");
@@ -543,6 +545,7 @@ namespace DrariRex.WCF
             }
             catch (SqlException ex)
             {
+                clsObjetRetour.OR_BOOLEEN = false;
                 clsCelpay clsCelpay = new clsCelpay();
                 clsCelpay.clsResultat = new clsResultat();
                 clsCelpay.clsResultat.SL_RESULTAT = "FALSE";
@@ -551,6 +554,7 @@ namespace DrariRex.WCF
             }
             catch (Exception ex)
             {
+                clsObjetRetour.OR_BOOLEEN = false;
                 clsCelpay clsCelpay = new clsCelpay();
                 clsCelpay.clsResultat = new clsResultat();
                 clsCelpay.clsResultat.SL_RESULTAT = "FALSE";
@@ -562,7 +566,7 @@ namespace DrariRex.WCF
                 clsDonnee.pvgTerminerTransaction(!clsObjetRetour.OR_BOOLEEN);
             }
 
-            return clsListeClsCelpay[0];
+            return clsListeClsCelpay[clsListeClsCelpay.Count - 1];
         }
 
         public List<clsCelpay> pvgListeCelpay(List<clsObjetEnvoiListe> Objets)

@@ -144,8 +144,8 @@ namespace DrariRex.WCF
                     clsBOCelpay_transactions.id_transaction = objet.id_transaction;
                     clsBOCelpay_transactions.id_utilisateur_expediteur = objet.id_utilisateur_expediteur;
                     clsBOCelpay_transactions.id_utilisateur_beneficiaire = objet.id_utilisateur_beneficiaire;
-                    clsBOCelpay_transactions.created_at = DateTime.Parse(objet.created_at);
-                    clsBOCelpay_transactions.montant = double.Parse(objet.montant);
+                    clsBOCelpay_transactions.created_at = !string.IsNullOrEmpty(objet.created_at) ? DateTime.Parse(objet.created_at) : new DateTime(1900, 1, 1);
+                    clsBOCelpay_transactions.montant = !string.IsNullOrEmpty(objet.montant) ? double.Parse(objet.montant) : 0;
                     
                     clsBOCelpay_transactions.TYPEOPERATION = objet.clsObjetEnvoi.TYPEOPERATION;
 
@@ -166,6 +166,7 @@ namespace DrariRex.WCF
             }
             catch (SqlException sqlEx)
             {
+                clsObjetRetour.OR_BOOLEEN = false;
                 var clsCelpay_transactions = new WSDTO.clsCelpay_transactions();
                 clsCelpay_transactions.clsResultat = new WSDTO.Common.clsResultat();
 
@@ -176,6 +177,7 @@ namespace DrariRex.WCF
             }
             catch (Exception ex)
             {
+                clsObjetRetour.OR_BOOLEEN = false;
 
                 var clsCelpay_transactions = new WSDTO.clsCelpay_transactions();
                 clsCelpay_transactions.clsResultat = new WSDTO.Common.clsResultat();
@@ -190,7 +192,7 @@ namespace DrariRex.WCF
                 clsDonnee.pvgTerminerTransaction(!clsObjetRetour.OR_BOOLEEN);
             }
 
-            return clsDTOResultat[0];
+            return clsDTOResultat[clsDTOResultat.Count - 1];
         }
         #endregion
 

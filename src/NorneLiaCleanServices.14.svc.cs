@@ -175,9 +175,9 @@ namespace DrariRex.WCF
           vpiObjetApp.id_transaction = item.id_transaction;
           vpiObjetApp.moyen_paiement = item.moyen_paiement;
           vpiObjetApp.id_operateur = item.id_operateur;
-          vpiObjetApp.created_at = DateTime.Parse(item.created_at);
-          vpiObjetApp.montant = double.Parse(item.montant);
-          vpiObjetApp.date_paiement = DateTime.Parse(item.date_paiement);
+          vpiObjetApp.created_at = !string.IsNullOrEmpty(item.created_at) ? DateTime.Parse(item.created_at) : new DateTime(1900, 1, 1);
+          vpiObjetApp.montant = !string.IsNullOrEmpty(item.montant) ? double.Parse(item.montant) : 0;
+          vpiObjetApp.date_paiement = !string.IsNullOrEmpty(item.date_paiement) ? DateTime.Parse(item.date_paiement) : new DateTime(1900, 1, 1);
           vpiObjetApp.TYPEOPERATION = item.clsObjetEnvoi.TYPEOPERATION;
 
           vpiObjetRetour.SetValue(true, cins.pvgMiseajour(clsDonnee, vpiObjetApp, vpiObjetEnvoi), "Operation successfully completed !!!");
@@ -195,6 +195,7 @@ namespace DrariRex.WCF
       }
       catch (SqlException x)
       {
+        vpiObjetRetour.OR_BOOLEEN = false;
         clsCinetpay_success dev = new clsCinetpay_success();
         dev.clsResultat = new clsResultat();
         dev.clsResultat.SL_RESULTAT = "FALSE";
@@ -203,6 +204,7 @@ namespace DrariRex.WCF
       }
       catch (Exception ex)
       {
+        vpiObjetRetour.OR_BOOLEEN = false;
         clsCinetpay_success dev = new clsCinetpay_success();
         dev.clsResultat = new clsResultat();
         dev.clsResultat.SL_RESULTAT = "FALSE";
@@ -213,7 +215,7 @@ namespace DrariRex.WCF
       {
         clsDonnee.pvgTerminerTransaction(!vpiObjetRetour.OR_BOOLEEN);
       }
-      return lcs[0];
+      return lcs[lcs.Count - 1];
     }
     public List<clsCinetpay_success> pvgListeCinetpaySuccess(List<clsObjetEnvoiListe> Objets)
     {

@@ -342,9 +342,9 @@ namespace DrariRex.WCF
                     parameter.id_utilisateur = item.id_utilisateur;
 
                     parameter.id_sujet = item.id_sujet;
-                    parameter.quantite = int.Parse(item.quantite);
-                    parameter.top_panier = int.Parse(item.top_panier);
-                    parameter.created_at = DateTime.Parse(item.created_at);
+                    parameter.quantite = !string.IsNullOrEmpty(item.quantite) ? int.Parse(item.quantite) : 0;
+                    parameter.top_panier = !string.IsNullOrEmpty(item.top_panier) ? int.Parse(item.top_panier) : 0;
+                    parameter.created_at = !string.IsNullOrEmpty(item.created_at) ? DateTime.Parse(item.created_at) : new DateTime(1900, 1, 1);
 
                     parameter.TYPEOPERATION = item.clsObjetEnvoi.TYPEOPERATION;
 
@@ -368,6 +368,7 @@ namespace DrariRex.WCF
             }
             catch (SqlException sqlEx)
             {
+                objRetour.OR_BOOLEEN = false;
                 var resultat = new clsPanier()
                 {
                     clsResultat = new clsResultat()
@@ -381,6 +382,7 @@ namespace DrariRex.WCF
             }
             catch (Exception ex)
             {
+                objRetour.OR_BOOLEEN = false;
                 var resultat = new clsPanier()
                 {
                     clsResultat = new clsResultat()
@@ -396,7 +398,7 @@ namespace DrariRex.WCF
             {
                 clsDonnee.pvgTerminerTransaction(!objRetour.OR_BOOLEEN);
             }
-            return ListeretourPanier[0];
+            return ListeretourPanier[ListeretourPanier.Count - 1];
         }
         public List<clsPanier> pvgListePanier(List<clsObjetEnvoiListe> Objets)
         {
