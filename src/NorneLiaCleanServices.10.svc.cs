@@ -283,7 +283,7 @@ namespace DrariRex.WCF
                             MsgBodyPwd = Item.clsCompteutilisateur.CU_MOTDEPASSE;
 
                             VLsCompteutilisateur2.CU_DATECREATION = DateTime.Parse(Item.clsCompteutilisateur.CU_DATECREATION);
-                            VLsCompteutilisateur2.CU_DATECLOTURE = DateTime.Parse(Item.clsCompteutilisateur.CU_DATECLOTURE);
+                            VLsCompteutilisateur2.CU_DATECLOTURE = !string.IsNullOrEmpty(Item.clsCompteutilisateur.CU_DATECLOTURE) ? DateTime.Parse(Item.clsCompteutilisateur.CU_DATECLOTURE) : new DateTime(1900, 1, 1);
                             VLsCompteutilisateur2.CU_TOKEN = Item.clsCompteutilisateur.CU_TOKEN;
                             VLsCompteutilisateur2.PI_CODEPIECE = Item.clsCompteutilisateur.PI_CODEPIECE;
                             VLsCompteutilisateur2.CU_NUMEROPIECE = Item.clsCompteutilisateur.CU_NUMEROPIECE;

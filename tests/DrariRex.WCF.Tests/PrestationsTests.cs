@@ -347,6 +347,7 @@ namespace DrariRex.WCF.Tests
             clsFacturation vloReservation = Reservation("01", vlsAdmin, "NOUVEAU", vlsLibelle, Ligne(vlsLigne + "1", "01", "PR1", "20/06/2024"));
             vloReservation.clsFacturationdetailstocks.Add(Ligne(vlsLigne + "2", "01", "PR2", "27/06/2024"));
             clsCompteutilisateur vloClient = Utilisateur("0", vlsClient, "01", "Client " + vlsClient, vlsEmailClient);
+            vloClient.CU_DATECLOTURE = "";
             vloClient.clsActeur = new clsActeur { clsObjetEnvoi = Outils.Operation("0"), AC_CODEACTEUR = Outils.Unique("AC"), AN_CODEANTENNE = "01", TA_TYPEACTEUR = "01" };
             vloReservation.clsCompteutilisateur = vloClient;
             Assert.Equal(Succes, MajReservation(s, vloReservation, "0"));
