@@ -29,7 +29,6 @@ namespace DrariRex.WCF
             clsDeclaration.PATHhtmlTemplate = Server.MapPath("~/HtmlTemplate/");
             LogController loger = new LogController();
             HttpContext ctx = HttpContext.Current;
-            string r = ctx.Request.FilePath;
 
             /**************************************************************/
 
@@ -45,8 +44,6 @@ namespace DrariRex.WCF
                     strError = "Request URL" + HttpContext.Current.Request.Url + "\n--current Timestamp" + HttpContext.Current.Timestamp + "\n-Object in Application level " + HttpContext.Current.Application.Count + "\n-Is Debug Enable in current Mode?" + HttpContext.Current.IsDebuggingEnabled.ToString();
                     loger.EcrireDansFichierLog("pvgUPloadFile31", strError);
                     loger.EcrireDansFichierLog("pvgUPloadFile31", "========================================pvgUPloadFile3 b current Timestamp" + HttpContext.Current.Timestamp);
-                    HttpContext ctx1 = HttpContext.Current;
-                    string r1 = ctx.Request.FilePath;
                     if (ctx.Request.Files.Count > 0)
                     {
                         loger.EcrireDansFichierLog("pvgUPloadFile31", "========================================m current Timestampyyyyyyy" + HttpContext.Current.Timestamp);
@@ -83,8 +80,6 @@ namespace DrariRex.WCF
                     strError = "Request URL" + HttpContext.Current.Request.Url + "\n--current Timestamp" + HttpContext.Current.Timestamp + "\n-Object in Application level " + HttpContext.Current.Application.Count + "\n-Is Debug Enable in current Mode?" + HttpContext.Current.IsDebuggingEnabled.ToString();
                     loger.EcrireDansFichierLog("pvgUPloadFileDoc", strError);
                     loger.EcrireDansFichierLog("pvgUPloadFileDoc", "========================================pvgUPloadFileDoc b current Timestamp" + HttpContext.Current.Timestamp);
-                    HttpContext ctx1 = HttpContext.Current;
-                    string r1 = ctx.Request.FilePath;
                     if (ctx.Request.Files.Count > 0)
                     {
                         loger.EcrireDansFichierLog("pvgUPloadFileDoc", "========================================m current Timestampyyyyyyy" + HttpContext.Current.Timestamp);
@@ -122,8 +117,6 @@ namespace DrariRex.WCF
                     strError = "Request URL" + HttpContext.Current.Request.Url + "\n--current Timestamp" + HttpContext.Current.Timestamp + "\n-Object in Application level " + HttpContext.Current.Application.Count + "\n-Is Debug Enable in current Mode?" + HttpContext.Current.IsDebuggingEnabled.ToString();
                     loger.EcrireDansFichierLog("pvgUPloadFileDoCorrection", strError);
                     loger.EcrireDansFichierLog("pvgUPloadFileDoCorrection", "========================================pvgUPloadFileDoc b current Timestamp" + HttpContext.Current.Timestamp);
-                    HttpContext ctx1 = HttpContext.Current;
-                    string r1 = ctx.Request.FilePath;
                     if (ctx.Request.Files.Count > 0)
                     {
                         loger.EcrireDansFichierLog("pvgUPloadFileDoCorrection", "========================================m current Timestampyyyyyyy" + HttpContext.Current.Timestamp);
@@ -161,8 +154,6 @@ namespace DrariRex.WCF
                     strError = "Request URL" + HttpContext.Current.Request.Url + "\n--current Timestamp" + HttpContext.Current.Timestamp + "\n-Object in Application level " + HttpContext.Current.Application.Count + "\n-Is Debug Enable in current Mode?" + HttpContext.Current.IsDebuggingEnabled.ToString();
                     loger.EcrireDansFichierLog("pvgUPloadFileSujetReponseDoc", strError);
                     loger.EcrireDansFichierLog("pvgUPloadFileSujetReponseDoc", "========================================pvgUPloadFileDoc b current Timestamp" + HttpContext.Current.Timestamp);
-                    HttpContext ctx1 = HttpContext.Current;
-                    string r1 = ctx.Request.FilePath;
                     if (ctx.Request.Files.Count > 0)
                     {
                         loger.EcrireDansFichierLog("pvgUPloadFileSujetReponseDoc", "========================================m current Timestampyyyyyyy" + HttpContext.Current.Timestamp);
@@ -215,8 +206,6 @@ namespace DrariRex.WCF
                     strError = "Request URL" + HttpContext.Current.Request.Url + "\n--current Timestamp" + HttpContext.Current.Timestamp + "\n-Object in Application level " + HttpContext.Current.Application.Count + "\n-Is Debug Enable in current Mode?" + HttpContext.Current.IsDebuggingEnabled.ToString();
                     loger.EcrireDansFichierLog("pvgUPloadFileSujetReponseDoc", strError);
                     loger.EcrireDansFichierLog("pvgUPloadFileSujetReponseDoc", "========================================pvgUPloadFileDoc b current Timestamp" + HttpContext.Current.Timestamp);
-                    HttpContext ctx1 = HttpContext.Current;
-                    string r1 = ctx.Request.FilePath;
                     if (ctx.Request.Files.Count > 0)
                     {
                         loger.EcrireDansFichierLog("pvgUPloadFileSujetReponseCorrectionDoc", "========================================m current Timestampyyyyyyy" + HttpContext.Current.Timestamp);
