@@ -54,7 +54,7 @@ namespace DrariRex.WCF
                     clsDeclaration.id_qr = HttpContext.Current.Request.Form.GetValues("id_qr");
 
 
-                    string pathServer = Server.MapPath("~/FICHIERS/"); ;
+                    string pathServer = Server.MapPath("~/FICHIERS/");
                     DirectoryInfo info = new DirectoryInfo(pathServer);
 
                     if (!info.Exists)
@@ -91,7 +91,7 @@ namespace DrariRex.WCF
                     clsDeclaration.id_qr = HttpContext.Current.Request.Form.GetValues("id_qr");
 
 
-                    string pathServer = Server.MapPath("~/FICHIERS/"); ;
+                    string pathServer = Server.MapPath("~/FICHIERS/");
                     DirectoryInfo info = new DirectoryInfo(pathServer);
 
                     if (!info.Exists)
@@ -128,7 +128,7 @@ namespace DrariRex.WCF
                     clsDeclaration.id_qr = HttpContext.Current.Request.Form.GetValues("id_qr");
 
 
-                    string pathServer = Server.MapPath("~/FICHIERS/CORRECTION/"); ;
+                    string pathServer = Server.MapPath("~/FICHIERS/CORRECTION/");
                     DirectoryInfo info = new DirectoryInfo(pathServer);
 
                     if (!info.Exists)
@@ -172,7 +172,7 @@ namespace DrariRex.WCF
                     clsDeclaration.Re_Note = HttpContext.Current.Request.Form.GetValues("Re_Note");
                     clsDeclaration.NomRe_media = HttpContext.Current.Request.Form.GetValues("NomRe_media");
 
-                    string pathServer = Server.MapPath("~/SUJETELEVE/"); ;
+                    string pathServer = Server.MapPath("~/SUJETELEVE/");
                     DirectoryInfo info = new DirectoryInfo(pathServer);
 
                     if (!info.Exists)
@@ -189,7 +189,7 @@ namespace DrariRex.WCF
                         filepathWT = filepathWT.Replace(" ", "_");
                         filepathWT = filepathWT.Replace("'", "_");
                         clsDeclaration.NomRe_media[0] = filepathWT;
-                        filepathWT = Path.Combine(pathServer, (filepathWT));
+                        filepathWT = Path.Combine(pathServer, filepathWT);
                     }
                     if (filepath != "")
                     {
@@ -227,7 +227,7 @@ namespace DrariRex.WCF
 
 
 
-                    string pathServer = Server.MapPath("~/SUJETELEVE/"); ;
+                    string pathServer = Server.MapPath("~/SUJETELEVE/");
                     DirectoryInfo info = new DirectoryInfo(pathServer);
 
                     if (!info.Exists)
@@ -244,7 +244,7 @@ namespace DrariRex.WCF
                         filepathWT = filepathWT.Replace(" ", "_");
                         filepathWT = filepathWT.Replace("'", "_");
                         clsDeclaration.NomRe_media[0] = filepathWT;
-                        filepathWT = Path.Combine(pathServer, (filepathWT));
+                        filepathWT = Path.Combine(pathServer, filepathWT);
                     }
                     if (filepath != "")
                     {
