@@ -282,7 +282,7 @@ namespace DrariRex.WCF
         /// <summary>
         /// Check that the file exists and is not empty
         /// </summary>
-        private bool CheckFilePermissions(string filePath)
+        private bool CheckFileNotEmpty(string filePath)
         {
             if (File.Exists(filePath) && new FileInfo(filePath).Length > 0)
             {
