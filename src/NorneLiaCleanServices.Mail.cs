@@ -23,15 +23,15 @@ namespace DrariRex.WCF
             return new List<clsParams>();
         }
 
-        /// <summary>Sends the booking mail to the administrator (pMsgBody holds the address), from the template pHtmlTemplate.</summary>
-        private void SendEmailBooking(string pHtmlTemplate, string pMsgSubject, string pSenderNameAdmin, string pMsgBody, string pNomUtilisateurAdmin, string pNomUtilisateur, string pAdresseGeographique, string pEmailClient, string pTelephone, string pPrestation, string pDateEnvoi, string pFrequence)
+        /// <summary>Sends the booking mail to the administrator at pEmailAdmin, from the template pHtmlTemplate.</summary>
+        private void SendEmailBooking(string pHtmlTemplate, string pMsgSubject, string pSenderNameAdmin, string pEmailAdmin, string pNomUtilisateurAdmin, string pNomUtilisateur, string pAdresseGeographique, string pEmailClient, string pTelephone, string pPrestation, string pDateEnvoi, string pFrequence)
         {
             string vlsCorps = File.ReadAllText(Path.Combine(clsDeclaration.PATHhtmlTemplate, pHtmlTemplate))
                 .Replace("{pNomUtilisateurAdmin}", pNomUtilisateurAdmin).Replace("{pNomUtilisateur}", pNomUtilisateur)
                 .Replace("{pAdresseGeographique}", pAdresseGeographique).Replace("{pEmailClient}", pEmailClient)
                 .Replace("{pTelephone}", pTelephone).Replace("{pPrestation}", pPrestation)
                 .Replace("{pDateEnvoi}", pDateEnvoi).Replace("{pFrequence}", pFrequence);
-            pvpEnvoyerEmail(pMsgBody, pSenderNameAdmin, pMsgSubject, vlsCorps, true);
+            pvpEnvoyerEmail(pEmailAdmin, pSenderNameAdmin, pMsgSubject, vlsCorps, true);
         }
 
         /// <summary>Sends one mail through the SMTP server named in appSettings (SMTP_HOST, SMTP_PORT, SMTP_FROM).</summary>
