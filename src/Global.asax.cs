@@ -29,7 +29,6 @@ namespace DrariRex.WCF
             clsDeclaration.PATHhtmlTemplate = Server.MapPath("~/HtmlTemplate/");
             LogController loger = new LogController();
             HttpContext ctx = HttpContext.Current;
-            string r = ctx.Request.FilePath;
 
             /**************************************************************/
 
@@ -45,8 +44,6 @@ namespace DrariRex.WCF
                     strError = "Request URL" + HttpContext.Current.Request.Url + "\n--current Timestamp" + HttpContext.Current.Timestamp + "\n-Object in Application level " + HttpContext.Current.Application.Count + "\n-Is Debug Enable in current Mode?" + HttpContext.Current.IsDebuggingEnabled.ToString();
                     loger.EcrireDansFichierLog("pvgUPloadFile31", strError);
                     loger.EcrireDansFichierLog("pvgUPloadFile31", "========================================pvgUPloadFile3 b current Timestamp" + HttpContext.Current.Timestamp);
-                    HttpContext ctx1 = HttpContext.Current;
-                    string r1 = ctx.Request.FilePath;
                     if (ctx.Request.Files.Count > 0)
                     {
                         loger.EcrireDansFichierLog("pvgUPloadFile31", "========================================m current Timestampyyyyyyy" + HttpContext.Current.Timestamp);
@@ -57,7 +54,7 @@ namespace DrariRex.WCF
                     clsDeclaration.id_qr = HttpContext.Current.Request.Form.GetValues("id_qr");
 
 
-                    string pathServer = Server.MapPath("~/FICHIERS/"); ;
+                    string pathServer = Server.MapPath("~/FICHIERS/");
                     DirectoryInfo info = new DirectoryInfo(pathServer);
 
                     if (!info.Exists)
@@ -83,8 +80,6 @@ namespace DrariRex.WCF
                     strError = "Request URL" + HttpContext.Current.Request.Url + "\n--current Timestamp" + HttpContext.Current.Timestamp + "\n-Object in Application level " + HttpContext.Current.Application.Count + "\n-Is Debug Enable in current Mode?" + HttpContext.Current.IsDebuggingEnabled.ToString();
                     loger.EcrireDansFichierLog("pvgUPloadFileDoc", strError);
                     loger.EcrireDansFichierLog("pvgUPloadFileDoc", "========================================pvgUPloadFileDoc b current Timestamp" + HttpContext.Current.Timestamp);
-                    HttpContext ctx1 = HttpContext.Current;
-                    string r1 = ctx.Request.FilePath;
                     if (ctx.Request.Files.Count > 0)
                     {
                         loger.EcrireDansFichierLog("pvgUPloadFileDoc", "========================================m current Timestampyyyyyyy" + HttpContext.Current.Timestamp);
@@ -96,7 +91,7 @@ namespace DrariRex.WCF
                     clsDeclaration.id_qr = HttpContext.Current.Request.Form.GetValues("id_qr");
 
 
-                    string pathServer = Server.MapPath("~/FICHIERS/"); ;
+                    string pathServer = Server.MapPath("~/FICHIERS/");
                     DirectoryInfo info = new DirectoryInfo(pathServer);
 
                     if (!info.Exists)
@@ -122,8 +117,6 @@ namespace DrariRex.WCF
                     strError = "Request URL" + HttpContext.Current.Request.Url + "\n--current Timestamp" + HttpContext.Current.Timestamp + "\n-Object in Application level " + HttpContext.Current.Application.Count + "\n-Is Debug Enable in current Mode?" + HttpContext.Current.IsDebuggingEnabled.ToString();
                     loger.EcrireDansFichierLog("pvgUPloadFileDoCorrection", strError);
                     loger.EcrireDansFichierLog("pvgUPloadFileDoCorrection", "========================================pvgUPloadFileDoc b current Timestamp" + HttpContext.Current.Timestamp);
-                    HttpContext ctx1 = HttpContext.Current;
-                    string r1 = ctx.Request.FilePath;
                     if (ctx.Request.Files.Count > 0)
                     {
                         loger.EcrireDansFichierLog("pvgUPloadFileDoCorrection", "========================================m current Timestampyyyyyyy" + HttpContext.Current.Timestamp);
@@ -135,7 +128,7 @@ namespace DrariRex.WCF
                     clsDeclaration.id_qr = HttpContext.Current.Request.Form.GetValues("id_qr");
 
 
-                    string pathServer = Server.MapPath("~/FICHIERS/CORRECTION/"); ;
+                    string pathServer = Server.MapPath("~/FICHIERS/CORRECTION/");
                     DirectoryInfo info = new DirectoryInfo(pathServer);
 
                     if (!info.Exists)
@@ -161,8 +154,6 @@ namespace DrariRex.WCF
                     strError = "Request URL" + HttpContext.Current.Request.Url + "\n--current Timestamp" + HttpContext.Current.Timestamp + "\n-Object in Application level " + HttpContext.Current.Application.Count + "\n-Is Debug Enable in current Mode?" + HttpContext.Current.IsDebuggingEnabled.ToString();
                     loger.EcrireDansFichierLog("pvgUPloadFileSujetReponseDoc", strError);
                     loger.EcrireDansFichierLog("pvgUPloadFileSujetReponseDoc", "========================================pvgUPloadFileDoc b current Timestamp" + HttpContext.Current.Timestamp);
-                    HttpContext ctx1 = HttpContext.Current;
-                    string r1 = ctx.Request.FilePath;
                     if (ctx.Request.Files.Count > 0)
                     {
                         loger.EcrireDansFichierLog("pvgUPloadFileSujetReponseDoc", "========================================m current Timestampyyyyyyy" + HttpContext.Current.Timestamp);
@@ -181,7 +172,7 @@ namespace DrariRex.WCF
                     clsDeclaration.Re_Note = HttpContext.Current.Request.Form.GetValues("Re_Note");
                     clsDeclaration.NomRe_media = HttpContext.Current.Request.Form.GetValues("NomRe_media");
 
-                    string pathServer = Server.MapPath("~/SUJETELEVE/"); ;
+                    string pathServer = Server.MapPath("~/SUJETELEVE/");
                     DirectoryInfo info = new DirectoryInfo(pathServer);
 
                     if (!info.Exists)
@@ -198,7 +189,7 @@ namespace DrariRex.WCF
                         filepathWT = filepathWT.Replace(" ", "_");
                         filepathWT = filepathWT.Replace("'", "_");
                         clsDeclaration.NomRe_media[0] = filepathWT;
-                        filepathWT = Path.Combine(pathServer, (filepathWT));
+                        filepathWT = Path.Combine(pathServer, filepathWT);
                     }
                     if (filepath != "")
                     {
@@ -215,8 +206,6 @@ namespace DrariRex.WCF
                     strError = "Request URL" + HttpContext.Current.Request.Url + "\n--current Timestamp" + HttpContext.Current.Timestamp + "\n-Object in Application level " + HttpContext.Current.Application.Count + "\n-Is Debug Enable in current Mode?" + HttpContext.Current.IsDebuggingEnabled.ToString();
                     loger.EcrireDansFichierLog("pvgUPloadFileSujetReponseDoc", strError);
                     loger.EcrireDansFichierLog("pvgUPloadFileSujetReponseDoc", "========================================pvgUPloadFileDoc b current Timestamp" + HttpContext.Current.Timestamp);
-                    HttpContext ctx1 = HttpContext.Current;
-                    string r1 = ctx.Request.FilePath;
                     if (ctx.Request.Files.Count > 0)
                     {
                         loger.EcrireDansFichierLog("pvgUPloadFileSujetReponseCorrectionDoc", "========================================m current Timestampyyyyyyy" + HttpContext.Current.Timestamp);
@@ -238,7 +227,7 @@ namespace DrariRex.WCF
 
 
 
-                    string pathServer = Server.MapPath("~/SUJETELEVE/"); ;
+                    string pathServer = Server.MapPath("~/SUJETELEVE/");
                     DirectoryInfo info = new DirectoryInfo(pathServer);
 
                     if (!info.Exists)
@@ -255,7 +244,7 @@ namespace DrariRex.WCF
                         filepathWT = filepathWT.Replace(" ", "_");
                         filepathWT = filepathWT.Replace("'", "_");
                         clsDeclaration.NomRe_media[0] = filepathWT;
-                        filepathWT = Path.Combine(pathServer, (filepathWT));
+                        filepathWT = Path.Combine(pathServer, filepathWT);
                     }
                     if (filepath != "")
                     {
@@ -293,7 +282,7 @@ namespace DrariRex.WCF
         /// <summary>
         /// Check that the file exists and is not empty
         /// </summary>
-        private bool CheckFilePermissions(string filePath)
+        private bool CheckFileNotEmpty(string filePath)
         {
             if (File.Exists(filePath) && new FileInfo(filePath).Length > 0)
             {
