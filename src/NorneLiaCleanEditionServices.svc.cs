@@ -21,7 +21,6 @@ using DrariRex.DTO.Common;
 using DrariRex.BOJ;
 using DrariRex.WSBLL;
 using clsObjetEnvoi = DrariRex.BOJ.clsObjetEnvoi;
-using DrariRex.WCF.Controllers;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
 
@@ -50,7 +49,6 @@ namespace DrariRex.WCF
             get { return this._clsDonnee; }
             set { this._clsDonnee = value; }
         }
-        LogController Logger = new LogController();
 
 
         #region ETAT
@@ -239,7 +237,6 @@ namespace DrariRex.WCF
         /// </summary>
         public List<clsEditionEtatComptabilite> pvgInsertIntoDatasetEtatJournal(List<clsEditionEtatComptabilite> Objets)
         {
-            List<clsObjetRetour> retour = new List<clsObjetRetour>();
             List<clsEditionEtatComptabilite> vlstListeEtat = new List<clsEditionEtatComptabilite>();
             clsEditionEtatComptabilite vobjEtat = new clsEditionEtatComptabilite();
             clsObjetEnvoi vobjObjetEnvoi = new clsObjetEnvoi();
@@ -447,7 +444,6 @@ namespace DrariRex.WCF
         /// </summary>
         public List<clsEditionEtatComptabilite> pvgInsertIntoDatasetEtatResultat(List<clsEditionEtatComptabilite> Objets)
         {
-            List<clsObjetRetour> retour = new List<clsObjetRetour>();
             List<clsEditionEtatComptabilite> vlstListeEtat = new List<clsEditionEtatComptabilite>();
             clsEditionEtatComptabilite vobjEtat = new clsEditionEtatComptabilite();
             clsObjetEnvoi vobjObjetEnvoi = new clsObjetEnvoi();
@@ -661,7 +657,6 @@ namespace DrariRex.WCF
         /// </summary>
         public List<clsEditionEtatComptabilite> pvgInsertIntoDatasetEtatPlancomptable(List<clsEditionEtatComptabilite> Objets)
         {
-            List<clsObjetRetour> retour = new List<clsObjetRetour>();
             List<clsEditionEtatComptabilite> vlstListeEtat = new List<clsEditionEtatComptabilite>();
             clsEditionEtatComptabilite vobjEtat = new clsEditionEtatComptabilite();
             clsObjetEnvoi vobjObjetEnvoi = new clsObjetEnvoi();
@@ -825,7 +820,6 @@ namespace DrariRex.WCF
         /// </summary>
         public List<clsEditionEtatComptabilite> pvgInsertIntoDatasetEtatPlancomptableCompteCollectif(List<clsEditionEtatComptabilite> Objets)
         {
-            List<clsObjetRetour> retour = new List<clsObjetRetour>();
             List<clsEditionEtatComptabilite> vlstListeEtat = new List<clsEditionEtatComptabilite>();
             clsEditionEtatComptabilite vobjEtat = new clsEditionEtatComptabilite();
             clsObjetEnvoi vobjObjetEnvoi = new clsObjetEnvoi();
@@ -985,7 +979,6 @@ namespace DrariRex.WCF
         /// </summary>
         public List<clsEditionEtatCaisse> pvgInsertIntoDatasetEtatFichedeSuivi(List<clsEditionEtatCaisse> Objets)
         {
-            List<clsObjetRetour> retour = new List<clsObjetRetour>();
             List<clsEditionEtatCaisse> vlstListeEtat = new List<clsEditionEtatCaisse>();
             clsEditionEtatCaisse vobjEtat = new clsEditionEtatCaisse();
             clsObjetEnvoi vobjObjetEnvoi = new clsObjetEnvoi();
@@ -1213,7 +1206,6 @@ namespace DrariRex.WCF
         /// </summary>
         public List<clsEditionEtatCaisse> pvgInsertIntoDatasetEtatFacture(List<clsEditionEtatCaisse> Objets)
         {
-            List<clsObjetRetour> retour = new List<clsObjetRetour>();
             List<clsEditionEtatCaisse> vlstListeEtat = new List<clsEditionEtatCaisse>();
             clsEditionEtatCaisse vobjEtat = new clsEditionEtatCaisse();
             clsObjetEnvoi vobjObjetEnvoi = new clsObjetEnvoi();
@@ -1379,7 +1371,6 @@ namespace DrariRex.WCF
         /// </summary>
         public List<clsEditionEtatBulletin> pvgInsertIntoDatasetEtatBulletin(List<clsEditionEtatBulletin> Objets)
         {
-            List<clsObjetRetour> retour = new List<clsObjetRetour>();
             List<clsEditionEtatBulletin> vlstListeEtat = new List<clsEditionEtatBulletin>();
             clsEditionEtatBulletin vobjEtat = new clsEditionEtatBulletin();
             clsObjetEnvoi vobjObjetEnvoi = new clsObjetEnvoi();
@@ -1592,7 +1583,6 @@ namespace DrariRex.WCF
         /// </summary>
         public List<clsEditionEtatBulletin> pvgInsertIntoDatasetEtatResultatTest(List<clsEditionEtatBulletin> Objets)
         {
-            List<clsObjetRetour> retour = new List<clsObjetRetour>();
             List<clsEditionEtatBulletin> vlstListeEtat = new List<clsEditionEtatBulletin>();
             clsEditionEtatBulletin vobjEtat = new clsEditionEtatBulletin();
             clsObjetEnvoi vobjObjetEnvoi = new clsObjetEnvoi();
@@ -1783,7 +1773,6 @@ namespace DrariRex.WCF
         /// </summary>
         public List<clsEditionEtatBulletin> pvgInsertIntoDatasetEtatReleve(List<clsEditionEtatBulletin> Objets)
         {
-            List<clsObjetRetour> retour = new List<clsObjetRetour>();
             List<clsEditionEtatBulletin> vlstListeEtat = new List<clsEditionEtatBulletin>();
             clsEditionEtatBulletin vobjEtat = new clsEditionEtatBulletin();
             clsObjetEnvoi vobjObjetEnvoi = new clsObjetEnvoi();
@@ -1965,7 +1954,6 @@ namespace DrariRex.WCF
         /// </summary>
         public List<clsEditionEtatCaisse> pvgInsertIntoDatasetEtatAutres(List<clsEditionEtatCaisse> Objets)
         {
-            List<clsObjetRetour> retour = new List<clsObjetRetour>();
             List<clsEditionEtatCaisse> vlstListeEtat = new List<clsEditionEtatCaisse>();
             clsEditionEtatCaisse vobjEtat = new clsEditionEtatCaisse();
             clsObjetEnvoi vobjObjetEnvoi = new clsObjetEnvoi();
@@ -2164,7 +2152,6 @@ namespace DrariRex.WCF
         /// </summary>
         public List<clsEditionEtatCaisse> pvgInsertIntoDatasetEtatGuideRepartition(List<clsEditionEtatCaisse> Objets)
         {
-            List<clsObjetRetour> retour = new List<clsObjetRetour>();
             List<clsEditionEtatCaisse> vlstListeEtat = new List<clsEditionEtatCaisse>();
             clsEditionEtatCaisse vobjEtat = new clsEditionEtatCaisse();
             clsObjetEnvoi vobjObjetEnvoi = new clsObjetEnvoi();
@@ -2361,7 +2348,6 @@ namespace DrariRex.WCF
         /// </summary>
         public List<clsEditionEtatCaisse> pvgInsertIntoDatasetEtatAvancementDesTraveaux(List<clsEditionEtatCaisse> Objets)
         {
-            List<clsObjetRetour> retour = new List<clsObjetRetour>();
             List<clsEditionEtatCaisse> vlstListeEtat = new List<clsEditionEtatCaisse>();
             clsEditionEtatCaisse vobjEtat = new clsEditionEtatCaisse();
             clsObjetEnvoi vobjObjetEnvoi = new clsObjetEnvoi();
@@ -2557,7 +2543,6 @@ namespace DrariRex.WCF
         /// </summary>
         public List<clsEditionEtatCaisse> pvgChargerDansDataSetFacturatipnListe(List<clsEditionEtatCaisse> Objets)
         {
-            List<clsObjetRetour> retour = new List<clsObjetRetour>();
             List<clsEditionEtatCaisse> vlstListeEtat = new List<clsEditionEtatCaisse>();
             clsEditionEtatCaisse vobjEtat = new clsEditionEtatCaisse();
             clsObjetEnvoi vobjObjetEnvoi = new clsObjetEnvoi();
@@ -2753,7 +2738,6 @@ namespace DrariRex.WCF
         /// </summary>
         public List<clsEditionEtatCaisse> pvgChargerDansDataSetSituationStock(List<clsEditionEtatCaisse> Objets)
         {
-            List<clsObjetRetour> retour = new List<clsObjetRetour>();
             List<clsEditionEtatCaisse> vlstListeEtat = new List<clsEditionEtatCaisse>();
             clsEditionEtatCaisse vobjEtat = new clsEditionEtatCaisse();
             clsObjetEnvoi vobjObjetEnvoi = new clsObjetEnvoi();
@@ -2952,7 +2936,6 @@ namespace DrariRex.WCF
         /// </summary>
         public List<clsEditionEtatEtablissement> pvgInsertIntoDatasetEtatEtablissement(List<clsEditionEtatEtablissement> Objets)
         {
-            List<clsObjetRetour> retour = new List<clsObjetRetour>();
             List<clsEditionEtatEtablissement> vlstListeEtat = new List<clsEditionEtatEtablissement>();
             clsEditionEtatEtablissement vobjEtat = new clsEditionEtatEtablissement();
             clsObjetEnvoi vobjObjetEnvoi = new clsObjetEnvoi();
@@ -3157,7 +3140,6 @@ namespace DrariRex.WCF
         /// </summary>
         public List<clsEditionEtatArticlePrestation> pvgInsertIntoDatasetEtatArticlePrestation(List<clsEditionEtatArticlePrestation> Objets)
         {
-            List<clsObjetRetour> retour = new List<clsObjetRetour>();
             List<clsEditionEtatArticlePrestation> vlstListeEtat = new List<clsEditionEtatArticlePrestation>();
             clsEditionEtatArticlePrestation vobjEtat = new clsEditionEtatArticlePrestation();
             clsObjetEnvoi vobjObjetEnvoi = new clsObjetEnvoi();
