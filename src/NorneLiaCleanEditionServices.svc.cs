@@ -151,7 +151,6 @@ namespace DrariRex.WCF
                                 vobjEtat.ET_NOMETAT = drEtat["ET_NOMETAT"].ToString();
                                 vobjEtat.ET_LIBELLEETAT = drEtat["ET_LIBELLEETAT"].ToString();
                                 vobjEtat.ET_AFFICHER = drEtat["ET_AFFICHER"].ToString();
-                                vobjEtat.ET_AFFICHER = drEtat["ET_AFFICHER"].ToString();
                                 vobjEtat.ET_DOSSIER = drEtat["ET_DOSSIER"].ToString();
                                 // TS_CODETYPESCHEMACOMPTABLE, ET_TYPEETAT, OD_APERCU and
                                 // ET_AFFICHERCOLNOMETATPORTRAIRE are copied as plain strings, with
