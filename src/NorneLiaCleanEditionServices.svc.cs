@@ -125,12 +125,11 @@ namespace DrariRex.WCF
                     // next. Only OE_PARAM is copied; the other inputs on the item are not
                     // forwarded.
                     vobjObjetEnvoi = new clsObjetEnvoi();
-                    clsEtatWSBLL tmpEtat = new clsEtatWSBLL();
+                    clsEtatWSBLL vobjEtatWSBLL = new clsEtatWSBLL();
                     vobjObjetEnvoi.OE_PARAM = item.OE_PARAM;
                     // The flag is fixed at true before SetValue, which stores it with the loaded
                     // DataSet and the message; OR_BOOLEEN and OR_DATASET are read back just below.
-                    bool result = true;
-                    vobjObjetRetour.SetValue(result, tmpEtat.pvgChargerDansDataSet(this.clsDonnee, vobjObjetEnvoi), "Operation successfully completed !!!");
+                    vobjObjetRetour.SetValue(true, vobjEtatWSBLL.pvgChargerDansDataSet(this.clsDonnee, vobjObjetEnvoi), "Operation successfully completed !!!");
                     if (vobjObjetRetour.OR_BOOLEEN)
                     {
                         // Only the first table of the loaded DataSet is considered; any further
