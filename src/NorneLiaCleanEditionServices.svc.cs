@@ -375,13 +375,13 @@ namespace DrariRex.WCF
                         string vstrNomEtatRpt = item.ET_NOMETAT;
                         string vstrFormule = string.Empty;
                         string vstrURL_ETAT = string.Empty;
-                        string[] vappNomFormule = new string[] { };
+                        string[] vappNomParamDataset = new string[] { };
                         DataSet[] vappParamDataset = new DataSet[] { };
                         // RenderReport receives the folder, the report name, an empty selection
                         // formula, the loaded DataSet and empty name and DataSet arrays. The
                         // caller's formula names and values go in the last two arguments. The
                         // string it returns becomes URL_ETAT.
-                        vstrURL_ETAT = Utilities.CrystalReport.RenderReport(vstrDossier, vstrNomEtatRpt, vstrFormule, vdsDataset, vappNomFormule, vappParamDataset, item.vappNomFormule, item.vappValeurFormule);
+                        vstrURL_ETAT = Utilities.CrystalReport.RenderReport(vstrDossier, vstrNomEtatRpt, vstrFormule, vdsDataset, vappNomParamDataset, vappParamDataset, item.vappNomFormule, item.vappValeurFormule);
                         vobjEtat = new clsEditionEtatComptabilite();
                         vobjEtat.URL_ETAT = vstrURL_ETAT;
                         vobjEtat.clsResultat = new clsResultat();
@@ -591,11 +591,11 @@ namespace DrariRex.WCF
                         string vstrNomEtatRpt = item.ET_NOMETAT;
                         string vstrFormule = string.Empty;
                         string vstrURL_ETAT = string.Empty;
-                        string[] vappNomFormule = new string[] { };
+                        string[] vappNomParamDataset = new string[] { };
                         DataSet[] vappParamDataset = new DataSet[] { };
                         // Report file and formulas come from the item; the rendered output is
                         // identified only by the returned string placed in URL_ETAT.
-                        vstrURL_ETAT = Utilities.CrystalReport.RenderReport(vstrDossier, vstrNomEtatRpt, vstrFormule, vdsDataset, vappNomFormule, vappParamDataset, item.vappNomFormule, item.vappValeurFormule);
+                        vstrURL_ETAT = Utilities.CrystalReport.RenderReport(vstrDossier, vstrNomEtatRpt, vstrFormule, vdsDataset, vappNomParamDataset, vappParamDataset, item.vappNomFormule, item.vappValeurFormule);
                         vobjEtat = new clsEditionEtatComptabilite();
                         vobjEtat.URL_ETAT = vstrURL_ETAT;
                         vobjEtat.clsResultat = new clsResultat();
@@ -756,11 +756,11 @@ namespace DrariRex.WCF
                         string vstrNomEtatRpt = item.ET_NOMETAT;
                         string vstrFormule = string.Empty;
                         string vstrURL_ETAT = string.Empty;
-                        string[] vappNomFormule = new string[] { };
+                        string[] vappNomParamDataset = new string[] { };
                         DataSet[] vappParamDataset = new DataSet[] { };
                         // The formula names and values of each item still reach the renderer, so
                         // per-request titles or labels can differ even though the data is shared.
-                        vstrURL_ETAT = Utilities.CrystalReport.RenderReport(vstrDossier, vstrNomEtatRpt, vstrFormule, vdsDataset, vappNomFormule, vappParamDataset, item.vappNomFormule, item.vappValeurFormule);
+                        vstrURL_ETAT = Utilities.CrystalReport.RenderReport(vstrDossier, vstrNomEtatRpt, vstrFormule, vdsDataset, vappNomParamDataset, vappParamDataset, item.vappNomFormule, item.vappValeurFormule);
                         vobjEtat = new clsEditionEtatComptabilite();
                         vobjEtat.URL_ETAT = vstrURL_ETAT;
                         vobjEtat.clsResultat = new clsResultat();
@@ -916,10 +916,10 @@ namespace DrariRex.WCF
                         string vstrNomEtatRpt = item.ET_NOMETAT;
                         string vstrFormule = string.Empty;
                         string vstrURL_ETAT = string.Empty;
-                        string[] vappNomFormule = new string[] { };
+                        string[] vappNomParamDataset = new string[] { };
                         DataSet[] vappParamDataset = new DataSet[] { };
                         // The renderer is called only when the loaded first table has rows.
-                        vstrURL_ETAT = Utilities.CrystalReport.RenderReport(vstrDossier, vstrNomEtatRpt, vstrFormule, vdsDataset, vappNomFormule, vappParamDataset, item.vappNomFormule, item.vappValeurFormule);
+                        vstrURL_ETAT = Utilities.CrystalReport.RenderReport(vstrDossier, vstrNomEtatRpt, vstrFormule, vdsDataset, vappNomParamDataset, vappParamDataset, item.vappNomFormule, item.vappValeurFormule);
                         vobjEtat = new clsEditionEtatComptabilite();
                         vobjEtat.URL_ETAT = vstrURL_ETAT;
                         vobjEtat.clsResultat = new clsResultat();
@@ -1140,12 +1140,12 @@ namespace DrariRex.WCF
                         string vstrNomEtatRpt = item.ET_NOMETAT;
                         string vstrFormule = string.Empty;
                         string vstrURL_ETAT = string.Empty;
-                        string[] vappNomFormule = new string[] { };
+                        string[] vappNomParamDataset = new string[] { };
                         DataSet[] vappParamDataset = new DataSet[] { };
                         // Render arguments follow the common pattern: virtual folder, report name,
                         // empty selection formula, the DataSet, empty auxiliary arrays, then the
                         // item's formula pairs.
-                        vstrURL_ETAT = Utilities.CrystalReport.RenderReport(vstrDossier, vstrNomEtatRpt, vstrFormule, vdsDataset, vappNomFormule, vappParamDataset, item.vappNomFormule, item.vappValeurFormule);
+                        vstrURL_ETAT = Utilities.CrystalReport.RenderReport(vstrDossier, vstrNomEtatRpt, vstrFormule, vdsDataset, vappNomParamDataset, vappParamDataset, item.vappNomFormule, item.vappValeurFormule);
                         vobjEtat = new clsEditionEtatCaisse();
                         vobjEtat.URL_ETAT = vstrURL_ETAT;
                         vobjEtat.clsResultat = new clsResultat();
@@ -1306,9 +1306,9 @@ namespace DrariRex.WCF
                         string vstrNomEtatRpt = item.ET_NOMETAT;
                         string vstrFormule = string.Empty;
                         string vstrURL_ETAT = string.Empty;
-                        string[] vappNomFormule = new string[] { };
+                        string[] vappNomParamDataset = new string[] { };
                         DataSet[] vappParamDataset = new DataSet[] { };
-                        vstrURL_ETAT = Utilities.CrystalReport.RenderReport(vstrDossier, vstrNomEtatRpt, vstrFormule, vdsDataset, vappNomFormule, vappParamDataset, item.vappNomFormule, item.vappValeurFormule);
+                        vstrURL_ETAT = Utilities.CrystalReport.RenderReport(vstrDossier, vstrNomEtatRpt, vstrFormule, vdsDataset, vappNomParamDataset, vappParamDataset, item.vappNomFormule, item.vappValeurFormule);
                         vobjEtat = new clsEditionEtatCaisse();
                         vobjEtat.URL_ETAT = vstrURL_ETAT;
                         vobjEtat.clsResultat = new clsResultat();
@@ -1518,11 +1518,11 @@ namespace DrariRex.WCF
                         string vstrNomEtatRpt = item.ET_NOMETAT;
                         string vstrFormule = string.Empty;
                         string vstrURL_ETAT = string.Empty;
-                        string[] vappNomFormule = new string[] { };
+                        string[] vappNomParamDataset = new string[] { };
                         DataSet[] vappParamDataset = new DataSet[] { };
                         // The name passed here is the FB_NOM value copied into item.ET_NOMETAT
                         // above.
-                        vstrURL_ETAT = Utilities.CrystalReport.RenderReport(vstrDossier, vstrNomEtatRpt, vstrFormule, vdsDataset, vappNomFormule, vappParamDataset, item.vappNomFormule, item.vappValeurFormule);
+                        vstrURL_ETAT = Utilities.CrystalReport.RenderReport(vstrDossier, vstrNomEtatRpt, vstrFormule, vdsDataset, vappNomParamDataset, vappParamDataset, item.vappNomFormule, item.vappValeurFormule);
                         vobjEtat = new clsEditionEtatBulletin();
                         vobjEtat.URL_ETAT = vstrURL_ETAT;
                         vobjEtat.clsResultat = new clsResultat();
@@ -1708,11 +1708,11 @@ namespace DrariRex.WCF
                         string vstrNomEtatRpt = item.ET_NOMETAT;
                         string vstrFormule = string.Empty;
                         string vstrURL_ETAT = string.Empty;
-                        string[] vappNomFormule = new string[] { };
+                        string[] vappNomParamDataset = new string[] { };
                         DataSet[] vappParamDataset = new DataSet[] { };
                         // The renderer uses the data-chosen name together with the caller's
                         // formula pairs.
-                        vstrURL_ETAT = Utilities.CrystalReport.RenderReport(vstrDossier, vstrNomEtatRpt, vstrFormule, vdsDataset, vappNomFormule, vappParamDataset, item.vappNomFormule, item.vappValeurFormule);
+                        vstrURL_ETAT = Utilities.CrystalReport.RenderReport(vstrDossier, vstrNomEtatRpt, vstrFormule, vdsDataset, vappNomParamDataset, vappParamDataset, item.vappNomFormule, item.vappValeurFormule);
                         vobjEtat = new clsEditionEtatBulletin();
                         vobjEtat.URL_ETAT = vstrURL_ETAT;
                         vobjEtat.clsResultat = new clsResultat();
@@ -1891,10 +1891,10 @@ namespace DrariRex.WCF
                         string vstrNomEtatRpt = item.ET_NOMETAT;
                         string vstrFormule = string.Empty;
                         string vstrURL_ETAT = string.Empty;
-                        string[] vappNomFormule = new string[] { };
+                        string[] vappNomParamDataset = new string[] { };
                         DataSet[] vappParamDataset = new DataSet[] { };
                         // Rendering uses the caller's ET_DOSSIER, ET_NOMETAT and formula pairs.
-                        vstrURL_ETAT = Utilities.CrystalReport.RenderReport(vstrDossier, vstrNomEtatRpt, vstrFormule, vdsDataset, vappNomFormule, vappParamDataset, item.vappNomFormule, item.vappValeurFormule);
+                        vstrURL_ETAT = Utilities.CrystalReport.RenderReport(vstrDossier, vstrNomEtatRpt, vstrFormule, vdsDataset, vappNomParamDataset, vappParamDataset, item.vappNomFormule, item.vappValeurFormule);
                         vobjEtat = new clsEditionEtatBulletin();
                         vobjEtat.URL_ETAT = vstrURL_ETAT;
                         vobjEtat.clsResultat = new clsResultat();
@@ -2088,10 +2088,10 @@ namespace DrariRex.WCF
                         string vstrNomEtatRpt = item.ET_NOMETAT;
                         string vstrFormule = string.Empty;
                         string vstrURL_ETAT = string.Empty;
-                        string[] vappNomFormule = new string[] { };
+                        string[] vappNomParamDataset = new string[] { };
                         DataSet[] vappParamDataset = new DataSet[] { };
                         // The render call receives the item's folder, name and formula pairs.
-                        vstrURL_ETAT = Utilities.CrystalReport.RenderReport(vstrDossier, vstrNomEtatRpt, vstrFormule, vdsDataset, vappNomFormule, vappParamDataset, item.vappNomFormule, item.vappValeurFormule);
+                        vstrURL_ETAT = Utilities.CrystalReport.RenderReport(vstrDossier, vstrNomEtatRpt, vstrFormule, vdsDataset, vappNomParamDataset, vappParamDataset, item.vappNomFormule, item.vappValeurFormule);
                         vobjEtat = new clsEditionEtatCaisse();
                         vobjEtat.URL_ETAT = vstrURL_ETAT;
                         vobjEtat.clsResultat = new clsResultat();
@@ -2285,10 +2285,10 @@ namespace DrariRex.WCF
                         string vstrNomEtatRpt = item.ET_NOMETAT;
                         string vstrFormule = string.Empty;
                         string vstrURL_ETAT = string.Empty;
-                        string[] vappNomFormule = new string[] { };
+                        string[] vappNomParamDataset = new string[] { };
                         DataSet[] vappParamDataset = new DataSet[] { };
                         // Rendering uses the same argument layout as every other report.
-                        vstrURL_ETAT = Utilities.CrystalReport.RenderReport(vstrDossier, vstrNomEtatRpt, vstrFormule, vdsDataset, vappNomFormule, vappParamDataset, item.vappNomFormule, item.vappValeurFormule);
+                        vstrURL_ETAT = Utilities.CrystalReport.RenderReport(vstrDossier, vstrNomEtatRpt, vstrFormule, vdsDataset, vappNomParamDataset, vappParamDataset, item.vappNomFormule, item.vappValeurFormule);
                         vobjEtat = new clsEditionEtatCaisse();
                         vobjEtat.URL_ETAT = vstrURL_ETAT;
                         vobjEtat.clsResultat = new clsResultat();
@@ -2481,10 +2481,10 @@ namespace DrariRex.WCF
                         string vstrNomEtatRpt = item.ET_NOMETAT;
                         string vstrFormule = string.Empty;
                         string vstrURL_ETAT = string.Empty;
-                        string[] vappNomFormule = new string[] { };
+                        string[] vappNomParamDataset = new string[] { };
                         DataSet[] vappParamDataset = new DataSet[] { };
                         // The item's report location and formulas are passed to the renderer.
-                        vstrURL_ETAT = Utilities.CrystalReport.RenderReport(vstrDossier, vstrNomEtatRpt, vstrFormule, vdsDataset, vappNomFormule, vappParamDataset, item.vappNomFormule, item.vappValeurFormule);
+                        vstrURL_ETAT = Utilities.CrystalReport.RenderReport(vstrDossier, vstrNomEtatRpt, vstrFormule, vdsDataset, vappNomParamDataset, vappParamDataset, item.vappNomFormule, item.vappValeurFormule);
                         vobjEtat = new clsEditionEtatCaisse();
                         vobjEtat.URL_ETAT = vstrURL_ETAT;
                         vobjEtat.clsResultat = new clsResultat();
@@ -2676,10 +2676,10 @@ namespace DrariRex.WCF
                         string vstrNomEtatRpt = item.ET_NOMETAT;
                         string vstrFormule = string.Empty;
                         string vstrURL_ETAT = string.Empty;
-                        string[] vappNomFormule = new string[] { };
+                        string[] vappNomParamDataset = new string[] { };
                         DataSet[] vappParamDataset = new DataSet[] { };
                         // The render call follows the common argument order.
-                        vstrURL_ETAT = Utilities.CrystalReport.RenderReport(vstrDossier, vstrNomEtatRpt, vstrFormule, vdsDataset, vappNomFormule, vappParamDataset, item.vappNomFormule, item.vappValeurFormule);
+                        vstrURL_ETAT = Utilities.CrystalReport.RenderReport(vstrDossier, vstrNomEtatRpt, vstrFormule, vdsDataset, vappNomParamDataset, vappParamDataset, item.vappNomFormule, item.vappValeurFormule);
                         vobjEtat = new clsEditionEtatCaisse();
                         vobjEtat.URL_ETAT = vstrURL_ETAT;
                         vobjEtat.clsResultat = new clsResultat();
@@ -2871,10 +2871,10 @@ namespace DrariRex.WCF
                         string vstrNomEtatRpt = item.ET_NOMETAT;
                         string vstrFormule = string.Empty;
                         string vstrURL_ETAT = string.Empty;
-                        string[] vappNomFormule = new string[] { };
+                        string[] vappNomParamDataset = new string[] { };
                         DataSet[] vappParamDataset = new DataSet[] { };
                         // Rendering passes the item's folder, name and formula pairs.
-                        vstrURL_ETAT = Utilities.CrystalReport.RenderReport(vstrDossier, vstrNomEtatRpt, vstrFormule, vdsDataset, vappNomFormule, vappParamDataset, item.vappNomFormule, item.vappValeurFormule);
+                        vstrURL_ETAT = Utilities.CrystalReport.RenderReport(vstrDossier, vstrNomEtatRpt, vstrFormule, vdsDataset, vappNomParamDataset, vappParamDataset, item.vappNomFormule, item.vappValeurFormule);
                         vobjEtat = new clsEditionEtatCaisse();
                         vobjEtat.URL_ETAT = vstrURL_ETAT;
                         vobjEtat.clsResultat = new clsResultat();
@@ -3076,11 +3076,11 @@ namespace DrariRex.WCF
                         string vstrNomEtatRpt = item.ET_NOMETAT;
                         string vstrFormule = string.Empty;
                         string vstrURL_ETAT = string.Empty;
-                        string[] vappNomFormule = new string[] { };
+                        string[] vappNomParamDataset = new string[] { };
                         DataSet[] vappParamDataset = new DataSet[] { };
                         // The renderer gets the item's location and formula pairs, as in the
                         // accounting reports.
-                        vstrURL_ETAT = Utilities.CrystalReport.RenderReport(vstrDossier, vstrNomEtatRpt, vstrFormule, vdsDataset, vappNomFormule, vappParamDataset, item.vappNomFormule, item.vappValeurFormule);
+                        vstrURL_ETAT = Utilities.CrystalReport.RenderReport(vstrDossier, vstrNomEtatRpt, vstrFormule, vdsDataset, vappNomParamDataset, vappParamDataset, item.vappNomFormule, item.vappValeurFormule);
                         vobjEtat = new clsEditionEtatEtablissement();
                         vobjEtat.URL_ETAT = vstrURL_ETAT;
                         vobjEtat.clsResultat = new clsResultat();
@@ -3265,10 +3265,10 @@ namespace DrariRex.WCF
                         string vstrNomEtatRpt = item.ET_NOMETAT;
                         string vstrFormule = string.Empty;
                         string vstrURL_ETAT = string.Empty;
-                        string[] vappNomFormule = new string[] { };
+                        string[] vappNomParamDataset = new string[] { };
                         DataSet[] vappParamDataset = new DataSet[] { };
                         // The report is rendered from the item's folder, name and formula pairs.
-                        vstrURL_ETAT = Utilities.CrystalReport.RenderReport(vstrDossier, vstrNomEtatRpt, vstrFormule, vdsDataset, vappNomFormule, vappParamDataset, item.vappNomFormule, item.vappValeurFormule);
+                        vstrURL_ETAT = Utilities.CrystalReport.RenderReport(vstrDossier, vstrNomEtatRpt, vstrFormule, vdsDataset, vappNomParamDataset, vappParamDataset, item.vappNomFormule, item.vappValeurFormule);
                         vobjEtat = new clsEditionEtatArticlePrestation();
                         vobjEtat.URL_ETAT = vstrURL_ETAT;
                         vobjEtat.clsResultat = new clsResultat();
