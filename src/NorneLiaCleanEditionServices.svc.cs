@@ -1249,8 +1249,8 @@ namespace DrariRex.WCF
                     vlstListeEtat.Add(vobjEtat);
                     return vlstListeEtat;
                 }
-                // Folder and report name are required even though only the loading step uses the
-                // item in this method.
+                // Folder and report name are required; the render reads them from the item,
+                // although this method does not check where they resolve.
                 if (string.IsNullOrEmpty(obj.ET_DOSSIER))
                 {
                     vobjEtat = new clsEditionEtatCaisse();
