@@ -21,8 +21,6 @@ using DrariRex.DTO.Common;
 using DrariRex.BOJ;
 using DrariRex.WSBLL;
 using clsObjetEnvoi = DrariRex.BOJ.clsObjetEnvoi;
-using Newtonsoft.Json.Linq;
-using Newtonsoft.Json;
 
 namespace DrariRex.WCF
 {
