@@ -21,9 +21,6 @@ using DrariRex.DTO.Common;
 using DrariRex.BOJ;
 using DrariRex.WSBLL;
 using clsObjetEnvoi = DrariRex.BOJ.clsObjetEnvoi;
-using DrariRex.WCF.Controllers;
-using Newtonsoft.Json.Linq;
-using Newtonsoft.Json;
 
 namespace DrariRex.WCF
 {
@@ -50,7 +47,6 @@ namespace DrariRex.WCF
             get { return this._clsDonnee; }
             set { this._clsDonnee = value; }
         }
-        LogController Logger = new LogController();
 
 
         #region ETAT
@@ -127,12 +123,11 @@ namespace DrariRex.WCF
                     // next. Only OE_PARAM is copied; the other inputs on the item are not
                     // forwarded.
                     vobjObjetEnvoi = new clsObjetEnvoi();
-                    clsEtatWSBLL tmpEtat = new clsEtatWSBLL();
+                    clsEtatWSBLL vobjEtatWSBLL = new clsEtatWSBLL();
                     vobjObjetEnvoi.OE_PARAM = item.OE_PARAM;
                     // The flag is fixed at true before SetValue, which stores it with the loaded
                     // DataSet and the message; OR_BOOLEEN and OR_DATASET are read back just below.
-                    bool result = true;
-                    vobjObjetRetour.SetValue(result, tmpEtat.pvgChargerDansDataSet(this.clsDonnee, vobjObjetEnvoi), "Operation successfully completed !!!");
+                    vobjObjetRetour.SetValue(true, vobjEtatWSBLL.pvgChargerDansDataSet(this.clsDonnee, vobjObjetEnvoi), "Operation successfully completed !!!");
                     if (vobjObjetRetour.OR_BOOLEEN)
                     {
                         // Only the first table of the loaded DataSet is considered; any further
@@ -152,7 +147,6 @@ namespace DrariRex.WCF
                                 vobjEtat.ET_NOMGROUPE = drEtat["ET_NOMGROUPE"].ToString();
                                 vobjEtat.ET_NOMETAT = drEtat["ET_NOMETAT"].ToString();
                                 vobjEtat.ET_LIBELLEETAT = drEtat["ET_LIBELLEETAT"].ToString();
-                                vobjEtat.ET_AFFICHER = drEtat["ET_AFFICHER"].ToString();
                                 vobjEtat.ET_AFFICHER = drEtat["ET_AFFICHER"].ToString();
                                 vobjEtat.ET_DOSSIER = drEtat["ET_DOSSIER"].ToString();
                                 // TS_CODETYPESCHEMACOMPTABLE, ET_TYPEETAT, OD_APERCU and
@@ -239,7 +233,6 @@ namespace DrariRex.WCF
         /// </summary>
         public List<clsEditionEtatComptabilite> pvgInsertIntoDatasetEtatJournal(List<clsEditionEtatComptabilite> Objets)
         {
-            List<clsObjetRetour> retour = new List<clsObjetRetour>();
             List<clsEditionEtatComptabilite> vlstListeEtat = new List<clsEditionEtatComptabilite>();
             clsEditionEtatComptabilite vobjEtat = new clsEditionEtatComptabilite();
             clsObjetEnvoi vobjObjetEnvoi = new clsObjetEnvoi();
@@ -380,13 +373,13 @@ namespace DrariRex.WCF
                         string vstrNomEtatRpt = item.ET_NOMETAT;
                         string vstrFormule = string.Empty;
                         string vstrURL_ETAT = string.Empty;
-                        string[] vappNomFormule = new string[] { };
+                        string[] vappNomParamDataset = new string[] { };
                         DataSet[] vappParamDataset = new DataSet[] { };
                         // RenderReport receives the folder, the report name, an empty selection
                         // formula, the loaded DataSet and empty name and DataSet arrays. The
                         // caller's formula names and values go in the last two arguments. The
                         // string it returns becomes URL_ETAT.
-                        vstrURL_ETAT = Utilities.CrystalReport.RenderReport(vstrDossier, vstrNomEtatRpt, vstrFormule, vdsDataset, vappNomFormule, vappParamDataset, item.vappNomFormule, item.vappValeurFormule);
+                        vstrURL_ETAT = Utilities.CrystalReport.RenderReport(vstrDossier, vstrNomEtatRpt, vstrFormule, vdsDataset, vappNomParamDataset, vappParamDataset, item.vappNomFormule, item.vappValeurFormule);
                         vobjEtat = new clsEditionEtatComptabilite();
                         vobjEtat.URL_ETAT = vstrURL_ETAT;
                         vobjEtat.clsResultat = new clsResultat();
@@ -447,7 +440,6 @@ namespace DrariRex.WCF
         /// </summary>
         public List<clsEditionEtatComptabilite> pvgInsertIntoDatasetEtatResultat(List<clsEditionEtatComptabilite> Objets)
         {
-            List<clsObjetRetour> retour = new List<clsObjetRetour>();
             List<clsEditionEtatComptabilite> vlstListeEtat = new List<clsEditionEtatComptabilite>();
             clsEditionEtatComptabilite vobjEtat = new clsEditionEtatComptabilite();
             clsObjetEnvoi vobjObjetEnvoi = new clsObjetEnvoi();
@@ -597,11 +589,11 @@ namespace DrariRex.WCF
                         string vstrNomEtatRpt = item.ET_NOMETAT;
                         string vstrFormule = string.Empty;
                         string vstrURL_ETAT = string.Empty;
-                        string[] vappNomFormule = new string[] { };
+                        string[] vappNomParamDataset = new string[] { };
                         DataSet[] vappParamDataset = new DataSet[] { };
                         // Report file and formulas come from the item; the rendered output is
                         // identified only by the returned string placed in URL_ETAT.
-                        vstrURL_ETAT = Utilities.CrystalReport.RenderReport(vstrDossier, vstrNomEtatRpt, vstrFormule, vdsDataset, vappNomFormule, vappParamDataset, item.vappNomFormule, item.vappValeurFormule);
+                        vstrURL_ETAT = Utilities.CrystalReport.RenderReport(vstrDossier, vstrNomEtatRpt, vstrFormule, vdsDataset, vappNomParamDataset, vappParamDataset, item.vappNomFormule, item.vappValeurFormule);
                         vobjEtat = new clsEditionEtatComptabilite();
                         vobjEtat.URL_ETAT = vstrURL_ETAT;
                         vobjEtat.clsResultat = new clsResultat();
@@ -661,7 +653,6 @@ namespace DrariRex.WCF
         /// </summary>
         public List<clsEditionEtatComptabilite> pvgInsertIntoDatasetEtatPlancomptable(List<clsEditionEtatComptabilite> Objets)
         {
-            List<clsObjetRetour> retour = new List<clsObjetRetour>();
             List<clsEditionEtatComptabilite> vlstListeEtat = new List<clsEditionEtatComptabilite>();
             clsEditionEtatComptabilite vobjEtat = new clsEditionEtatComptabilite();
             clsObjetEnvoi vobjObjetEnvoi = new clsObjetEnvoi();
@@ -763,11 +754,11 @@ namespace DrariRex.WCF
                         string vstrNomEtatRpt = item.ET_NOMETAT;
                         string vstrFormule = string.Empty;
                         string vstrURL_ETAT = string.Empty;
-                        string[] vappNomFormule = new string[] { };
+                        string[] vappNomParamDataset = new string[] { };
                         DataSet[] vappParamDataset = new DataSet[] { };
                         // The formula names and values of each item still reach the renderer, so
                         // per-request titles or labels can differ even though the data is shared.
-                        vstrURL_ETAT = Utilities.CrystalReport.RenderReport(vstrDossier, vstrNomEtatRpt, vstrFormule, vdsDataset, vappNomFormule, vappParamDataset, item.vappNomFormule, item.vappValeurFormule);
+                        vstrURL_ETAT = Utilities.CrystalReport.RenderReport(vstrDossier, vstrNomEtatRpt, vstrFormule, vdsDataset, vappNomParamDataset, vappParamDataset, item.vappNomFormule, item.vappValeurFormule);
                         vobjEtat = new clsEditionEtatComptabilite();
                         vobjEtat.URL_ETAT = vstrURL_ETAT;
                         vobjEtat.clsResultat = new clsResultat();
@@ -825,7 +816,6 @@ namespace DrariRex.WCF
         /// </summary>
         public List<clsEditionEtatComptabilite> pvgInsertIntoDatasetEtatPlancomptableCompteCollectif(List<clsEditionEtatComptabilite> Objets)
         {
-            List<clsObjetRetour> retour = new List<clsObjetRetour>();
             List<clsEditionEtatComptabilite> vlstListeEtat = new List<clsEditionEtatComptabilite>();
             clsEditionEtatComptabilite vobjEtat = new clsEditionEtatComptabilite();
             clsObjetEnvoi vobjObjetEnvoi = new clsObjetEnvoi();
@@ -924,10 +914,10 @@ namespace DrariRex.WCF
                         string vstrNomEtatRpt = item.ET_NOMETAT;
                         string vstrFormule = string.Empty;
                         string vstrURL_ETAT = string.Empty;
-                        string[] vappNomFormule = new string[] { };
+                        string[] vappNomParamDataset = new string[] { };
                         DataSet[] vappParamDataset = new DataSet[] { };
                         // The renderer is called only when the loaded first table has rows.
-                        vstrURL_ETAT = Utilities.CrystalReport.RenderReport(vstrDossier, vstrNomEtatRpt, vstrFormule, vdsDataset, vappNomFormule, vappParamDataset, item.vappNomFormule, item.vappValeurFormule);
+                        vstrURL_ETAT = Utilities.CrystalReport.RenderReport(vstrDossier, vstrNomEtatRpt, vstrFormule, vdsDataset, vappNomParamDataset, vappParamDataset, item.vappNomFormule, item.vappValeurFormule);
                         vobjEtat = new clsEditionEtatComptabilite();
                         vobjEtat.URL_ETAT = vstrURL_ETAT;
                         vobjEtat.clsResultat = new clsResultat();
@@ -985,7 +975,6 @@ namespace DrariRex.WCF
         /// </summary>
         public List<clsEditionEtatCaisse> pvgInsertIntoDatasetEtatFichedeSuivi(List<clsEditionEtatCaisse> Objets)
         {
-            List<clsObjetRetour> retour = new List<clsObjetRetour>();
             List<clsEditionEtatCaisse> vlstListeEtat = new List<clsEditionEtatCaisse>();
             clsEditionEtatCaisse vobjEtat = new clsEditionEtatCaisse();
             clsObjetEnvoi vobjObjetEnvoi = new clsObjetEnvoi();
@@ -1149,12 +1138,12 @@ namespace DrariRex.WCF
                         string vstrNomEtatRpt = item.ET_NOMETAT;
                         string vstrFormule = string.Empty;
                         string vstrURL_ETAT = string.Empty;
-                        string[] vappNomFormule = new string[] { };
+                        string[] vappNomParamDataset = new string[] { };
                         DataSet[] vappParamDataset = new DataSet[] { };
                         // Render arguments follow the common pattern: virtual folder, report name,
                         // empty selection formula, the DataSet, empty auxiliary arrays, then the
                         // item's formula pairs.
-                        vstrURL_ETAT = Utilities.CrystalReport.RenderReport(vstrDossier, vstrNomEtatRpt, vstrFormule, vdsDataset, vappNomFormule, vappParamDataset, item.vappNomFormule, item.vappValeurFormule);
+                        vstrURL_ETAT = Utilities.CrystalReport.RenderReport(vstrDossier, vstrNomEtatRpt, vstrFormule, vdsDataset, vappNomParamDataset, vappParamDataset, item.vappNomFormule, item.vappValeurFormule);
                         vobjEtat = new clsEditionEtatCaisse();
                         vobjEtat.URL_ETAT = vstrURL_ETAT;
                         vobjEtat.clsResultat = new clsResultat();
@@ -1213,7 +1202,6 @@ namespace DrariRex.WCF
         /// </summary>
         public List<clsEditionEtatCaisse> pvgInsertIntoDatasetEtatFacture(List<clsEditionEtatCaisse> Objets)
         {
-            List<clsObjetRetour> retour = new List<clsObjetRetour>();
             List<clsEditionEtatCaisse> vlstListeEtat = new List<clsEditionEtatCaisse>();
             clsEditionEtatCaisse vobjEtat = new clsEditionEtatCaisse();
             clsObjetEnvoi vobjObjetEnvoi = new clsObjetEnvoi();
@@ -1259,8 +1247,8 @@ namespace DrariRex.WCF
                     vlstListeEtat.Add(vobjEtat);
                     return vlstListeEtat;
                 }
-                // Folder and report name are required even though only the loading step uses the
-                // item in this method.
+                // Folder and report name are required; the render reads them from the item,
+                // although this method does not check where they resolve.
                 if (string.IsNullOrEmpty(obj.ET_DOSSIER))
                 {
                     vobjEtat = new clsEditionEtatCaisse();
@@ -1316,9 +1304,9 @@ namespace DrariRex.WCF
                         string vstrNomEtatRpt = item.ET_NOMETAT;
                         string vstrFormule = string.Empty;
                         string vstrURL_ETAT = string.Empty;
-                        string[] vappNomFormule = new string[] { };
+                        string[] vappNomParamDataset = new string[] { };
                         DataSet[] vappParamDataset = new DataSet[] { };
-                        vstrURL_ETAT = Utilities.CrystalReport.RenderReport(vstrDossier, vstrNomEtatRpt, vstrFormule, vdsDataset, vappNomFormule, vappParamDataset, item.vappNomFormule, item.vappValeurFormule);
+                        vstrURL_ETAT = Utilities.CrystalReport.RenderReport(vstrDossier, vstrNomEtatRpt, vstrFormule, vdsDataset, vappNomParamDataset, vappParamDataset, item.vappNomFormule, item.vappValeurFormule);
                         vobjEtat = new clsEditionEtatCaisse();
                         vobjEtat.URL_ETAT = vstrURL_ETAT;
                         vobjEtat.clsResultat = new clsResultat();
@@ -1379,7 +1367,6 @@ namespace DrariRex.WCF
         /// </summary>
         public List<clsEditionEtatBulletin> pvgInsertIntoDatasetEtatBulletin(List<clsEditionEtatBulletin> Objets)
         {
-            List<clsObjetRetour> retour = new List<clsObjetRetour>();
             List<clsEditionEtatBulletin> vlstListeEtat = new List<clsEditionEtatBulletin>();
             clsEditionEtatBulletin vobjEtat = new clsEditionEtatBulletin();
             clsObjetEnvoi vobjObjetEnvoi = new clsObjetEnvoi();
@@ -1529,11 +1516,11 @@ namespace DrariRex.WCF
                         string vstrNomEtatRpt = item.ET_NOMETAT;
                         string vstrFormule = string.Empty;
                         string vstrURL_ETAT = string.Empty;
-                        string[] vappNomFormule = new string[] { };
+                        string[] vappNomParamDataset = new string[] { };
                         DataSet[] vappParamDataset = new DataSet[] { };
                         // The name passed here is the FB_NOM value copied into item.ET_NOMETAT
                         // above.
-                        vstrURL_ETAT = Utilities.CrystalReport.RenderReport(vstrDossier, vstrNomEtatRpt, vstrFormule, vdsDataset, vappNomFormule, vappParamDataset, item.vappNomFormule, item.vappValeurFormule);
+                        vstrURL_ETAT = Utilities.CrystalReport.RenderReport(vstrDossier, vstrNomEtatRpt, vstrFormule, vdsDataset, vappNomParamDataset, vappParamDataset, item.vappNomFormule, item.vappValeurFormule);
                         vobjEtat = new clsEditionEtatBulletin();
                         vobjEtat.URL_ETAT = vstrURL_ETAT;
                         vobjEtat.clsResultat = new clsResultat();
@@ -1592,7 +1579,6 @@ namespace DrariRex.WCF
         /// </summary>
         public List<clsEditionEtatBulletin> pvgInsertIntoDatasetEtatResultatTest(List<clsEditionEtatBulletin> Objets)
         {
-            List<clsObjetRetour> retour = new List<clsObjetRetour>();
             List<clsEditionEtatBulletin> vlstListeEtat = new List<clsEditionEtatBulletin>();
             clsEditionEtatBulletin vobjEtat = new clsEditionEtatBulletin();
             clsObjetEnvoi vobjObjetEnvoi = new clsObjetEnvoi();
@@ -1720,11 +1706,11 @@ namespace DrariRex.WCF
                         string vstrNomEtatRpt = item.ET_NOMETAT;
                         string vstrFormule = string.Empty;
                         string vstrURL_ETAT = string.Empty;
-                        string[] vappNomFormule = new string[] { };
+                        string[] vappNomParamDataset = new string[] { };
                         DataSet[] vappParamDataset = new DataSet[] { };
                         // The renderer uses the data-chosen name together with the caller's
                         // formula pairs.
-                        vstrURL_ETAT = Utilities.CrystalReport.RenderReport(vstrDossier, vstrNomEtatRpt, vstrFormule, vdsDataset, vappNomFormule, vappParamDataset, item.vappNomFormule, item.vappValeurFormule);
+                        vstrURL_ETAT = Utilities.CrystalReport.RenderReport(vstrDossier, vstrNomEtatRpt, vstrFormule, vdsDataset, vappNomParamDataset, vappParamDataset, item.vappNomFormule, item.vappValeurFormule);
                         vobjEtat = new clsEditionEtatBulletin();
                         vobjEtat.URL_ETAT = vstrURL_ETAT;
                         vobjEtat.clsResultat = new clsResultat();
@@ -1783,7 +1769,6 @@ namespace DrariRex.WCF
         /// </summary>
         public List<clsEditionEtatBulletin> pvgInsertIntoDatasetEtatReleve(List<clsEditionEtatBulletin> Objets)
         {
-            List<clsObjetRetour> retour = new List<clsObjetRetour>();
             List<clsEditionEtatBulletin> vlstListeEtat = new List<clsEditionEtatBulletin>();
             clsEditionEtatBulletin vobjEtat = new clsEditionEtatBulletin();
             clsObjetEnvoi vobjObjetEnvoi = new clsObjetEnvoi();
@@ -1904,10 +1889,10 @@ namespace DrariRex.WCF
                         string vstrNomEtatRpt = item.ET_NOMETAT;
                         string vstrFormule = string.Empty;
                         string vstrURL_ETAT = string.Empty;
-                        string[] vappNomFormule = new string[] { };
+                        string[] vappNomParamDataset = new string[] { };
                         DataSet[] vappParamDataset = new DataSet[] { };
                         // Rendering uses the caller's ET_DOSSIER, ET_NOMETAT and formula pairs.
-                        vstrURL_ETAT = Utilities.CrystalReport.RenderReport(vstrDossier, vstrNomEtatRpt, vstrFormule, vdsDataset, vappNomFormule, vappParamDataset, item.vappNomFormule, item.vappValeurFormule);
+                        vstrURL_ETAT = Utilities.CrystalReport.RenderReport(vstrDossier, vstrNomEtatRpt, vstrFormule, vdsDataset, vappNomParamDataset, vappParamDataset, item.vappNomFormule, item.vappValeurFormule);
                         vobjEtat = new clsEditionEtatBulletin();
                         vobjEtat.URL_ETAT = vstrURL_ETAT;
                         vobjEtat.clsResultat = new clsResultat();
@@ -1965,7 +1950,6 @@ namespace DrariRex.WCF
         /// </summary>
         public List<clsEditionEtatCaisse> pvgInsertIntoDatasetEtatAutres(List<clsEditionEtatCaisse> Objets)
         {
-            List<clsObjetRetour> retour = new List<clsObjetRetour>();
             List<clsEditionEtatCaisse> vlstListeEtat = new List<clsEditionEtatCaisse>();
             clsEditionEtatCaisse vobjEtat = new clsEditionEtatCaisse();
             clsObjetEnvoi vobjObjetEnvoi = new clsObjetEnvoi();
@@ -2102,10 +2086,10 @@ namespace DrariRex.WCF
                         string vstrNomEtatRpt = item.ET_NOMETAT;
                         string vstrFormule = string.Empty;
                         string vstrURL_ETAT = string.Empty;
-                        string[] vappNomFormule = new string[] { };
+                        string[] vappNomParamDataset = new string[] { };
                         DataSet[] vappParamDataset = new DataSet[] { };
                         // The render call receives the item's folder, name and formula pairs.
-                        vstrURL_ETAT = Utilities.CrystalReport.RenderReport(vstrDossier, vstrNomEtatRpt, vstrFormule, vdsDataset, vappNomFormule, vappParamDataset, item.vappNomFormule, item.vappValeurFormule);
+                        vstrURL_ETAT = Utilities.CrystalReport.RenderReport(vstrDossier, vstrNomEtatRpt, vstrFormule, vdsDataset, vappNomParamDataset, vappParamDataset, item.vappNomFormule, item.vappValeurFormule);
                         vobjEtat = new clsEditionEtatCaisse();
                         vobjEtat.URL_ETAT = vstrURL_ETAT;
                         vobjEtat.clsResultat = new clsResultat();
@@ -2164,7 +2148,6 @@ namespace DrariRex.WCF
         /// </summary>
         public List<clsEditionEtatCaisse> pvgInsertIntoDatasetEtatGuideRepartition(List<clsEditionEtatCaisse> Objets)
         {
-            List<clsObjetRetour> retour = new List<clsObjetRetour>();
             List<clsEditionEtatCaisse> vlstListeEtat = new List<clsEditionEtatCaisse>();
             clsEditionEtatCaisse vobjEtat = new clsEditionEtatCaisse();
             clsObjetEnvoi vobjObjetEnvoi = new clsObjetEnvoi();
@@ -2300,10 +2283,10 @@ namespace DrariRex.WCF
                         string vstrNomEtatRpt = item.ET_NOMETAT;
                         string vstrFormule = string.Empty;
                         string vstrURL_ETAT = string.Empty;
-                        string[] vappNomFormule = new string[] { };
+                        string[] vappNomParamDataset = new string[] { };
                         DataSet[] vappParamDataset = new DataSet[] { };
                         // Rendering uses the same argument layout as every other report.
-                        vstrURL_ETAT = Utilities.CrystalReport.RenderReport(vstrDossier, vstrNomEtatRpt, vstrFormule, vdsDataset, vappNomFormule, vappParamDataset, item.vappNomFormule, item.vappValeurFormule);
+                        vstrURL_ETAT = Utilities.CrystalReport.RenderReport(vstrDossier, vstrNomEtatRpt, vstrFormule, vdsDataset, vappNomParamDataset, vappParamDataset, item.vappNomFormule, item.vappValeurFormule);
                         vobjEtat = new clsEditionEtatCaisse();
                         vobjEtat.URL_ETAT = vstrURL_ETAT;
                         vobjEtat.clsResultat = new clsResultat();
@@ -2361,7 +2344,6 @@ namespace DrariRex.WCF
         /// </summary>
         public List<clsEditionEtatCaisse> pvgInsertIntoDatasetEtatAvancementDesTraveaux(List<clsEditionEtatCaisse> Objets)
         {
-            List<clsObjetRetour> retour = new List<clsObjetRetour>();
             List<clsEditionEtatCaisse> vlstListeEtat = new List<clsEditionEtatCaisse>();
             clsEditionEtatCaisse vobjEtat = new clsEditionEtatCaisse();
             clsObjetEnvoi vobjObjetEnvoi = new clsObjetEnvoi();
@@ -2497,10 +2479,10 @@ namespace DrariRex.WCF
                         string vstrNomEtatRpt = item.ET_NOMETAT;
                         string vstrFormule = string.Empty;
                         string vstrURL_ETAT = string.Empty;
-                        string[] vappNomFormule = new string[] { };
+                        string[] vappNomParamDataset = new string[] { };
                         DataSet[] vappParamDataset = new DataSet[] { };
                         // The item's report location and formulas are passed to the renderer.
-                        vstrURL_ETAT = Utilities.CrystalReport.RenderReport(vstrDossier, vstrNomEtatRpt, vstrFormule, vdsDataset, vappNomFormule, vappParamDataset, item.vappNomFormule, item.vappValeurFormule);
+                        vstrURL_ETAT = Utilities.CrystalReport.RenderReport(vstrDossier, vstrNomEtatRpt, vstrFormule, vdsDataset, vappNomParamDataset, vappParamDataset, item.vappNomFormule, item.vappValeurFormule);
                         vobjEtat = new clsEditionEtatCaisse();
                         vobjEtat.URL_ETAT = vstrURL_ETAT;
                         vobjEtat.clsResultat = new clsResultat();
@@ -2557,7 +2539,6 @@ namespace DrariRex.WCF
         /// </summary>
         public List<clsEditionEtatCaisse> pvgChargerDansDataSetFacturatipnListe(List<clsEditionEtatCaisse> Objets)
         {
-            List<clsObjetRetour> retour = new List<clsObjetRetour>();
             List<clsEditionEtatCaisse> vlstListeEtat = new List<clsEditionEtatCaisse>();
             clsEditionEtatCaisse vobjEtat = new clsEditionEtatCaisse();
             clsObjetEnvoi vobjObjetEnvoi = new clsObjetEnvoi();
@@ -2693,10 +2674,10 @@ namespace DrariRex.WCF
                         string vstrNomEtatRpt = item.ET_NOMETAT;
                         string vstrFormule = string.Empty;
                         string vstrURL_ETAT = string.Empty;
-                        string[] vappNomFormule = new string[] { };
+                        string[] vappNomParamDataset = new string[] { };
                         DataSet[] vappParamDataset = new DataSet[] { };
                         // The render call follows the common argument order.
-                        vstrURL_ETAT = Utilities.CrystalReport.RenderReport(vstrDossier, vstrNomEtatRpt, vstrFormule, vdsDataset, vappNomFormule, vappParamDataset, item.vappNomFormule, item.vappValeurFormule);
+                        vstrURL_ETAT = Utilities.CrystalReport.RenderReport(vstrDossier, vstrNomEtatRpt, vstrFormule, vdsDataset, vappNomParamDataset, vappParamDataset, item.vappNomFormule, item.vappValeurFormule);
                         vobjEtat = new clsEditionEtatCaisse();
                         vobjEtat.URL_ETAT = vstrURL_ETAT;
                         vobjEtat.clsResultat = new clsResultat();
@@ -2753,7 +2734,6 @@ namespace DrariRex.WCF
         /// </summary>
         public List<clsEditionEtatCaisse> pvgChargerDansDataSetSituationStock(List<clsEditionEtatCaisse> Objets)
         {
-            List<clsObjetRetour> retour = new List<clsObjetRetour>();
             List<clsEditionEtatCaisse> vlstListeEtat = new List<clsEditionEtatCaisse>();
             clsEditionEtatCaisse vobjEtat = new clsEditionEtatCaisse();
             clsObjetEnvoi vobjObjetEnvoi = new clsObjetEnvoi();
@@ -2889,10 +2869,10 @@ namespace DrariRex.WCF
                         string vstrNomEtatRpt = item.ET_NOMETAT;
                         string vstrFormule = string.Empty;
                         string vstrURL_ETAT = string.Empty;
-                        string[] vappNomFormule = new string[] { };
+                        string[] vappNomParamDataset = new string[] { };
                         DataSet[] vappParamDataset = new DataSet[] { };
                         // Rendering passes the item's folder, name and formula pairs.
-                        vstrURL_ETAT = Utilities.CrystalReport.RenderReport(vstrDossier, vstrNomEtatRpt, vstrFormule, vdsDataset, vappNomFormule, vappParamDataset, item.vappNomFormule, item.vappValeurFormule);
+                        vstrURL_ETAT = Utilities.CrystalReport.RenderReport(vstrDossier, vstrNomEtatRpt, vstrFormule, vdsDataset, vappNomParamDataset, vappParamDataset, item.vappNomFormule, item.vappValeurFormule);
                         vobjEtat = new clsEditionEtatCaisse();
                         vobjEtat.URL_ETAT = vstrURL_ETAT;
                         vobjEtat.clsResultat = new clsResultat();
@@ -2952,7 +2932,6 @@ namespace DrariRex.WCF
         /// </summary>
         public List<clsEditionEtatEtablissement> pvgInsertIntoDatasetEtatEtablissement(List<clsEditionEtatEtablissement> Objets)
         {
-            List<clsObjetRetour> retour = new List<clsObjetRetour>();
             List<clsEditionEtatEtablissement> vlstListeEtat = new List<clsEditionEtatEtablissement>();
             clsEditionEtatEtablissement vobjEtat = new clsEditionEtatEtablissement();
             clsObjetEnvoi vobjObjetEnvoi = new clsObjetEnvoi();
@@ -3095,11 +3074,11 @@ namespace DrariRex.WCF
                         string vstrNomEtatRpt = item.ET_NOMETAT;
                         string vstrFormule = string.Empty;
                         string vstrURL_ETAT = string.Empty;
-                        string[] vappNomFormule = new string[] { };
+                        string[] vappNomParamDataset = new string[] { };
                         DataSet[] vappParamDataset = new DataSet[] { };
                         // The renderer gets the item's location and formula pairs, as in the
                         // accounting reports.
-                        vstrURL_ETAT = Utilities.CrystalReport.RenderReport(vstrDossier, vstrNomEtatRpt, vstrFormule, vdsDataset, vappNomFormule, vappParamDataset, item.vappNomFormule, item.vappValeurFormule);
+                        vstrURL_ETAT = Utilities.CrystalReport.RenderReport(vstrDossier, vstrNomEtatRpt, vstrFormule, vdsDataset, vappNomParamDataset, vappParamDataset, item.vappNomFormule, item.vappValeurFormule);
                         vobjEtat = new clsEditionEtatEtablissement();
                         vobjEtat.URL_ETAT = vstrURL_ETAT;
                         vobjEtat.clsResultat = new clsResultat();
@@ -3157,7 +3136,6 @@ namespace DrariRex.WCF
         /// </summary>
         public List<clsEditionEtatArticlePrestation> pvgInsertIntoDatasetEtatArticlePrestation(List<clsEditionEtatArticlePrestation> Objets)
         {
-            List<clsObjetRetour> retour = new List<clsObjetRetour>();
             List<clsEditionEtatArticlePrestation> vlstListeEtat = new List<clsEditionEtatArticlePrestation>();
             clsEditionEtatArticlePrestation vobjEtat = new clsEditionEtatArticlePrestation();
             clsObjetEnvoi vobjObjetEnvoi = new clsObjetEnvoi();
@@ -3285,10 +3263,10 @@ namespace DrariRex.WCF
                         string vstrNomEtatRpt = item.ET_NOMETAT;
                         string vstrFormule = string.Empty;
                         string vstrURL_ETAT = string.Empty;
-                        string[] vappNomFormule = new string[] { };
+                        string[] vappNomParamDataset = new string[] { };
                         DataSet[] vappParamDataset = new DataSet[] { };
                         // The report is rendered from the item's folder, name and formula pairs.
-                        vstrURL_ETAT = Utilities.CrystalReport.RenderReport(vstrDossier, vstrNomEtatRpt, vstrFormule, vdsDataset, vappNomFormule, vappParamDataset, item.vappNomFormule, item.vappValeurFormule);
+                        vstrURL_ETAT = Utilities.CrystalReport.RenderReport(vstrDossier, vstrNomEtatRpt, vstrFormule, vdsDataset, vappNomParamDataset, vappParamDataset, item.vappNomFormule, item.vappValeurFormule);
                         vobjEtat = new clsEditionEtatArticlePrestation();
                         vobjEtat.URL_ETAT = vstrURL_ETAT;
                         vobjEtat.clsResultat = new clsResultat();
