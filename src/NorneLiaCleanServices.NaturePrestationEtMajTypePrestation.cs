@@ -489,16 +489,16 @@ namespace DrariRex.WCF
                 {
                     clsEnvoi = new BOJ.clsObjetEnvoi();
 
-                    WSBLL.clsCleapartypeprestationsWSBLL clsWSBLLCleaparnatureprestations = new WSBLL.clsCleapartypeprestationsWSBLL();
-                    BOJ.clsCleapartypeprestations clsBojCleaparnatureprestations = new BOJ.clsCleapartypeprestations();
+                    WSBLL.clsCleapartypeprestationsWSBLL clsWSBLLCleapartypeprestations = new WSBLL.clsCleapartypeprestationsWSBLL();
+                    BOJ.clsCleapartypeprestations clsBojCleapartypeprestations = new BOJ.clsCleapartypeprestations();
 
-                    clsBojCleaparnatureprestations.TP_CODETYPEPRESTATION = prestation.TP_CODETYPEPRESTATION;
-                    clsBojCleaparnatureprestations.NP_CODENATUREPRESTATION = prestation.NP_CODENATUREPRESTATION;
-                    clsBojCleaparnatureprestations.TP_LIBELLETYPEPRESTATION = prestation.TP_LIBELLETYPEPRESTATION;
-                    clsBojCleaparnatureprestations.TP_ACTIF = prestation.TP_ACTIF;
-                    clsBojCleaparnatureprestations.TYPEOPERATION = prestation.clsObjetEnvoi.TYPEOPERATION;
+                    clsBojCleapartypeprestations.TP_CODETYPEPRESTATION = prestation.TP_CODETYPEPRESTATION;
+                    clsBojCleapartypeprestations.NP_CODENATUREPRESTATION = prestation.NP_CODENATUREPRESTATION;
+                    clsBojCleapartypeprestations.TP_LIBELLETYPEPRESTATION = prestation.TP_LIBELLETYPEPRESTATION;
+                    clsBojCleapartypeprestations.TP_ACTIF = prestation.TP_ACTIF;
+                    clsBojCleapartypeprestations.TYPEOPERATION = prestation.clsObjetEnvoi.TYPEOPERATION;
 
-                    clsRetour.SetValue(true, clsWSBLLCleaparnatureprestations.pvgMiseajour(this.clsDonnee, clsBojCleaparnatureprestations, clsEnvoi), "Operation successfully completed !!!");
+                    clsRetour.SetValue(true, clsWSBLLCleapartypeprestations.pvgMiseajour(this.clsDonnee, clsBojCleapartypeprestations, clsEnvoi), "Operation successfully completed !!!");
 
                     if (clsRetour.OR_BOOLEEN)
                     {
