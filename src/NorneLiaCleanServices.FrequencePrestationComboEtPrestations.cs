@@ -376,22 +376,22 @@ namespace DrariRex.WCF
                         {
                             foreach (System.Data.DataRow item in clsObjetRetour.OR_DATASET.Tables[0].Rows)
                             {
-                                var objFrequencePrestation = new clsCleaprestations();
-                                objFrequencePrestation.clsResultat = new clsResultat();
-                                objFrequencePrestation.PR_CODEPRESTATION = item["PR_CODEPRESTATION"].ToString();
-                                objFrequencePrestation.TP_CODETYPEPRESTATION = item["TP_CODETYPEPRESTATION"].ToString();
-                                objFrequencePrestation.PR_LIBELLEPRESTATION = item["PR_LIBELLEPRESTATION"].ToString();
-                                objFrequencePrestation.CU_CODECOMPTEUTULISATEURAGENT = item["CU_CODECOMPTEUTULISATEURAGENT"].ToString();
-                                objFrequencePrestation.PR_DESCRIPTION = item["PR_DESCRIPTION"].ToString();
-                                objFrequencePrestation.PR_URLIMAGE = item["PR_URLIMAGE"].ToString();
-                                objFrequencePrestation.PR_DATESAISIE = item["PR_DATESAISIE"].ToString();
-                                objFrequencePrestation.PR_DATECLOTURE = WEB.WSTOOLS.clsDate.ClasseDate.pvgFormaterDate(item["PR_DATECLOTURE"].ToString());
-                                objFrequencePrestation.PR_DATESAISIE = WEB.WSTOOLS.clsDate.ClasseDate.pvgFormaterDate(item["PR_DATESAISIE"].ToString());
+                                var objPrestation = new clsCleaprestations();
+                                objPrestation.clsResultat = new clsResultat();
+                                objPrestation.PR_CODEPRESTATION = item["PR_CODEPRESTATION"].ToString();
+                                objPrestation.TP_CODETYPEPRESTATION = item["TP_CODETYPEPRESTATION"].ToString();
+                                objPrestation.PR_LIBELLEPRESTATION = item["PR_LIBELLEPRESTATION"].ToString();
+                                objPrestation.CU_CODECOMPTEUTULISATEURAGENT = item["CU_CODECOMPTEUTULISATEURAGENT"].ToString();
+                                objPrestation.PR_DESCRIPTION = item["PR_DESCRIPTION"].ToString();
+                                objPrestation.PR_URLIMAGE = item["PR_URLIMAGE"].ToString();
+                                objPrestation.PR_DATESAISIE = item["PR_DATESAISIE"].ToString();
+                                objPrestation.PR_DATECLOTURE = WEB.WSTOOLS.clsDate.ClasseDate.pvgFormaterDate(item["PR_DATECLOTURE"].ToString());
+                                objPrestation.PR_DATESAISIE = WEB.WSTOOLS.clsDate.ClasseDate.pvgFormaterDate(item["PR_DATESAISIE"].ToString());
 
-                                objFrequencePrestation.clsResultat.SL_CODEMESSAGE = "SUCCESS";
-                                objFrequencePrestation.clsResultat.SL_RESULTAT = "TRUE";
-                                objFrequencePrestation.clsResultat.SL_MESSAGE = "Operation successfully completed !!!";
-                                retour.Add(objFrequencePrestation);
+                                objPrestation.clsResultat.SL_CODEMESSAGE = "SUCCESS";
+                                objPrestation.clsResultat.SL_RESULTAT = "TRUE";
+                                objPrestation.clsResultat.SL_MESSAGE = "Operation successfully completed !!!";
+                                retour.Add(objPrestation);
                             }
                         }
                         else
@@ -496,14 +496,14 @@ namespace DrariRex.WCF
                         {
                             foreach (System.Data.DataRow item in clsObjetRetour.OR_DATASET.Tables[0].Rows)
                             {
-                                var objFrequencePrestation = new clsCleaprestations();
-                                objFrequencePrestation.clsResultat = new clsResultat();
-                                objFrequencePrestation.PR_CODEPRESTATION = item["PR_CODEPRESTATION"].ToString();
-                                objFrequencePrestation.PR_LIBELLEPRESTATION = item["PR_LIBELLEPRESTATION"].ToString();
-                                objFrequencePrestation.clsResultat.SL_CODEMESSAGE = "SUCCESS";
-                                objFrequencePrestation.clsResultat.SL_RESULTAT = "TRUE";
-                                objFrequencePrestation.clsResultat.SL_MESSAGE = "Operation successfully completed !!!";
-                                retour.Add(objFrequencePrestation);
+                                var objPrestation = new clsCleaprestations();
+                                objPrestation.clsResultat = new clsResultat();
+                                objPrestation.PR_CODEPRESTATION = item["PR_CODEPRESTATION"].ToString();
+                                objPrestation.PR_LIBELLEPRESTATION = item["PR_LIBELLEPRESTATION"].ToString();
+                                objPrestation.clsResultat.SL_CODEMESSAGE = "SUCCESS";
+                                objPrestation.clsResultat.SL_RESULTAT = "TRUE";
+                                objPrestation.clsResultat.SL_MESSAGE = "Operation successfully completed !!!";
+                                retour.Add(objPrestation);
                             }
                         }
                         else
