@@ -384,7 +384,6 @@ namespace DrariRex.WCF
                                 objPrestation.CU_CODECOMPTEUTULISATEURAGENT = item["CU_CODECOMPTEUTULISATEURAGENT"].ToString();
                                 objPrestation.PR_DESCRIPTION = item["PR_DESCRIPTION"].ToString();
                                 objPrestation.PR_URLIMAGE = item["PR_URLIMAGE"].ToString();
-                                objPrestation.PR_DATESAISIE = item["PR_DATESAISIE"].ToString();
                                 objPrestation.PR_DATECLOTURE = WEB.WSTOOLS.clsDate.ClasseDate.pvgFormaterDate(item["PR_DATECLOTURE"].ToString());
                                 objPrestation.PR_DATESAISIE = WEB.WSTOOLS.clsDate.ClasseDate.pvgFormaterDate(item["PR_DATESAISIE"].ToString());
 

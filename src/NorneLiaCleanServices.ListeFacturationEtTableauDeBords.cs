@@ -80,7 +80,6 @@ namespace DrariRex.WCF
                                 clsAn.CU_CODECOMPTEUTULISATEURAGENT = dr["CU_CODECOMPTEUTULISATEURAGENT"].ToString();
                                 clsAn.FA_LIBELLEFACTURATION = dr["FA_LIBELLEFACTURATION"].ToString();
                                 clsAn.CU_CODECOMPTEUTULISATEURACTEUR = dr["CU_CODECOMPTEUTULISATEURACTEUR"].ToString();
-                                clsAn.FA_DATEFACTURATION = dr["FA_DATEFACTURATION"].ToString();
                                 clsAn.FA_REFERENCEFACTURE = dr["FA_REFERENCEFACTURE"].ToString();
                                 clsAn.FA_DATEFACTURATION = WEB.WSTOOLS.clsDate.ClasseDate.pvgFormaterDate(dr["FA_DATEFACTURATION"].ToString());
                                 clsAn.FA_DATEANNULATIONFACTURATION = WEB.WSTOOLS.clsDate.ClasseDate.pvgFormaterDate(dr["FA_DATEANNULATIONFACTURATION"].ToString());
@@ -208,7 +207,6 @@ namespace DrariRex.WCF
                                 clsAn.CU_CODECOMPTEUTULISATEURAGENT = dr["CU_CODECOMPTEUTULISATEURAGENT"].ToString();
                                 clsAn.FA_LIBELLEFACTURATION = dr["FA_LIBELLEFACTURATION"].ToString();
                                 clsAn.CU_CODECOMPTEUTULISATEURACTEUR = dr["CU_CODECOMPTEUTULISATEURACTEUR"].ToString();
-                                clsAn.FA_DATEFACTURATION = dr["FA_DATEFACTURATION"].ToString();
                                 clsAn.FA_REFERENCEFACTURE = dr["FA_REFERENCEFACTURE"].ToString();
                                 clsAn.FA_DATEFACTURATION = WEB.WSTOOLS.clsDate.ClasseDate.pvgFormaterDate(dr["FA_DATEFACTURATION"].ToString());
                                 clsAn.FA_DATEANNULATIONFACTURATION = WEB.WSTOOLS.clsDate.ClasseDate.pvgFormaterDate(dr["FA_DATEANNULATIONFACTURATION"].ToString());
