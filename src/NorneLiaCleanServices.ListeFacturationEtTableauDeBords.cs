@@ -25,33 +25,33 @@ namespace DrariRex.WCF
             clsDonnee.vogCleCryptage = OE.OE_D;
             clsDonnee.vogUtilisateur = OE.OE_X;
 
-            List<clsFacturation> ways = new List<clsFacturation>();
+            List<clsFacturation> clsFacturations = new List<clsFacturation>();
 
-            System.Globalization.CultureInfo culturess = new System.Globalization.CultureInfo("fr-FR");
-            System.Threading.Thread.CurrentThread.CurrentCulture = culturess;
+            System.Globalization.CultureInfo culture = new System.Globalization.CultureInfo("fr-FR");
+            System.Threading.Thread.CurrentThread.CurrentCulture = culture;
 
             foreach (var ii in Objets)
             {
                 if (ii.clsObjetEnvoi == null)
                 {
-                    clsFacturation wAys = new clsFacturation();
-                    wAys.clsResultat = new clsResultat();
-                    wAys.clsResultat.SL_CODEMESSAGE = "GNE0001";
-                    wAys.clsResultat.SL_RESULTAT = "FALSE";
-                    wAys.clsResultat.SL_MESSAGE = "Mandatory input !!! clsObjetEnvoi";
-                    ways.Add(wAys);
-                    return ways;
+                    clsFacturation clsFacturationErreur = new clsFacturation();
+                    clsFacturationErreur.clsResultat = new clsResultat();
+                    clsFacturationErreur.clsResultat.SL_CODEMESSAGE = "GNE0001";
+                    clsFacturationErreur.clsResultat.SL_RESULTAT = "FALSE";
+                    clsFacturationErreur.clsResultat.SL_MESSAGE = "Mandatory input !!! clsObjetEnvoi";
+                    clsFacturations.Add(clsFacturationErreur);
+                    return clsFacturations;
                 }
 
                 if (String.IsNullOrEmpty(ii.clsObjetEnvoi.TYPEOPERATION))
                 {
-                    clsFacturation wAys = new clsFacturation();
-                    wAys.clsResultat = new clsResultat();
-                    wAys.clsResultat.SL_CODEMESSAGE = "GNE0001";
-                    wAys.clsResultat.SL_RESULTAT = "FALSE";
-                    wAys.clsResultat.SL_MESSAGE = "Mandatory input !!! TYPEOPERATION";
-                    ways.Add(wAys);
-                    return ways;
+                    clsFacturation clsFacturationErreur = new clsFacturation();
+                    clsFacturationErreur.clsResultat = new clsResultat();
+                    clsFacturationErreur.clsResultat.SL_CODEMESSAGE = "GNE0001";
+                    clsFacturationErreur.clsResultat.SL_RESULTAT = "FALSE";
+                    clsFacturationErreur.clsResultat.SL_MESSAGE = "Mandatory input !!! TYPEOPERATION";
+                    clsFacturations.Add(clsFacturationErreur);
+                    return clsFacturations;
                 }
             }
 
@@ -71,75 +71,75 @@ namespace DrariRex.WCF
                         {
                             foreach (DataRow dr in OE_R.OR_DATASET.Tables[0].Rows)
                             {
-                                clsFacturation clsAn = new clsFacturation();
-                                clsAn.clsResultat = new clsResultat();
+                                clsFacturation clsFacturation = new clsFacturation();
+                                clsFacturation.clsResultat = new clsResultat();
 
-                                clsAn.FA_CODEFACTURATION = dr["FA_CODEFACTURATION"].ToString();
-                                clsAn.AN_CODEANTENNE = dr["AN_CODEANTENNE"].ToString();
-                                clsAn.NF_CODENATUREFACTURATION = dr["NF_CODENATUREFACTURATION"].ToString();
-                                clsAn.CU_CODECOMPTEUTULISATEURAGENT = dr["CU_CODECOMPTEUTULISATEURAGENT"].ToString();
-                                clsAn.FA_LIBELLEFACTURATION = dr["FA_LIBELLEFACTURATION"].ToString();
-                                clsAn.CU_CODECOMPTEUTULISATEURACTEUR = dr["CU_CODECOMPTEUTULISATEURACTEUR"].ToString();
-                                clsAn.FA_REFERENCEFACTURE = dr["FA_REFERENCEFACTURE"].ToString();
-                                clsAn.FA_DATEFACTURATION = WEB.WSTOOLS.clsDate.ClasseDate.pvgFormaterDate(dr["FA_DATEFACTURATION"].ToString());
-                                clsAn.FA_DATEANNULATIONFACTURATION = WEB.WSTOOLS.clsDate.ClasseDate.pvgFormaterDate(dr["FA_DATEANNULATIONFACTURATION"].ToString());
-                                clsAn.FA_STATUT = dr["FA_STATUT"].ToString();
-                                clsAn.CU_NUMEROUTILISATEUR = dr["CU_NUMEROUTILISATEUR"].ToString();
-                                clsAn.CU_NOMUTILISATEUR = dr["CU_NOMUTILISATEUR"].ToString();
-                                clsAn.CU_CONTACT = dr["CU_CONTACT"].ToString();
-                                clsAn.CU_EMAIL = dr["CU_EMAIL"].ToString();
-                                clsAn.NUMEROFACTURE = dr["NUMEROFACTURE"].ToString();
+                                clsFacturation.FA_CODEFACTURATION = dr["FA_CODEFACTURATION"].ToString();
+                                clsFacturation.AN_CODEANTENNE = dr["AN_CODEANTENNE"].ToString();
+                                clsFacturation.NF_CODENATUREFACTURATION = dr["NF_CODENATUREFACTURATION"].ToString();
+                                clsFacturation.CU_CODECOMPTEUTULISATEURAGENT = dr["CU_CODECOMPTEUTULISATEURAGENT"].ToString();
+                                clsFacturation.FA_LIBELLEFACTURATION = dr["FA_LIBELLEFACTURATION"].ToString();
+                                clsFacturation.CU_CODECOMPTEUTULISATEURACTEUR = dr["CU_CODECOMPTEUTULISATEURACTEUR"].ToString();
+                                clsFacturation.FA_REFERENCEFACTURE = dr["FA_REFERENCEFACTURE"].ToString();
+                                clsFacturation.FA_DATEFACTURATION = WEB.WSTOOLS.clsDate.ClasseDate.pvgFormaterDate(dr["FA_DATEFACTURATION"].ToString());
+                                clsFacturation.FA_DATEANNULATIONFACTURATION = WEB.WSTOOLS.clsDate.ClasseDate.pvgFormaterDate(dr["FA_DATEANNULATIONFACTURATION"].ToString());
+                                clsFacturation.FA_STATUT = dr["FA_STATUT"].ToString();
+                                clsFacturation.CU_NUMEROUTILISATEUR = dr["CU_NUMEROUTILISATEUR"].ToString();
+                                clsFacturation.CU_NOMUTILISATEUR = dr["CU_NOMUTILISATEUR"].ToString();
+                                clsFacturation.CU_CONTACT = dr["CU_CONTACT"].ToString();
+                                clsFacturation.CU_EMAIL = dr["CU_EMAIL"].ToString();
+                                clsFacturation.NUMEROFACTURE = dr["NUMEROFACTURE"].ToString();
 
-                                clsAn.clsResultat.SL_CODEMESSAGE = "SUCCESS";
-                                clsAn.clsResultat.SL_RESULTAT = "TRUE";
-                                clsAn.clsResultat.SL_MESSAGE = "Operation successfully completed !!!";
-                                ways.Add(clsAn);
+                                clsFacturation.clsResultat.SL_CODEMESSAGE = "SUCCESS";
+                                clsFacturation.clsResultat.SL_RESULTAT = "TRUE";
+                                clsFacturation.clsResultat.SL_MESSAGE = "Operation successfully completed !!!";
+                                clsFacturations.Add(clsFacturation);
                             }
                         }
                         else
                         {
-                            clsFacturation wAys = new clsFacturation();
-                            wAys.clsResultat = new clsResultat();
-                            wAys.clsResultat.SL_CODEMESSAGE = "GNE0280";
-                            wAys.clsResultat.SL_RESULTAT = "FALSE";
-                            wAys.clsResultat.SL_MESSAGE = "No items found !!!";
-                            ways.Add(wAys);
+                            clsFacturation clsFacturationErreur = new clsFacturation();
+                            clsFacturationErreur.clsResultat = new clsResultat();
+                            clsFacturationErreur.clsResultat.SL_CODEMESSAGE = "GNE0280";
+                            clsFacturationErreur.clsResultat.SL_RESULTAT = "FALSE";
+                            clsFacturationErreur.clsResultat.SL_MESSAGE = "No items found !!!";
+                            clsFacturations.Add(clsFacturationErreur);
                         }
 
                     }
                     else
                     {
-                        clsFacturation wAys = new clsFacturation();
-                        wAys.clsResultat = new clsResultat();
-                        wAys.clsResultat.SL_CODEMESSAGE = "GNE0280";
-                        wAys.clsResultat.SL_RESULTAT = "FALSE";
-                        wAys.clsResultat.SL_MESSAGE = "No items found !!!";
-                        ways.Add(wAys);
+                        clsFacturation clsFacturationErreur = new clsFacturation();
+                        clsFacturationErreur.clsResultat = new clsResultat();
+                        clsFacturationErreur.clsResultat.SL_CODEMESSAGE = "GNE0280";
+                        clsFacturationErreur.clsResultat.SL_RESULTAT = "FALSE";
+                        clsFacturationErreur.clsResultat.SL_MESSAGE = "No items found !!!";
+                        clsFacturations.Add(clsFacturationErreur);
                     }
                 }
             }
             catch (SqlException e)
             {
-                clsFacturation wAys = new clsFacturation();
-                wAys.clsResultat = new clsResultat();
-                wAys.clsResultat.SL_RESULTAT = "FALSE";
-                wAys.clsResultat.SL_MESSAGE = e.Message;
-                ways.Add(wAys);
+                clsFacturation clsFacturationErreur = new clsFacturation();
+                clsFacturationErreur.clsResultat = new clsResultat();
+                clsFacturationErreur.clsResultat.SL_RESULTAT = "FALSE";
+                clsFacturationErreur.clsResultat.SL_MESSAGE = e.Message;
+                clsFacturations.Add(clsFacturationErreur);
             }
             catch (Exception e)
             {
-                clsFacturation wAys = new clsFacturation();
-                wAys.clsResultat = new clsResultat();
-                wAys.clsResultat.SL_RESULTAT = "FALSE";
-                wAys.clsResultat.SL_MESSAGE = e.Message;
-                ways.Add(wAys);
+                clsFacturation clsFacturationErreur = new clsFacturation();
+                clsFacturationErreur.clsResultat = new clsResultat();
+                clsFacturationErreur.clsResultat.SL_RESULTAT = "FALSE";
+                clsFacturationErreur.clsResultat.SL_MESSAGE = e.Message;
+                clsFacturations.Add(clsFacturationErreur);
             }
             finally
             {
                 clsDonnee.pvgTerminerTransaction(!OE_R.OR_BOOLEEN);
             }
 
-            return ways;
+            return clsFacturations;
         }
 
         public List<clsFacturation> pvgListeFacturationList(List<clsObjetEnvoiListe> Objets)
@@ -152,33 +152,33 @@ namespace DrariRex.WCF
             clsDonnee.vogCleCryptage = OE.OE_D;
             clsDonnee.vogUtilisateur = OE.OE_X;
 
-            List<clsFacturation> ways = new List<clsFacturation>();
+            List<clsFacturation> clsFacturations = new List<clsFacturation>();
 
-            System.Globalization.CultureInfo culturess = new System.Globalization.CultureInfo("fr-FR");
-            System.Threading.Thread.CurrentThread.CurrentCulture = culturess;
+            System.Globalization.CultureInfo culture = new System.Globalization.CultureInfo("fr-FR");
+            System.Threading.Thread.CurrentThread.CurrentCulture = culture;
 
             foreach (var ii in Objets)
             {
                 if (ii.clsObjetEnvoi == null)
                 {
-                    clsFacturation wAys = new clsFacturation();
-                    wAys.clsResultat = new clsResultat();
-                    wAys.clsResultat.SL_CODEMESSAGE = "GNE0001";
-                    wAys.clsResultat.SL_RESULTAT = "FALSE";
-                    wAys.clsResultat.SL_MESSAGE = "Mandatory input !!! clsObjetEnvoi";
-                    ways.Add(wAys);
-                    return ways;
+                    clsFacturation clsFacturationErreur = new clsFacturation();
+                    clsFacturationErreur.clsResultat = new clsResultat();
+                    clsFacturationErreur.clsResultat.SL_CODEMESSAGE = "GNE0001";
+                    clsFacturationErreur.clsResultat.SL_RESULTAT = "FALSE";
+                    clsFacturationErreur.clsResultat.SL_MESSAGE = "Mandatory input !!! clsObjetEnvoi";
+                    clsFacturations.Add(clsFacturationErreur);
+                    return clsFacturations;
                 }
 
                 if (String.IsNullOrEmpty(ii.clsObjetEnvoi.TYPEOPERATION))
                 {
-                    clsFacturation wAys = new clsFacturation();
-                    wAys.clsResultat = new clsResultat();
-                    wAys.clsResultat.SL_CODEMESSAGE = "GNE0001";
-                    wAys.clsResultat.SL_RESULTAT = "FALSE";
-                    wAys.clsResultat.SL_MESSAGE = "Mandatory input !!! TYPEOPERATION";
-                    ways.Add(wAys);
-                    return ways;
+                    clsFacturation clsFacturationErreur = new clsFacturation();
+                    clsFacturationErreur.clsResultat = new clsResultat();
+                    clsFacturationErreur.clsResultat.SL_CODEMESSAGE = "GNE0001";
+                    clsFacturationErreur.clsResultat.SL_RESULTAT = "FALSE";
+                    clsFacturationErreur.clsResultat.SL_MESSAGE = "Mandatory input !!! TYPEOPERATION";
+                    clsFacturations.Add(clsFacturationErreur);
+                    return clsFacturations;
                 }
             }
 
@@ -198,100 +198,100 @@ namespace DrariRex.WCF
                         {
                             foreach (DataRow dr in OE_R.OR_DATASET.Tables[0].Rows)
                             {
-                                clsFacturation clsAn = new clsFacturation();
-                                clsAn.clsResultat = new clsResultat();
+                                clsFacturation clsFacturation = new clsFacturation();
+                                clsFacturation.clsResultat = new clsResultat();
 
-                                clsAn.FA_CODEFACTURATION = dr["FA_CODEFACTURATION"].ToString();
-                                clsAn.AN_CODEANTENNE = dr["AN_CODEANTENNE"].ToString();
-                                clsAn.NF_CODENATUREFACTURATION = dr["NF_CODENATUREFACTURATION"].ToString();
-                                clsAn.CU_CODECOMPTEUTULISATEURAGENT = dr["CU_CODECOMPTEUTULISATEURAGENT"].ToString();
-                                clsAn.FA_LIBELLEFACTURATION = dr["FA_LIBELLEFACTURATION"].ToString();
-                                clsAn.CU_CODECOMPTEUTULISATEURACTEUR = dr["CU_CODECOMPTEUTULISATEURACTEUR"].ToString();
-                                clsAn.FA_REFERENCEFACTURE = dr["FA_REFERENCEFACTURE"].ToString();
-                                clsAn.FA_DATEFACTURATION = WEB.WSTOOLS.clsDate.ClasseDate.pvgFormaterDate(dr["FA_DATEFACTURATION"].ToString());
-                                clsAn.FA_DATEANNULATIONFACTURATION = WEB.WSTOOLS.clsDate.ClasseDate.pvgFormaterDate(dr["FA_DATEANNULATIONFACTURATION"].ToString());
-                                clsAn.FA_STATUT = dr["FA_STATUT"].ToString();
-                                clsAn.CU_NUMEROUTILISATEUR = dr["CU_NUMEROUTILISATEUR"].ToString();
-                                clsAn.CU_NOMUTILISATEUR = dr["CU_NOMUTILISATEUR"].ToString();
-                                clsAn.CU_CONTACT = dr["CU_CONTACT"].ToString();
-                                clsAn.CU_EMAIL = dr["CU_EMAIL"].ToString();
-                                clsAn.NUMEROFACTURE = dr["NUMEROFACTURE"].ToString();
+                                clsFacturation.FA_CODEFACTURATION = dr["FA_CODEFACTURATION"].ToString();
+                                clsFacturation.AN_CODEANTENNE = dr["AN_CODEANTENNE"].ToString();
+                                clsFacturation.NF_CODENATUREFACTURATION = dr["NF_CODENATUREFACTURATION"].ToString();
+                                clsFacturation.CU_CODECOMPTEUTULISATEURAGENT = dr["CU_CODECOMPTEUTULISATEURAGENT"].ToString();
+                                clsFacturation.FA_LIBELLEFACTURATION = dr["FA_LIBELLEFACTURATION"].ToString();
+                                clsFacturation.CU_CODECOMPTEUTULISATEURACTEUR = dr["CU_CODECOMPTEUTULISATEURACTEUR"].ToString();
+                                clsFacturation.FA_REFERENCEFACTURE = dr["FA_REFERENCEFACTURE"].ToString();
+                                clsFacturation.FA_DATEFACTURATION = WEB.WSTOOLS.clsDate.ClasseDate.pvgFormaterDate(dr["FA_DATEFACTURATION"].ToString());
+                                clsFacturation.FA_DATEANNULATIONFACTURATION = WEB.WSTOOLS.clsDate.ClasseDate.pvgFormaterDate(dr["FA_DATEANNULATIONFACTURATION"].ToString());
+                                clsFacturation.FA_STATUT = dr["FA_STATUT"].ToString();
+                                clsFacturation.CU_NUMEROUTILISATEUR = dr["CU_NUMEROUTILISATEUR"].ToString();
+                                clsFacturation.CU_NOMUTILISATEUR = dr["CU_NOMUTILISATEUR"].ToString();
+                                clsFacturation.CU_CONTACT = dr["CU_CONTACT"].ToString();
+                                clsFacturation.CU_EMAIL = dr["CU_EMAIL"].ToString();
+                                clsFacturation.NUMEROFACTURE = dr["NUMEROFACTURE"].ToString();
 
-                                clsAn.PR_CODEPRESTATION = dr["PR_CODEPRESTATION"].ToString();
-                                clsAn.PR_LIBELLEPRESTATION = dr["PR_LIBELLEPRESTATION"].ToString();
-                                clsAn.PR_STATUT = dr["PR_STATUT"].ToString();
-                                clsAn.FA_DATEVALIDATION = DateTime.Parse(dr["FA_DATEVALIDATION"].ToString()).ToShortDateString();
-                                clsAn.FA_DATEFINTRAITEMENT = DateTime.Parse(dr["FA_DATEFINTRAITEMENT"].ToString()).ToShortDateString();
+                                clsFacturation.PR_CODEPRESTATION = dr["PR_CODEPRESTATION"].ToString();
+                                clsFacturation.PR_LIBELLEPRESTATION = dr["PR_LIBELLEPRESTATION"].ToString();
+                                clsFacturation.PR_STATUT = dr["PR_STATUT"].ToString();
+                                clsFacturation.FA_DATEVALIDATION = DateTime.Parse(dr["FA_DATEVALIDATION"].ToString()).ToShortDateString();
+                                clsFacturation.FA_DATEFINTRAITEMENT = DateTime.Parse(dr["FA_DATEFINTRAITEMENT"].ToString()).ToShortDateString();
 
-                                if (clsAn.FA_DATEFINTRAITEMENT != "01/01/1900")
+                                if (clsFacturation.FA_DATEFINTRAITEMENT != "01/01/1900")
                                 {
-                                    clsAn.PR_STATUTAVIS = true;
-                                    clsAn.PR_STATUTANNULER = false;
+                                    clsFacturation.PR_STATUTAVIS = true;
+                                    clsFacturation.PR_STATUTANNULER = false;
                                 }
                                 else
                                 {
-                                    clsAn.PR_STATUTAVIS = false;
-                                    if (clsAn.FA_DATEANNULATIONFACTURATION == "01/01/1900")
-                                        clsAn.PR_STATUTANNULER = true;
+                                    clsFacturation.PR_STATUTAVIS = false;
+                                    if (clsFacturation.FA_DATEANNULATIONFACTURATION == "01/01/1900")
+                                        clsFacturation.PR_STATUTANNULER = true;
                                 }
 
                                 /******SUIVI LOGISTIQUE******/
 
-                                clsAn.FS_DATEDEBUT = WEB.WSTOOLS.clsDate.ClasseDate.pvgFormaterDate(dr["FS_DATEDEBUT"].ToString());
-                                clsAn.FS_DATEFIN = WEB.WSTOOLS.clsDate.ClasseDate.pvgFormaterDate(dr["FS_DATEFIN"].ToString());
-                                clsAn.FS_HEUREDEBUT = dr["FS_HEUREDEBUT"].ToString();
-                                clsAn.FS_HEUREFIN = dr["FS_HEUREFIN"].ToString();
+                                clsFacturation.FS_DATEDEBUT = WEB.WSTOOLS.clsDate.ClasseDate.pvgFormaterDate(dr["FS_DATEDEBUT"].ToString());
+                                clsFacturation.FS_DATEFIN = WEB.WSTOOLS.clsDate.ClasseDate.pvgFormaterDate(dr["FS_DATEFIN"].ToString());
+                                clsFacturation.FS_HEUREDEBUT = dr["FS_HEUREDEBUT"].ToString();
+                                clsFacturation.FS_HEUREFIN = dr["FS_HEUREFIN"].ToString();
 
-                                clsAn.clsResultat.SL_CODEMESSAGE = "SUCCESS";
-                                clsAn.clsResultat.SL_RESULTAT = "TRUE";
-                                clsAn.clsResultat.SL_MESSAGE = "Operation successfully completed !!!";
-                                ways.Add(clsAn);
+                                clsFacturation.clsResultat.SL_CODEMESSAGE = "SUCCESS";
+                                clsFacturation.clsResultat.SL_RESULTAT = "TRUE";
+                                clsFacturation.clsResultat.SL_MESSAGE = "Operation successfully completed !!!";
+                                clsFacturations.Add(clsFacturation);
                             }
                         }
                         else
                         {
-                            clsFacturation wAys = new clsFacturation();
-                            wAys.clsResultat = new clsResultat();
-                            wAys.clsResultat.SL_CODEMESSAGE = "GNE0280";
-                            wAys.clsResultat.SL_RESULTAT = "FALSE";
-                            wAys.clsResultat.SL_MESSAGE = "No items found !!!";
-                            ways.Add(wAys);
+                            clsFacturation clsFacturationErreur = new clsFacturation();
+                            clsFacturationErreur.clsResultat = new clsResultat();
+                            clsFacturationErreur.clsResultat.SL_CODEMESSAGE = "GNE0280";
+                            clsFacturationErreur.clsResultat.SL_RESULTAT = "FALSE";
+                            clsFacturationErreur.clsResultat.SL_MESSAGE = "No items found !!!";
+                            clsFacturations.Add(clsFacturationErreur);
                         }
 
                     }
                     else
                     {
-                        clsFacturation wAys = new clsFacturation();
-                        wAys.clsResultat = new clsResultat();
-                        wAys.clsResultat.SL_CODEMESSAGE = "GNE0280";
-                        wAys.clsResultat.SL_RESULTAT = "FALSE";
-                        wAys.clsResultat.SL_MESSAGE = "No items found !!!";
-                        ways.Add(wAys);
+                        clsFacturation clsFacturationErreur = new clsFacturation();
+                        clsFacturationErreur.clsResultat = new clsResultat();
+                        clsFacturationErreur.clsResultat.SL_CODEMESSAGE = "GNE0280";
+                        clsFacturationErreur.clsResultat.SL_RESULTAT = "FALSE";
+                        clsFacturationErreur.clsResultat.SL_MESSAGE = "No items found !!!";
+                        clsFacturations.Add(clsFacturationErreur);
                     }
                 }
             }
             catch (SqlException e)
             {
-                clsFacturation wAys = new clsFacturation();
-                wAys.clsResultat = new clsResultat();
-                wAys.clsResultat.SL_RESULTAT = "FALSE";
-                wAys.clsResultat.SL_MESSAGE = e.Message;
-                ways.Add(wAys);
+                clsFacturation clsFacturationErreur = new clsFacturation();
+                clsFacturationErreur.clsResultat = new clsResultat();
+                clsFacturationErreur.clsResultat.SL_RESULTAT = "FALSE";
+                clsFacturationErreur.clsResultat.SL_MESSAGE = e.Message;
+                clsFacturations.Add(clsFacturationErreur);
             }
             catch (Exception e)
             {
-                clsFacturation wAys = new clsFacturation();
-                wAys.clsResultat = new clsResultat();
-                wAys.clsResultat.SL_RESULTAT = "FALSE";
-                wAys.clsResultat.SL_MESSAGE = e.Message;
-                ways.Add(wAys);
+                clsFacturation clsFacturationErreur = new clsFacturation();
+                clsFacturationErreur.clsResultat = new clsResultat();
+                clsFacturationErreur.clsResultat.SL_RESULTAT = "FALSE";
+                clsFacturationErreur.clsResultat.SL_MESSAGE = e.Message;
+                clsFacturations.Add(clsFacturationErreur);
             }
             finally
             {
                 clsDonnee.pvgTerminerTransaction(!OE_R.OR_BOOLEEN);
             }
 
-            return ways;
+            return clsFacturations;
         }
 
         public List<clsFacturation> pvgListeFacturationCombo(List<clsObjetEnvoiListe> Objets)
@@ -304,33 +304,33 @@ namespace DrariRex.WCF
             clsDonnee.vogCleCryptage = OE.OE_D;
             clsDonnee.vogUtilisateur = OE.OE_X;
 
-            List<clsFacturation> ways = new List<clsFacturation>();
+            List<clsFacturation> clsFacturations = new List<clsFacturation>();
 
-            System.Globalization.CultureInfo culturess = new System.Globalization.CultureInfo("fr-FR");
-            System.Threading.Thread.CurrentThread.CurrentCulture = culturess;
+            System.Globalization.CultureInfo culture = new System.Globalization.CultureInfo("fr-FR");
+            System.Threading.Thread.CurrentThread.CurrentCulture = culture;
 
             foreach (var ii in Objets)
             {
                 if (ii.clsObjetEnvoi == null)
                 {
-                    clsFacturation wAys = new clsFacturation();
-                    wAys.clsResultat = new clsResultat();
-                    wAys.clsResultat.SL_CODEMESSAGE = "GNE0001";
-                    wAys.clsResultat.SL_RESULTAT = "FALSE";
-                    wAys.clsResultat.SL_MESSAGE = "Mandatory input !!! clsObjetEnvoi";
-                    ways.Add(wAys);
-                    return ways;
+                    clsFacturation clsFacturationErreur = new clsFacturation();
+                    clsFacturationErreur.clsResultat = new clsResultat();
+                    clsFacturationErreur.clsResultat.SL_CODEMESSAGE = "GNE0001";
+                    clsFacturationErreur.clsResultat.SL_RESULTAT = "FALSE";
+                    clsFacturationErreur.clsResultat.SL_MESSAGE = "Mandatory input !!! clsObjetEnvoi";
+                    clsFacturations.Add(clsFacturationErreur);
+                    return clsFacturations;
                 }
 
                 if (String.IsNullOrEmpty(ii.clsObjetEnvoi.TYPEOPERATION))
                 {
-                    clsFacturation wAys = new clsFacturation();
-                    wAys.clsResultat = new clsResultat();
-                    wAys.clsResultat.SL_CODEMESSAGE = "GNE0001";
-                    wAys.clsResultat.SL_RESULTAT = "FALSE";
-                    wAys.clsResultat.SL_MESSAGE = "Mandatory input !!! TYPEOPERATION";
-                    ways.Add(wAys);
-                    return ways;
+                    clsFacturation clsFacturationErreur = new clsFacturation();
+                    clsFacturationErreur.clsResultat = new clsResultat();
+                    clsFacturationErreur.clsResultat.SL_CODEMESSAGE = "GNE0001";
+                    clsFacturationErreur.clsResultat.SL_RESULTAT = "FALSE";
+                    clsFacturationErreur.clsResultat.SL_MESSAGE = "Mandatory input !!! TYPEOPERATION";
+                    clsFacturations.Add(clsFacturationErreur);
+                    return clsFacturations;
                 }
             }
 
@@ -350,62 +350,62 @@ namespace DrariRex.WCF
                         {
                             foreach (DataRow dr in OE_R.OR_DATASET.Tables[0].Rows)
                             {
-                                clsFacturation clsAn = new clsFacturation();
-                                clsAn.clsResultat = new clsResultat();
+                                clsFacturation clsFacturation = new clsFacturation();
+                                clsFacturation.clsResultat = new clsResultat();
 
-                                clsAn.FA_CODEFACTURATION = dr["FA_CODEFACTURATION"].ToString();
-                                clsAn.FA_LIBELLEFACTURATION = dr["FA_LIBELLEFACTURATION"].ToString();
+                                clsFacturation.FA_CODEFACTURATION = dr["FA_CODEFACTURATION"].ToString();
+                                clsFacturation.FA_LIBELLEFACTURATION = dr["FA_LIBELLEFACTURATION"].ToString();
 
-                                clsAn.clsResultat.SL_CODEMESSAGE = "SUCCESS";
-                                clsAn.clsResultat.SL_RESULTAT = "TRUE";
-                                clsAn.clsResultat.SL_MESSAGE = "Operation successfully completed !!!";
-                                ways.Add(clsAn);
+                                clsFacturation.clsResultat.SL_CODEMESSAGE = "SUCCESS";
+                                clsFacturation.clsResultat.SL_RESULTAT = "TRUE";
+                                clsFacturation.clsResultat.SL_MESSAGE = "Operation successfully completed !!!";
+                                clsFacturations.Add(clsFacturation);
                             }
                         }
                         else
                         {
-                            clsFacturation wAys = new clsFacturation();
-                            wAys.clsResultat = new clsResultat();
-                            wAys.clsResultat.SL_CODEMESSAGE = "GNE0280";
-                            wAys.clsResultat.SL_RESULTAT = "FALSE";
-                            wAys.clsResultat.SL_MESSAGE = "No items found !!!";
-                            ways.Add(wAys);
+                            clsFacturation clsFacturationErreur = new clsFacturation();
+                            clsFacturationErreur.clsResultat = new clsResultat();
+                            clsFacturationErreur.clsResultat.SL_CODEMESSAGE = "GNE0280";
+                            clsFacturationErreur.clsResultat.SL_RESULTAT = "FALSE";
+                            clsFacturationErreur.clsResultat.SL_MESSAGE = "No items found !!!";
+                            clsFacturations.Add(clsFacturationErreur);
                         }
 
                     }
                     else
                     {
-                        clsFacturation wAys = new clsFacturation();
-                        wAys.clsResultat = new clsResultat();
-                        wAys.clsResultat.SL_CODEMESSAGE = "GNE0280";
-                        wAys.clsResultat.SL_RESULTAT = "FALSE";
-                        wAys.clsResultat.SL_MESSAGE = "No items found !!!";
-                        ways.Add(wAys);
+                        clsFacturation clsFacturationErreur = new clsFacturation();
+                        clsFacturationErreur.clsResultat = new clsResultat();
+                        clsFacturationErreur.clsResultat.SL_CODEMESSAGE = "GNE0280";
+                        clsFacturationErreur.clsResultat.SL_RESULTAT = "FALSE";
+                        clsFacturationErreur.clsResultat.SL_MESSAGE = "No items found !!!";
+                        clsFacturations.Add(clsFacturationErreur);
                     }
                 }
             }
             catch (SqlException e)
             {
-                clsFacturation wAys = new clsFacturation();
-                wAys.clsResultat = new clsResultat();
-                wAys.clsResultat.SL_RESULTAT = "FALSE";
-                wAys.clsResultat.SL_MESSAGE = e.Message;
-                ways.Add(wAys);
+                clsFacturation clsFacturationErreur = new clsFacturation();
+                clsFacturationErreur.clsResultat = new clsResultat();
+                clsFacturationErreur.clsResultat.SL_RESULTAT = "FALSE";
+                clsFacturationErreur.clsResultat.SL_MESSAGE = e.Message;
+                clsFacturations.Add(clsFacturationErreur);
             }
             catch (Exception e)
             {
-                clsFacturation wAys = new clsFacturation();
-                wAys.clsResultat = new clsResultat();
-                wAys.clsResultat.SL_RESULTAT = "FALSE";
-                wAys.clsResultat.SL_MESSAGE = e.Message;
-                ways.Add(wAys);
+                clsFacturation clsFacturationErreur = new clsFacturation();
+                clsFacturationErreur.clsResultat = new clsResultat();
+                clsFacturationErreur.clsResultat.SL_RESULTAT = "FALSE";
+                clsFacturationErreur.clsResultat.SL_MESSAGE = e.Message;
+                clsFacturations.Add(clsFacturationErreur);
             }
             finally
             {
                 clsDonnee.pvgTerminerTransaction(!OE_R.OR_BOOLEEN);
             }
 
-            return ways;
+            return clsFacturations;
         }
 
         public List<clsTableauDeBord> pvgTableauDeBords(List<clsObjetEnvoiListe> Objets)
@@ -418,33 +418,33 @@ namespace DrariRex.WCF
             clsDonnee.vogCleCryptage = OE.OE_D;
             clsDonnee.vogUtilisateur = OE.OE_X;
 
-            List<clsTableauDeBord> ways = new List<clsTableauDeBord>();
+            List<clsTableauDeBord> clsTableauDeBords = new List<clsTableauDeBord>();
 
-            System.Globalization.CultureInfo culturess = new System.Globalization.CultureInfo("fr-FR");
-            System.Threading.Thread.CurrentThread.CurrentCulture = culturess;
+            System.Globalization.CultureInfo culture = new System.Globalization.CultureInfo("fr-FR");
+            System.Threading.Thread.CurrentThread.CurrentCulture = culture;
 
             foreach (var ii in Objets)
             {
                 if (ii.clsObjetEnvoi == null)
                 {
-                    clsTableauDeBord wAys = new clsTableauDeBord();
-                    wAys.clsResultat = new clsResultat();
-                    wAys.clsResultat.SL_CODEMESSAGE = "GNE0001";
-                    wAys.clsResultat.SL_RESULTAT = "FALSE";
-                    wAys.clsResultat.SL_MESSAGE = "Mandatory input !!! clsObjetEnvoi";
-                    ways.Add(wAys);
-                    return ways;
+                    clsTableauDeBord clsTableauDeBordErreur = new clsTableauDeBord();
+                    clsTableauDeBordErreur.clsResultat = new clsResultat();
+                    clsTableauDeBordErreur.clsResultat.SL_CODEMESSAGE = "GNE0001";
+                    clsTableauDeBordErreur.clsResultat.SL_RESULTAT = "FALSE";
+                    clsTableauDeBordErreur.clsResultat.SL_MESSAGE = "Mandatory input !!! clsObjetEnvoi";
+                    clsTableauDeBords.Add(clsTableauDeBordErreur);
+                    return clsTableauDeBords;
                 }
 
                 if (String.IsNullOrEmpty(ii.clsObjetEnvoi.TYPEOPERATION))
                 {
-                    clsTableauDeBord wAys = new clsTableauDeBord();
-                    wAys.clsResultat = new clsResultat();
-                    wAys.clsResultat.SL_CODEMESSAGE = "GNE0001";
-                    wAys.clsResultat.SL_RESULTAT = "FALSE";
-                    wAys.clsResultat.SL_MESSAGE = "Mandatory input !!! TYPEOPERATION";
-                    ways.Add(wAys);
-                    return ways;
+                    clsTableauDeBord clsTableauDeBordErreur = new clsTableauDeBord();
+                    clsTableauDeBordErreur.clsResultat = new clsResultat();
+                    clsTableauDeBordErreur.clsResultat.SL_CODEMESSAGE = "GNE0001";
+                    clsTableauDeBordErreur.clsResultat.SL_RESULTAT = "FALSE";
+                    clsTableauDeBordErreur.clsResultat.SL_MESSAGE = "Mandatory input !!! TYPEOPERATION";
+                    clsTableauDeBords.Add(clsTableauDeBordErreur);
+                    return clsTableauDeBords;
                 }
             }
 
@@ -494,53 +494,53 @@ namespace DrariRex.WCF
                                 clsTableauDeBord.clsResultat.SL_CODEMESSAGE = "SUCCESS";
                                 clsTableauDeBord.clsResultat.SL_RESULTAT = "TRUE";
                                 clsTableauDeBord.clsResultat.SL_MESSAGE = "Operation successfully completed !!!";
-                                ways.Add(clsTableauDeBord);
+                                clsTableauDeBords.Add(clsTableauDeBord);
                             }
                         }
                         else
                         {
-                            clsTableauDeBord wAys = new clsTableauDeBord();
-                            wAys.clsResultat = new clsResultat();
-                            wAys.clsResultat.SL_CODEMESSAGE = "GNE0280";
-                            wAys.clsResultat.SL_RESULTAT = "FALSE";
-                            wAys.clsResultat.SL_MESSAGE = "No items found !!!";
-                            ways.Add(wAys);
+                            clsTableauDeBord clsTableauDeBordErreur = new clsTableauDeBord();
+                            clsTableauDeBordErreur.clsResultat = new clsResultat();
+                            clsTableauDeBordErreur.clsResultat.SL_CODEMESSAGE = "GNE0280";
+                            clsTableauDeBordErreur.clsResultat.SL_RESULTAT = "FALSE";
+                            clsTableauDeBordErreur.clsResultat.SL_MESSAGE = "No items found !!!";
+                            clsTableauDeBords.Add(clsTableauDeBordErreur);
                         }
 
                     }
                     else
                     {
-                        clsTableauDeBord wAys = new clsTableauDeBord();
-                        wAys.clsResultat = new clsResultat();
-                        wAys.clsResultat.SL_CODEMESSAGE = "GNE0280";
-                        wAys.clsResultat.SL_RESULTAT = "FALSE";
-                        wAys.clsResultat.SL_MESSAGE = "No items found !!!";
-                        ways.Add(wAys);
+                        clsTableauDeBord clsTableauDeBordErreur = new clsTableauDeBord();
+                        clsTableauDeBordErreur.clsResultat = new clsResultat();
+                        clsTableauDeBordErreur.clsResultat.SL_CODEMESSAGE = "GNE0280";
+                        clsTableauDeBordErreur.clsResultat.SL_RESULTAT = "FALSE";
+                        clsTableauDeBordErreur.clsResultat.SL_MESSAGE = "No items found !!!";
+                        clsTableauDeBords.Add(clsTableauDeBordErreur);
                     }
                 }
             }
             catch (SqlException e)
             {
-                clsTableauDeBord wAys = new clsTableauDeBord();
-                wAys.clsResultat = new clsResultat();
-                wAys.clsResultat.SL_RESULTAT = "FALSE";
-                wAys.clsResultat.SL_MESSAGE = e.Message;
-                ways.Add(wAys);
+                clsTableauDeBord clsTableauDeBordErreur = new clsTableauDeBord();
+                clsTableauDeBordErreur.clsResultat = new clsResultat();
+                clsTableauDeBordErreur.clsResultat.SL_RESULTAT = "FALSE";
+                clsTableauDeBordErreur.clsResultat.SL_MESSAGE = e.Message;
+                clsTableauDeBords.Add(clsTableauDeBordErreur);
             }
             catch (Exception e)
             {
-                clsTableauDeBord wAys = new clsTableauDeBord();
-                wAys.clsResultat = new clsResultat();
-                wAys.clsResultat.SL_RESULTAT = "FALSE";
-                wAys.clsResultat.SL_MESSAGE = e.Message;
-                ways.Add(wAys);
+                clsTableauDeBord clsTableauDeBordErreur = new clsTableauDeBord();
+                clsTableauDeBordErreur.clsResultat = new clsResultat();
+                clsTableauDeBordErreur.clsResultat.SL_RESULTAT = "FALSE";
+                clsTableauDeBordErreur.clsResultat.SL_MESSAGE = e.Message;
+                clsTableauDeBords.Add(clsTableauDeBordErreur);
             }
             finally
             {
                 clsDonnee.pvgTerminerTransaction(!OE_R.OR_BOOLEEN);
             }
 
-            return ways;
+            return clsTableauDeBords;
         }
     }
 }
