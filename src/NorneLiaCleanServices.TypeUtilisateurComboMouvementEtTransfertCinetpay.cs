@@ -40,9 +40,9 @@ namespace DrariRex.WCF
             var culture = new CultureInfo("fr-FR");
             Thread.CurrentThread.CurrentCulture = culture;
 
-            foreach (var clsPaybulk in Objets)
+            foreach (var loClsObjetEnvoiListe in Objets)
             {
-                if (clsPaybulk.clsObjetEnvoi == null)
+                if (loClsObjetEnvoiListe.clsObjetEnvoi == null)
                 {
                     var clsTypeutilisateur = new clsTypeutilisateur();
                     clsTypeutilisateur.clsResultat = new clsResultat();
@@ -53,7 +53,7 @@ namespace DrariRex.WCF
                     return lobjListe;
                 }
 
-                if (string.IsNullOrEmpty(clsPaybulk.clsObjetEnvoi.TYPEOPERATION))
+                if (string.IsNullOrEmpty(loClsObjetEnvoiListe.clsObjetEnvoi.TYPEOPERATION))
                 {
                     var clsTypeutilisateur = new clsTypeutilisateur();
                     clsTypeutilisateur.clsResultat = new clsResultat();
@@ -68,11 +68,11 @@ namespace DrariRex.WCF
             try
             {
                 clsDonnee.pvgDemarrerTransaction();
-                foreach (var clsPaybulk in Objets)
+                foreach (var loClsObjetEnvoiListe in Objets)
                 {
                     loClsObjetEnvoi = new clsObjetEnvoi();
                     var loclsTypeutilisateurWSBLL = new clsTypeutilisateurWSBLL();
-                    loClsObjetEnvoi.OE_PARAM = clsPaybulk.OE_PARAM;
+                    loClsObjetEnvoi.OE_PARAM = loClsObjetEnvoiListe.OE_PARAM;
                     loClsObjetRetour.SetValue(true, loclsTypeutilisateurWSBLL.pvgChargerDansDataSetPourCombo(clsDonnee, loClsObjetEnvoi), "Operation successfully completed !!!");
                     if (loClsObjetRetour.OR_BOOLEEN == true)
                     {
@@ -157,9 +157,9 @@ namespace DrariRex.WCF
             var culture = new CultureInfo("fr-FR");
             Thread.CurrentThread.CurrentCulture = culture;
 
-            foreach (var clsPaybulk in Objets)
+            foreach (var loClsMouvement in Objets)
             {
-                if (clsPaybulk.clsObjetEnvoi == null)
+                if (loClsMouvement.clsObjetEnvoi == null)
                 {
                     var clsMouvement = new clsMouvement();
                     clsMouvement.clsResultat = new clsResultat();
@@ -170,7 +170,7 @@ namespace DrariRex.WCF
                     return lobjListe[0];
                 }
 
-                if (string.IsNullOrEmpty(clsPaybulk.clsObjetEnvoi.TYPEOPERATION))
+                if (string.IsNullOrEmpty(loClsMouvement.clsObjetEnvoi.TYPEOPERATION))
                 {
                     var clsMouvement = new clsMouvement();
                     clsMouvement.clsResultat = new clsResultat();
@@ -181,7 +181,7 @@ namespace DrariRex.WCF
                     return lobjListe[0];
                 }
 
-                if (string.IsNullOrEmpty(clsPaybulk.id_type_mouvement))
+                if (string.IsNullOrEmpty(loClsMouvement.id_type_mouvement))
                 {
                     var clsMouvement = new clsMouvement();
                     clsMouvement.clsResultat = new clsResultat();
@@ -192,7 +192,7 @@ namespace DrariRex.WCF
                     return lobjListe[0];
                 }
 
-                if (string.IsNullOrEmpty(clsPaybulk.id_utilisateur))
+                if (string.IsNullOrEmpty(loClsMouvement.id_utilisateur))
                 {
                     var clsMouvement = new clsMouvement();
                     clsMouvement.clsResultat = new clsResultat();
@@ -203,7 +203,7 @@ namespace DrariRex.WCF
                     return lobjListe[0];
                 }
 
-                if (string.IsNullOrEmpty(clsPaybulk.montant_debit_mouvement))
+                if (string.IsNullOrEmpty(loClsMouvement.montant_debit_mouvement))
                 {
                     var clsMouvement = new clsMouvement();
                     clsMouvement.clsResultat = new clsResultat();
@@ -214,7 +214,7 @@ namespace DrariRex.WCF
                     return lobjListe[0];
                 }
 
-                if (string.IsNullOrEmpty(clsPaybulk.montant_credit_mouvement))
+                if (string.IsNullOrEmpty(loClsMouvement.montant_credit_mouvement))
                 {
                     var clsMouvement = new clsMouvement();
                     clsMouvement.clsResultat = new clsResultat();
@@ -230,30 +230,30 @@ namespace DrariRex.WCF
             try
             {
                 clsDonnee.pvgDemarrerTransaction();
-                foreach (var clsPaybulk in Objets)
+                foreach (var loClsMouvement in Objets)
                 {
                     loClsObjetEnvoi = new clsObjetEnvoi();
                     var clsMouvementWSBLL = new clsMouvementWSBLL();
                     var clsMouvement = new DrariRex.BOJ.clsMouvement();
-                    clsMouvement.id_type_mouvement = clsPaybulk.id_type_mouvement;
-                    clsMouvement.libelle_mouvement = clsPaybulk.libelle_mouvement;
-                    clsMouvement.id_utilisateur = clsPaybulk.id_utilisateur;
-                    clsMouvement.id_utilisateurCredit = clsPaybulk.id_utilisateurCredit;
-                    clsMouvement.id_utilisateurDebit = clsPaybulk.id_utilisateurDebit;
-                    clsMouvement.id_examen = clsPaybulk.id_examen;
-                    clsMouvement.montant_debit_mouvement = Convert.ToDouble(clsPaybulk.montant_debit_mouvement);
-                    clsMouvement.montant_credit_mouvement = Convert.ToDouble(clsPaybulk.montant_credit_mouvement);
-                    clsMouvement.id_cinetrans = clsPaybulk.id_cinetrans;
-                    clsMouvement.TYPEOPERATION = clsPaybulk.clsObjetEnvoi.TYPEOPERATION;
+                    clsMouvement.id_type_mouvement = loClsMouvement.id_type_mouvement;
+                    clsMouvement.libelle_mouvement = loClsMouvement.libelle_mouvement;
+                    clsMouvement.id_utilisateur = loClsMouvement.id_utilisateur;
+                    clsMouvement.id_utilisateurCredit = loClsMouvement.id_utilisateurCredit;
+                    clsMouvement.id_utilisateurDebit = loClsMouvement.id_utilisateurDebit;
+                    clsMouvement.id_examen = loClsMouvement.id_examen;
+                    clsMouvement.montant_debit_mouvement = Convert.ToDouble(loClsMouvement.montant_debit_mouvement);
+                    clsMouvement.montant_credit_mouvement = Convert.ToDouble(loClsMouvement.montant_credit_mouvement);
+                    clsMouvement.id_cinetrans = loClsMouvement.id_cinetrans;
+                    clsMouvement.TYPEOPERATION = loClsMouvement.clsObjetEnvoi.TYPEOPERATION;
                     clsObjetRetour.SetValue(true, clsMouvementWSBLL.pvgMouvement(clsDonnee, clsMouvement, loClsObjetEnvoi), "Operation successfully completed !!!");
                     if (clsObjetRetour.OR_BOOLEEN == true)
                     {
-                        var clsMouvementt = new clsMouvement();
-                        clsMouvementt.clsResultat = new clsResultat();
-                        clsMouvementt.clsResultat.SL_CODEMESSAGE = "SUCCESS";
-                        clsMouvementt.clsResultat.SL_RESULTAT = "TRUE";
-                        clsMouvementt.clsResultat.SL_MESSAGE = "Operation successfully completed !!!";
-                        lobjListe.Add(clsMouvementt);
+                        var clsMouvementResultat = new clsMouvement();
+                        clsMouvementResultat.clsResultat = new clsResultat();
+                        clsMouvementResultat.clsResultat.SL_CODEMESSAGE = "SUCCESS";
+                        clsMouvementResultat.clsResultat.SL_RESULTAT = "TRUE";
+                        clsMouvementResultat.clsResultat.SL_MESSAGE = "Operation successfully completed !!!";
+                        lobjListe.Add(clsMouvementResultat);
                     }
                 }
             }
@@ -297,9 +297,9 @@ namespace DrariRex.WCF
             var culture = new CultureInfo("fr-FR");
             Thread.CurrentThread.CurrentCulture = culture;
 
-            foreach (var clsPaybulk in Objets)
+            foreach (var loClsMouvement in Objets)
             {
-                if (clsPaybulk.clsObjetEnvoi == null)
+                if (loClsMouvement.clsObjetEnvoi == null)
                 {
                     var clsMouvement = new clsMouvement();
                     clsMouvement.clsResultat = new clsResultat();
@@ -310,7 +310,7 @@ namespace DrariRex.WCF
                     return lobjListe[0];
                 }
 
-                if (string.IsNullOrEmpty(clsPaybulk.clsObjetEnvoi.TYPEOPERATION))
+                if (string.IsNullOrEmpty(loClsMouvement.clsObjetEnvoi.TYPEOPERATION))
                 {
                     var clsMouvement = new clsMouvement();
                     clsMouvement.clsResultat = new clsResultat();
@@ -322,7 +322,7 @@ namespace DrariRex.WCF
                 }
 
 
-                if (string.IsNullOrEmpty(clsPaybulk.id_utilisateur))
+                if (string.IsNullOrEmpty(loClsMouvement.id_utilisateur))
                 {
                     var clsMouvement = new clsMouvement();
                     clsMouvement.clsResultat = new clsResultat();
@@ -339,12 +339,12 @@ namespace DrariRex.WCF
             try
             {
                 clsDonnee.pvgDemarrerTransaction();
-                foreach (var clsPaybulk in Objets)
+                foreach (var loClsMouvement in Objets)
                 {
                     loClsObjetEnvoi = new clsObjetEnvoi();
                     var clsMouvementWSBLL = new clsMouvementWSBLL();
 
-                    loClsObjetEnvoi.OE_PARAM = new string[] { clsPaybulk.id_utilisateur, clsPaybulk.clsObjetEnvoi.TYPEOPERATION };
+                    loClsObjetEnvoi.OE_PARAM = new string[] { loClsMouvement.id_utilisateur, loClsMouvement.clsObjetEnvoi.TYPEOPERATION };
 
                     clsObjetRetour.SetValue(true, clsMouvementWSBLL.pvgChargerDansDataSetSoldeCompte(clsDonnee, loClsObjetEnvoi), "Operation successfully completed !!!");
                     if (clsObjetRetour.OR_BOOLEEN == true)
@@ -353,24 +353,24 @@ namespace DrariRex.WCF
                         {
                             foreach (System.Data.DataRow DBRow in clsObjetRetour.OR_DATASET.Tables[0].Rows)
                             {
-                                var clsMouvementt = new clsMouvement();
-                                clsMouvementt.clsResultat = new clsResultat();
+                                var clsMouvementResultat = new clsMouvement();
+                                clsMouvementResultat.clsResultat = new clsResultat();
 
-                                clsMouvementt.SOLDE = Convert.ToDouble(DBRow["SOLDE"].ToString()).ToString();
-                                clsMouvementt.clsResultat.SL_CODEMESSAGE = "SUCCESS";
-                                clsMouvementt.clsResultat.SL_RESULTAT = "TRUE";
-                                clsMouvementt.clsResultat.SL_MESSAGE = "Operation successfully completed !!!";
-                                lobjListe.Add(clsMouvementt);
+                                clsMouvementResultat.SOLDE = Convert.ToDouble(DBRow["SOLDE"].ToString()).ToString();
+                                clsMouvementResultat.clsResultat.SL_CODEMESSAGE = "SUCCESS";
+                                clsMouvementResultat.clsResultat.SL_RESULTAT = "TRUE";
+                                clsMouvementResultat.clsResultat.SL_MESSAGE = "Operation successfully completed !!!";
+                                lobjListe.Add(clsMouvementResultat);
                             }
                         }
                         else
                         {
-                            var clsMouvement1 = new clsMouvement();
-                            clsMouvement1.clsResultat = new clsResultat();
-                            clsMouvement1.clsResultat.SL_CODEMESSAGE = "GNE0280";
-                            clsMouvement1.clsResultat.SL_RESULTAT = "FALSE";
-                            clsMouvement1.clsResultat.SL_MESSAGE = "No items found !!!";
-                            lobjListe.Add(clsMouvement1);
+                            var clsMouvementResultat = new clsMouvement();
+                            clsMouvementResultat.clsResultat = new clsResultat();
+                            clsMouvementResultat.clsResultat.SL_CODEMESSAGE = "GNE0280";
+                            clsMouvementResultat.clsResultat.SL_RESULTAT = "FALSE";
+                            clsMouvementResultat.clsResultat.SL_MESSAGE = "No items found !!!";
+                            lobjListe.Add(clsMouvementResultat);
                         }
                     }
                 }
