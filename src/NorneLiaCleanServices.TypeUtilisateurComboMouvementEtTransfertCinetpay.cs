@@ -428,9 +428,8 @@ namespace DrariRex.WCF
                 clsCinetpay = JsonConvert.DeserializeObject<clsCinetpay>(LstringJON);
                 lobjListe.Add(clsCinetpay);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                var Message = ex.Message;
             }
             return lobjListe;
         }
@@ -470,9 +469,8 @@ namespace DrariRex.WCF
                 lobjListe.Add(clsDataContact);
 
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                var Message = ex.Message;
             }
             return lobjListe;
         }
@@ -540,9 +538,8 @@ namespace DrariRex.WCF
                 lobjListe.Add(clsDataTransferts);
 
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                var Message = ex.Message;
             }
             return lobjListe;
         }
