@@ -461,10 +461,9 @@ namespace DrariRex.WCF
                 string LstringJON = new StreamReader(LhttpWebResponse.GetResponseStream()).ReadToEnd();
                 LhttpWebResponse.Close();
 
-                string test = LstringJON;
-                test = LstringJON.Replace("[[", "[");
-                test = test.Replace("]]", "]");
-                clsDataContact = JsonConvert.DeserializeObject<clsDataContact>(test);
+                string LstringJONAplati = LstringJON.Replace("[[", "[");
+                LstringJONAplati = LstringJONAplati.Replace("]]", "]");
+                clsDataContact = JsonConvert.DeserializeObject<clsDataContact>(LstringJONAplati);
 
                 lobjListe.Add(clsDataContact);
 
@@ -489,11 +488,10 @@ namespace DrariRex.WCF
                 string LstringJON = new StreamReader(LhttpWebResponse.GetResponseStream()).ReadToEnd();
                 LhttpWebResponse.Close();
 
-                string test = LstringJON;
-                test = LstringJON.Replace("[[", "[");
-                test = test.Replace("]]", "]");
+                string LstringJONAplati = LstringJON.Replace("[[", "[");
+                LstringJONAplati = LstringJONAplati.Replace("]]", "]");
                 
-                clsSoldecompteTransfertCinetpay = JsonConvert.DeserializeObject<clsSoldecompteTransfertCinetpay>(test);
+                clsSoldecompteTransfertCinetpay = JsonConvert.DeserializeObject<clsSoldecompteTransfertCinetpay>(LstringJONAplati);
 
             }
             catch (Exception ex)
@@ -530,10 +528,9 @@ namespace DrariRex.WCF
                 string LstringJON = new StreamReader(LhttpWebResponse.GetResponseStream()).ReadToEnd();
                 LhttpWebResponse.Close();
 
-                string test = LstringJON;
-                test = LstringJON.Replace("[[", "[");
-                test = test.Replace("]]", "]");
-                clsDataTransferts = JsonConvert.DeserializeObject<clsDataTransferts>(test);
+                string LstringJONAplati = LstringJON.Replace("[[", "[");
+                LstringJONAplati = LstringJONAplati.Replace("]]", "]");
+                clsDataTransferts = JsonConvert.DeserializeObject<clsDataTransferts>(LstringJONAplati);
 
                 lobjListe.Add(clsDataTransferts);
 
