@@ -28,7 +28,7 @@ namespace DrariRex.WCF
       vpiObjetEnvoi.OE_X = System.Configuration.ConfigurationManager.AppSettings["OE_X"];
       clsDonnee.vogCleCryptage = vpiObjetEnvoi.OE_D;
       clsDonnee.vogUtilisateur = vpiObjetEnvoi.OE_X;
-      List<clsCinetpay_success> lcs = new List<clsCinetpay_success>();
+      List<clsCinetpay_success> vpiListeResultat = new List<clsCinetpay_success>();
       var culture = new CultureInfo("fr-FR");
       Thread.CurrentThread.CurrentCulture = culture;
       foreach (var item in Objets)
@@ -36,125 +36,125 @@ namespace DrariRex.WCF
 
         if (item.clsObjetEnvoi == null)
         {
-          clsCinetpay_success ass = new clsCinetpay_success();
-          ass.clsResultat = new clsResultat();
-          ass.clsResultat.SL_CODEMESSAGE = "GNE0001";
-          ass.clsResultat.SL_RESULTAT = "FALSE";
-          ass.clsResultat.SL_MESSAGE = "Mandatory input !!! clsObjetEnvoi";
-          lcs.Add(ass);
-          return lcs[0];
+          clsCinetpay_success vpiResultat = new clsCinetpay_success();
+          vpiResultat.clsResultat = new clsResultat();
+          vpiResultat.clsResultat.SL_CODEMESSAGE = "GNE0001";
+          vpiResultat.clsResultat.SL_RESULTAT = "FALSE";
+          vpiResultat.clsResultat.SL_MESSAGE = "Mandatory input !!! clsObjetEnvoi";
+          vpiListeResultat.Add(vpiResultat);
+          return vpiListeResultat[0];
         }
 
 
 
         if (string.IsNullOrEmpty(item.clsObjetEnvoi.TYPEOPERATION))
         {
-          clsCinetpay_success ass = new clsCinetpay_success();
-          ass.clsResultat = new clsResultat();
-          ass.clsResultat.SL_CODEMESSAGE = "GNE0001";
-          ass.clsResultat.SL_RESULTAT = "FALSE";
-          ass.clsResultat.SL_MESSAGE = "Mandatory input !!! TYPEOPERATION";
-          lcs.Add(ass);
-          return lcs[0];
+          clsCinetpay_success vpiResultat = new clsCinetpay_success();
+          vpiResultat.clsResultat = new clsResultat();
+          vpiResultat.clsResultat.SL_CODEMESSAGE = "GNE0001";
+          vpiResultat.clsResultat.SL_RESULTAT = "FALSE";
+          vpiResultat.clsResultat.SL_MESSAGE = "Mandatory input !!! TYPEOPERATION";
+          vpiListeResultat.Add(vpiResultat);
+          return vpiListeResultat[0];
         }
 
         if (string.IsNullOrEmpty(item.id_cinsuc) && (item.clsObjetEnvoi.TYPEOPERATION == "1" || item.clsObjetEnvoi.TYPEOPERATION == "2"))
         {
-          clsCinetpay_success ass = new clsCinetpay_success();
-          ass.clsResultat = new clsResultat();
-          ass.clsResultat.SL_CODEMESSAGE = "GNE0001";
-          ass.clsResultat.SL_RESULTAT = "FALSE";
-          ass.clsResultat.SL_MESSAGE = "Mandatory input !!! id_cinsuc";
-          lcs.Add(ass);
-          return lcs[0];
+          clsCinetpay_success vpiResultat = new clsCinetpay_success();
+          vpiResultat.clsResultat = new clsResultat();
+          vpiResultat.clsResultat.SL_CODEMESSAGE = "GNE0001";
+          vpiResultat.clsResultat.SL_RESULTAT = "FALSE";
+          vpiResultat.clsResultat.SL_MESSAGE = "Mandatory input !!! id_cinsuc";
+          vpiListeResultat.Add(vpiResultat);
+          return vpiListeResultat[0];
         }
 
         if (string.IsNullOrEmpty(item.id_cinetrans) && (item.clsObjetEnvoi.TYPEOPERATION == "0" || item.clsObjetEnvoi.TYPEOPERATION == "1"))
         {
-          clsCinetpay_success ass = new clsCinetpay_success();
-          ass.clsResultat = new clsResultat();
-          ass.clsResultat.SL_CODEMESSAGE = "GNE0001";
-          ass.clsResultat.SL_RESULTAT = "FALSE";
-          ass.clsResultat.SL_MESSAGE = "Mandatory input !!! id_cinetrans";
-          lcs.Add(ass);
-          return lcs[0];
+          clsCinetpay_success vpiResultat = new clsCinetpay_success();
+          vpiResultat.clsResultat = new clsResultat();
+          vpiResultat.clsResultat.SL_CODEMESSAGE = "GNE0001";
+          vpiResultat.clsResultat.SL_RESULTAT = "FALSE";
+          vpiResultat.clsResultat.SL_MESSAGE = "Mandatory input !!! id_cinetrans";
+          vpiListeResultat.Add(vpiResultat);
+          return vpiListeResultat[0];
         }
 
         if (string.IsNullOrEmpty(item.id_utilisateur) && (item.clsObjetEnvoi.TYPEOPERATION == "0" || item.clsObjetEnvoi.TYPEOPERATION == "1"))
         {
-          clsCinetpay_success ass = new clsCinetpay_success();
-          ass.clsResultat = new clsResultat();
-          ass.clsResultat.SL_CODEMESSAGE = "GNE0001";
-          ass.clsResultat.SL_RESULTAT = "FALSE";
-          ass.clsResultat.SL_MESSAGE = "Mandatory input !!! id_utilisateur";
-          lcs.Add(ass);
-          return lcs[0];
+          clsCinetpay_success vpiResultat = new clsCinetpay_success();
+          vpiResultat.clsResultat = new clsResultat();
+          vpiResultat.clsResultat.SL_CODEMESSAGE = "GNE0001";
+          vpiResultat.clsResultat.SL_RESULTAT = "FALSE";
+          vpiResultat.clsResultat.SL_MESSAGE = "Mandatory input !!! id_utilisateur";
+          vpiListeResultat.Add(vpiResultat);
+          return vpiListeResultat[0];
         }
 
         if (string.IsNullOrEmpty(item.id_transaction) && (item.clsObjetEnvoi.TYPEOPERATION == "0" || item.clsObjetEnvoi.TYPEOPERATION == "1"))
         {
-          clsCinetpay_success ass = new clsCinetpay_success();
-          ass.clsResultat = new clsResultat();
-          ass.clsResultat.SL_CODEMESSAGE = "GNE0001";
-          ass.clsResultat.SL_RESULTAT = "FALSE";
-          ass.clsResultat.SL_MESSAGE = "Mandatory input !!! id_transaction";
-          lcs.Add(ass);
-          return lcs[0];
+          clsCinetpay_success vpiResultat = new clsCinetpay_success();
+          vpiResultat.clsResultat = new clsResultat();
+          vpiResultat.clsResultat.SL_CODEMESSAGE = "GNE0001";
+          vpiResultat.clsResultat.SL_RESULTAT = "FALSE";
+          vpiResultat.clsResultat.SL_MESSAGE = "Mandatory input !!! id_transaction";
+          vpiListeResultat.Add(vpiResultat);
+          return vpiListeResultat[0];
         }
 
         if (string.IsNullOrEmpty(item.montant) && (item.clsObjetEnvoi.TYPEOPERATION == "0" || item.clsObjetEnvoi.TYPEOPERATION == "1"))
         {
-          clsCinetpay_success ass = new clsCinetpay_success();
-          ass.clsResultat = new clsResultat();
-          ass.clsResultat.SL_CODEMESSAGE = "GNE0001";
-          ass.clsResultat.SL_RESULTAT = "FALSE";
-          ass.clsResultat.SL_MESSAGE = "Mandatory input !!! montant";
-          lcs.Add(ass);
-          return lcs[0];
+          clsCinetpay_success vpiResultat = new clsCinetpay_success();
+          vpiResultat.clsResultat = new clsResultat();
+          vpiResultat.clsResultat.SL_CODEMESSAGE = "GNE0001";
+          vpiResultat.clsResultat.SL_RESULTAT = "FALSE";
+          vpiResultat.clsResultat.SL_MESSAGE = "Mandatory input !!! montant";
+          vpiListeResultat.Add(vpiResultat);
+          return vpiListeResultat[0];
         }
 
         if (string.IsNullOrEmpty(item.moyen_paiement) && (item.clsObjetEnvoi.TYPEOPERATION == "0" || item.clsObjetEnvoi.TYPEOPERATION == "1"))
         {
-          clsCinetpay_success ass = new clsCinetpay_success();
-          ass.clsResultat = new clsResultat();
-          ass.clsResultat.SL_CODEMESSAGE = "GNE0001";
-          ass.clsResultat.SL_RESULTAT = "FALSE";
-          ass.clsResultat.SL_MESSAGE = "Mandatory input !!! moyen_paiement";
-          lcs.Add(ass);
-          return lcs[0];
+          clsCinetpay_success vpiResultat = new clsCinetpay_success();
+          vpiResultat.clsResultat = new clsResultat();
+          vpiResultat.clsResultat.SL_CODEMESSAGE = "GNE0001";
+          vpiResultat.clsResultat.SL_RESULTAT = "FALSE";
+          vpiResultat.clsResultat.SL_MESSAGE = "Mandatory input !!! moyen_paiement";
+          vpiListeResultat.Add(vpiResultat);
+          return vpiListeResultat[0];
         }
 
         if (string.IsNullOrEmpty(item.id_operateur) && (item.clsObjetEnvoi.TYPEOPERATION == "0" || item.clsObjetEnvoi.TYPEOPERATION == "1"))
         {
-          clsCinetpay_success ass = new clsCinetpay_success();
-          ass.clsResultat = new clsResultat();
-          ass.clsResultat.SL_CODEMESSAGE = "GNE0001";
-          ass.clsResultat.SL_RESULTAT = "FALSE";
-          ass.clsResultat.SL_MESSAGE = "Mandatory input !!! id_operateur";
-          lcs.Add(ass);
-          return lcs[0];
+          clsCinetpay_success vpiResultat = new clsCinetpay_success();
+          vpiResultat.clsResultat = new clsResultat();
+          vpiResultat.clsResultat.SL_CODEMESSAGE = "GNE0001";
+          vpiResultat.clsResultat.SL_RESULTAT = "FALSE";
+          vpiResultat.clsResultat.SL_MESSAGE = "Mandatory input !!! id_operateur";
+          vpiListeResultat.Add(vpiResultat);
+          return vpiListeResultat[0];
         }
 
         if (string.IsNullOrEmpty(item.date_paiement) && (item.clsObjetEnvoi.TYPEOPERATION == "0" || item.clsObjetEnvoi.TYPEOPERATION == "1"))
         {
-          clsCinetpay_success ass = new clsCinetpay_success();
-          ass.clsResultat = new clsResultat();
-          ass.clsResultat.SL_CODEMESSAGE = "GNE0001";
-          ass.clsResultat.SL_RESULTAT = "FALSE";
-          ass.clsResultat.SL_MESSAGE = "Mandatory input !!! date_paiement";
-          lcs.Add(ass);
-          return lcs[0];
+          clsCinetpay_success vpiResultat = new clsCinetpay_success();
+          vpiResultat.clsResultat = new clsResultat();
+          vpiResultat.clsResultat.SL_CODEMESSAGE = "GNE0001";
+          vpiResultat.clsResultat.SL_RESULTAT = "FALSE";
+          vpiResultat.clsResultat.SL_MESSAGE = "Mandatory input !!! date_paiement";
+          vpiListeResultat.Add(vpiResultat);
+          return vpiListeResultat[0];
         }
 
         if (string.IsNullOrEmpty(item.created_at) && (item.clsObjetEnvoi.TYPEOPERATION == "0" || item.clsObjetEnvoi.TYPEOPERATION == "1"))
         {
-          clsCinetpay_success ass = new clsCinetpay_success();
-          ass.clsResultat = new clsResultat();
-          ass.clsResultat.SL_CODEMESSAGE = "GNE0001";
-          ass.clsResultat.SL_RESULTAT = "FALSE";
-          ass.clsResultat.SL_MESSAGE = "Mandatory input !!! created_at";
-          lcs.Add(ass);
-          return lcs[0];
+          clsCinetpay_success vpiResultat = new clsCinetpay_success();
+          vpiResultat.clsResultat = new clsResultat();
+          vpiResultat.clsResultat.SL_CODEMESSAGE = "GNE0001";
+          vpiResultat.clsResultat.SL_RESULTAT = "FALSE";
+          vpiResultat.clsResultat.SL_MESSAGE = "Mandatory input !!! created_at";
+          vpiListeResultat.Add(vpiResultat);
+          return vpiListeResultat[0];
         }
       }
 
@@ -167,7 +167,7 @@ namespace DrariRex.WCF
         {
 
           vpiObjetEnvoi = new clsObjetEnvoi();
-          clsCinetpay_successWSBLL cins = new clsCinetpay_successWSBLL();
+          clsCinetpay_successWSBLL vpiCinetpaySuccessWSBLL = new clsCinetpay_successWSBLL();
           BOJ.clsCinetpay_success vpiObjetApp = new BOJ.clsCinetpay_success();
           vpiObjetApp.id_cinsuc = item.id_cinsuc;
           vpiObjetApp.id_cinetrans = item.id_cinetrans;
@@ -180,15 +180,15 @@ namespace DrariRex.WCF
           vpiObjetApp.date_paiement = !string.IsNullOrEmpty(item.date_paiement) ? DateTime.Parse(item.date_paiement) : new DateTime(1900, 1, 1);
           vpiObjetApp.TYPEOPERATION = item.clsObjetEnvoi.TYPEOPERATION;
 
-          vpiObjetRetour.SetValue(true, cins.pvgMiseajour(clsDonnee, vpiObjetApp, vpiObjetEnvoi), "Operation successfully completed !!!");
+          vpiObjetRetour.SetValue(true, vpiCinetpaySuccessWSBLL.pvgMiseajour(clsDonnee, vpiObjetApp, vpiObjetEnvoi), "Operation successfully completed !!!");
           if (vpiObjetRetour.OR_BOOLEEN)
           {
-            clsCinetpay_success ass = new clsCinetpay_success();
-            ass.clsResultat = new clsResultat();
-            ass.clsResultat.SL_CODEMESSAGE = "SUCCESS";
-            ass.clsResultat.SL_RESULTAT = "TRUE";
-            ass.clsResultat.SL_MESSAGE = "Operation successfully completed !!!";
-            lcs.Add(ass);
+            clsCinetpay_success vpiResultat = new clsCinetpay_success();
+            vpiResultat.clsResultat = new clsResultat();
+            vpiResultat.clsResultat.SL_CODEMESSAGE = "SUCCESS";
+            vpiResultat.clsResultat.SL_RESULTAT = "TRUE";
+            vpiResultat.clsResultat.SL_MESSAGE = "Operation successfully completed !!!";
+            vpiListeResultat.Add(vpiResultat);
           }
         }
 
@@ -196,26 +196,26 @@ namespace DrariRex.WCF
       catch (SqlException x)
       {
         vpiObjetRetour.OR_BOOLEEN = false;
-        clsCinetpay_success dev = new clsCinetpay_success();
-        dev.clsResultat = new clsResultat();
-        dev.clsResultat.SL_RESULTAT = "FALSE";
-        dev.clsResultat.SL_MESSAGE = x.Message;
-        lcs.Add(dev);
+        clsCinetpay_success vpiResultat = new clsCinetpay_success();
+        vpiResultat.clsResultat = new clsResultat();
+        vpiResultat.clsResultat.SL_RESULTAT = "FALSE";
+        vpiResultat.clsResultat.SL_MESSAGE = x.Message;
+        vpiListeResultat.Add(vpiResultat);
       }
       catch (Exception ex)
       {
         vpiObjetRetour.OR_BOOLEEN = false;
-        clsCinetpay_success dev = new clsCinetpay_success();
-        dev.clsResultat = new clsResultat();
-        dev.clsResultat.SL_RESULTAT = "FALSE";
-        dev.clsResultat.SL_MESSAGE = ex.Message;
-        lcs.Add(dev);
+        clsCinetpay_success vpiResultat = new clsCinetpay_success();
+        vpiResultat.clsResultat = new clsResultat();
+        vpiResultat.clsResultat.SL_RESULTAT = "FALSE";
+        vpiResultat.clsResultat.SL_MESSAGE = ex.Message;
+        vpiListeResultat.Add(vpiResultat);
       }
       finally
       {
         clsDonnee.pvgTerminerTransaction(!vpiObjetRetour.OR_BOOLEEN);
       }
-      return lcs[lcs.Count - 1];
+      return vpiListeResultat[vpiListeResultat.Count - 1];
     }
     public List<clsCinetpay_success> pvgListeCinetpaySuccess(List<clsObjetEnvoiListe> Objets)
     {
@@ -225,30 +225,30 @@ namespace DrariRex.WCF
       vpiObjetEnvoi.OE_X = System.Configuration.ConfigurationManager.AppSettings["OE_X"];
       clsDonnee.vogCleCryptage = vpiObjetEnvoi.OE_D;
       clsDonnee.vogUtilisateur = vpiObjetEnvoi.OE_X;
-      List<clsCinetpay_success> lcs = new List<clsCinetpay_success>();
+      List<clsCinetpay_success> vpiListeResultat = new List<clsCinetpay_success>();
       var culture = new CultureInfo("fr-FR");
       Thread.CurrentThread.CurrentCulture = culture;
       foreach (var item in Objets)
       {
         if (item.clsObjetEnvoi == null)
         {
-          clsCinetpay_success ass = new clsCinetpay_success();
-          ass.clsResultat = new clsResultat();
-          ass.clsResultat.SL_CODEMESSAGE = "GNE0001";
-          ass.clsResultat.SL_RESULTAT = "FALSE";
-          ass.clsResultat.SL_MESSAGE = "Mandatory input !!! clsObjetEnvoi";
-          lcs.Add(ass);
-          return lcs;
+          clsCinetpay_success vpiResultat = new clsCinetpay_success();
+          vpiResultat.clsResultat = new clsResultat();
+          vpiResultat.clsResultat.SL_CODEMESSAGE = "GNE0001";
+          vpiResultat.clsResultat.SL_RESULTAT = "FALSE";
+          vpiResultat.clsResultat.SL_MESSAGE = "Mandatory input !!! clsObjetEnvoi";
+          vpiListeResultat.Add(vpiResultat);
+          return vpiListeResultat;
         }
         if (string.IsNullOrEmpty(item.clsObjetEnvoi.TYPEOPERATION))
         {
-          clsCinetpay_success ass = new clsCinetpay_success();
-          ass.clsResultat = new clsResultat();
-          ass.clsResultat.SL_CODEMESSAGE = "GNE0001";
-          ass.clsResultat.SL_RESULTAT = "FALSE";
-          ass.clsResultat.SL_MESSAGE = "Mandatory input !!! TYPEOPERATION";
-          lcs.Add(ass);
-          return lcs;
+          clsCinetpay_success vpiResultat = new clsCinetpay_success();
+          vpiResultat.clsResultat = new clsResultat();
+          vpiResultat.clsResultat.SL_CODEMESSAGE = "GNE0001";
+          vpiResultat.clsResultat.SL_RESULTAT = "FALSE";
+          vpiResultat.clsResultat.SL_MESSAGE = "Mandatory input !!! TYPEOPERATION";
+          vpiListeResultat.Add(vpiResultat);
+          return vpiListeResultat;
         }
       }
       try
@@ -257,74 +257,74 @@ namespace DrariRex.WCF
         foreach (var item in Objets)
         {
           vpiObjetEnvoi = new clsObjetEnvoi();
-          clsCinetpay_successWSBLL cins = new clsCinetpay_successWSBLL();
+          clsCinetpay_successWSBLL vpiCinetpaySuccessWSBLL = new clsCinetpay_successWSBLL();
           vpiObjetEnvoi.OE_PARAM = item.OE_PARAM;
-          vpiObjetRetour.SetValue(true, cins.pvgChargerDansDataSet(clsDonnee, vpiObjetEnvoi), "Operation successfully completed !!!");
+          vpiObjetRetour.SetValue(true, vpiCinetpaySuccessWSBLL.pvgChargerDansDataSet(clsDonnee, vpiObjetEnvoi), "Operation successfully completed !!!");
           if (vpiObjetRetour.OR_BOOLEEN)
           {
             if (vpiObjetRetour.OR_DATASET.Tables[0].Rows.Count > 0)
             {
               foreach (DataRow dro in vpiObjetRetour.OR_DATASET.Tables[0].Rows)
               {
-                clsCinetpay_success lans = new clsCinetpay_success();
-                lans.clsResultat = new clsResultat();
-                lans.id_cinsuc = dro["id_cinsuc"].ToString();
-                lans.id_cinetrans = dro["id_cinetrans"].ToString();
-                lans.id_utilisateur = dro["id_utilisateur"].ToString();
-                lans.montant = dro["montant"].ToString();
-                lans.id_transaction = dro["id_transaction"].ToString();
-                lans.moyen_paiement = dro["moyen_paiement"].ToString();
-                lans.id_operateur = dro["id_operateur"].ToString();
-                lans.date_paiement = dro["date_paiement"].ToString();
-                lans.created_at = global::WEB.WSTOOLS.clsDate.ClasseDate.pvgFormaterDate(dro["created_at"].ToString());
-                lans.clsResultat.SL_CODEMESSAGE = "SUCCESS";
-                lans.clsResultat.SL_RESULTAT = "TRUE";
-                lans.clsResultat.SL_MESSAGE = "Operation successfully completed !!!";
-                lcs.Add(lans);
+                clsCinetpay_success vpiResultat = new clsCinetpay_success();
+                vpiResultat.clsResultat = new clsResultat();
+                vpiResultat.id_cinsuc = dro["id_cinsuc"].ToString();
+                vpiResultat.id_cinetrans = dro["id_cinetrans"].ToString();
+                vpiResultat.id_utilisateur = dro["id_utilisateur"].ToString();
+                vpiResultat.montant = dro["montant"].ToString();
+                vpiResultat.id_transaction = dro["id_transaction"].ToString();
+                vpiResultat.moyen_paiement = dro["moyen_paiement"].ToString();
+                vpiResultat.id_operateur = dro["id_operateur"].ToString();
+                vpiResultat.date_paiement = dro["date_paiement"].ToString();
+                vpiResultat.created_at = global::WEB.WSTOOLS.clsDate.ClasseDate.pvgFormaterDate(dro["created_at"].ToString());
+                vpiResultat.clsResultat.SL_CODEMESSAGE = "SUCCESS";
+                vpiResultat.clsResultat.SL_RESULTAT = "TRUE";
+                vpiResultat.clsResultat.SL_MESSAGE = "Operation successfully completed !!!";
+                vpiListeResultat.Add(vpiResultat);
               }
             }
             else
             {
-              clsCinetpay_success ass = new clsCinetpay_success();
-              ass.clsResultat = new clsResultat();
-              ass.clsResultat.SL_CODEMESSAGE = "GNE0280";
-              ass.clsResultat.SL_RESULTAT = "FALSE";
-              ass.clsResultat.SL_MESSAGE = "No items found !!!";
-              lcs.Add(ass);
+              clsCinetpay_success vpiResultat = new clsCinetpay_success();
+              vpiResultat.clsResultat = new clsResultat();
+              vpiResultat.clsResultat.SL_CODEMESSAGE = "GNE0280";
+              vpiResultat.clsResultat.SL_RESULTAT = "FALSE";
+              vpiResultat.clsResultat.SL_MESSAGE = "No items found !!!";
+              vpiListeResultat.Add(vpiResultat);
             }
           }
           else
           {
-            clsCinetpay_success ass = new clsCinetpay_success();
-            ass.clsResultat = new clsResultat();
-            ass.clsResultat.SL_CODEMESSAGE = "GNE0280";
-            ass.clsResultat.SL_RESULTAT = "FALSE";
-            ass.clsResultat.SL_MESSAGE = "No items found !!!";
-            lcs.Add(ass);
+            clsCinetpay_success vpiResultat = new clsCinetpay_success();
+            vpiResultat.clsResultat = new clsResultat();
+            vpiResultat.clsResultat.SL_CODEMESSAGE = "GNE0280";
+            vpiResultat.clsResultat.SL_RESULTAT = "FALSE";
+            vpiResultat.clsResultat.SL_MESSAGE = "No items found !!!";
+            vpiListeResultat.Add(vpiResultat);
           }
         }
       }
       catch (SqlException x)
       {
-        clsCinetpay_success dev = new clsCinetpay_success();
-        dev.clsResultat = new clsResultat();
-        dev.clsResultat.SL_RESULTAT = "FALSE";
-        dev.clsResultat.SL_MESSAGE = x.Message;
-        lcs.Add(dev);
+        clsCinetpay_success vpiResultat = new clsCinetpay_success();
+        vpiResultat.clsResultat = new clsResultat();
+        vpiResultat.clsResultat.SL_RESULTAT = "FALSE";
+        vpiResultat.clsResultat.SL_MESSAGE = x.Message;
+        vpiListeResultat.Add(vpiResultat);
       }
       catch (Exception ex)
       {
-        clsCinetpay_success dev = new clsCinetpay_success();
-        dev.clsResultat = new clsResultat();
-        dev.clsResultat.SL_RESULTAT = "FALSE";
-        dev.clsResultat.SL_MESSAGE = ex.Message;
-        lcs.Add(dev);
+        clsCinetpay_success vpiResultat = new clsCinetpay_success();
+        vpiResultat.clsResultat = new clsResultat();
+        vpiResultat.clsResultat.SL_RESULTAT = "FALSE";
+        vpiResultat.clsResultat.SL_MESSAGE = ex.Message;
+        vpiListeResultat.Add(vpiResultat);
       }
       finally
       {
         clsDonnee.pvgTerminerTransaction(!vpiObjetRetour.OR_BOOLEEN);
       }
-      return lcs;
+      return vpiListeResultat;
     }
     public List<clsCinetpay_success> pvgListeCinetpaySuccessCombo(List<clsObjetEnvoiListe> Objets)
     {
@@ -334,30 +334,30 @@ namespace DrariRex.WCF
       vpiObjetEnvoi.OE_X = System.Configuration.ConfigurationManager.AppSettings["OE_X"];
       clsDonnee.vogCleCryptage = vpiObjetEnvoi.OE_D;
       clsDonnee.vogUtilisateur = vpiObjetEnvoi.OE_X;
-      List<clsCinetpay_success> lcs = new List<clsCinetpay_success>();
+      List<clsCinetpay_success> vpiListeResultat = new List<clsCinetpay_success>();
       var culture = new CultureInfo("fr-FR");
       Thread.CurrentThread.CurrentCulture = culture;
       foreach (var item in Objets)
       {
         if (item.clsObjetEnvoi == null)
         {
-          clsCinetpay_success ass = new clsCinetpay_success();
-          ass.clsResultat = new clsResultat();
-          ass.clsResultat.SL_CODEMESSAGE = "GNE0001";
-          ass.clsResultat.SL_RESULTAT = "FALSE";
-          ass.clsResultat.SL_MESSAGE = "Mandatory input !!! clsObjetEnvoi";
-          lcs.Add(ass);
-          return lcs;
+          clsCinetpay_success vpiResultat = new clsCinetpay_success();
+          vpiResultat.clsResultat = new clsResultat();
+          vpiResultat.clsResultat.SL_CODEMESSAGE = "GNE0001";
+          vpiResultat.clsResultat.SL_RESULTAT = "FALSE";
+          vpiResultat.clsResultat.SL_MESSAGE = "Mandatory input !!! clsObjetEnvoi";
+          vpiListeResultat.Add(vpiResultat);
+          return vpiListeResultat;
         }
         if (string.IsNullOrEmpty(item.clsObjetEnvoi.TYPEOPERATION))
         {
-          clsCinetpay_success ass = new clsCinetpay_success();
-          ass.clsResultat = new clsResultat();
-          ass.clsResultat.SL_CODEMESSAGE = "GNE0001";
-          ass.clsResultat.SL_RESULTAT = "FALSE";
-          ass.clsResultat.SL_MESSAGE = "Mandatory input !!! TYPEOPERATION";
-          lcs.Add(ass);
-          return lcs;
+          clsCinetpay_success vpiResultat = new clsCinetpay_success();
+          vpiResultat.clsResultat = new clsResultat();
+          vpiResultat.clsResultat.SL_CODEMESSAGE = "GNE0001";
+          vpiResultat.clsResultat.SL_RESULTAT = "FALSE";
+          vpiResultat.clsResultat.SL_MESSAGE = "Mandatory input !!! TYPEOPERATION";
+          vpiListeResultat.Add(vpiResultat);
+          return vpiListeResultat;
         }
       }
       try
@@ -366,69 +366,69 @@ namespace DrariRex.WCF
         foreach (var item in Objets)
         {
           vpiObjetEnvoi = new clsObjetEnvoi();
-          clsCinetpay_successWSBLL cins = new clsCinetpay_successWSBLL();
+          clsCinetpay_successWSBLL vpiCinetpaySuccessWSBLL = new clsCinetpay_successWSBLL();
           vpiObjetEnvoi.OE_PARAM = item.OE_PARAM;
-          vpiObjetRetour.SetValue(true, cins.pvgChargerDansDataSetPourCombo(clsDonnee, vpiObjetEnvoi), "Operation successfully completed !!!");
+          vpiObjetRetour.SetValue(true, vpiCinetpaySuccessWSBLL.pvgChargerDansDataSetPourCombo(clsDonnee, vpiObjetEnvoi), "Operation successfully completed !!!");
           if (vpiObjetRetour.OR_BOOLEEN)
           {
             if (vpiObjetRetour.OR_DATASET.Tables[0].Rows.Count > 0)
             {
               foreach (DataRow dro in vpiObjetRetour.OR_DATASET.Tables[0].Rows)
               {
-                clsCinetpay_success lans = new clsCinetpay_success();
-                lans.clsResultat = new clsResultat();
-                lans.id_cinsuc = dro["id_cinsuc"].ToString();
-                lans.id_cinetrans = dro["id_cinetrans"].ToString();
-                lans.clsResultat.SL_CODEMESSAGE = "SUCCESS";
-                lans.clsResultat.SL_RESULTAT = "TRUE";
-                lans.clsResultat.SL_MESSAGE = "Operation successfully completed !!!";
-                lcs.Add(lans);
+                clsCinetpay_success vpiResultat = new clsCinetpay_success();
+                vpiResultat.clsResultat = new clsResultat();
+                vpiResultat.id_cinsuc = dro["id_cinsuc"].ToString();
+                vpiResultat.id_cinetrans = dro["id_cinetrans"].ToString();
+                vpiResultat.clsResultat.SL_CODEMESSAGE = "SUCCESS";
+                vpiResultat.clsResultat.SL_RESULTAT = "TRUE";
+                vpiResultat.clsResultat.SL_MESSAGE = "Operation successfully completed !!!";
+                vpiListeResultat.Add(vpiResultat);
               }
             }
             else
             {
-              clsCinetpay_success ass = new clsCinetpay_success();
-              ass.clsResultat = new clsResultat();
-              ass.clsResultat.SL_CODEMESSAGE = "GNE0280";
-              ass.clsResultat.SL_RESULTAT = "FALSE";
-              ass.clsResultat.SL_MESSAGE = "No items found !!!";
-              lcs.Add(ass);
+              clsCinetpay_success vpiResultat = new clsCinetpay_success();
+              vpiResultat.clsResultat = new clsResultat();
+              vpiResultat.clsResultat.SL_CODEMESSAGE = "GNE0280";
+              vpiResultat.clsResultat.SL_RESULTAT = "FALSE";
+              vpiResultat.clsResultat.SL_MESSAGE = "No items found !!!";
+              vpiListeResultat.Add(vpiResultat);
             }
 
 
           }
           else
           {
-            clsCinetpay_success ass = new clsCinetpay_success();
-            ass.clsResultat = new clsResultat();
-            ass.clsResultat.SL_CODEMESSAGE = "GNE0280";
-            ass.clsResultat.SL_RESULTAT = "FALSE";
-            ass.clsResultat.SL_MESSAGE = "No items found !!!";
-            lcs.Add(ass);
+            clsCinetpay_success vpiResultat = new clsCinetpay_success();
+            vpiResultat.clsResultat = new clsResultat();
+            vpiResultat.clsResultat.SL_CODEMESSAGE = "GNE0280";
+            vpiResultat.clsResultat.SL_RESULTAT = "FALSE";
+            vpiResultat.clsResultat.SL_MESSAGE = "No items found !!!";
+            vpiListeResultat.Add(vpiResultat);
           }
         }
       }
       catch (SqlException x)
       {
-        clsCinetpay_success dev = new clsCinetpay_success();
-        dev.clsResultat = new clsResultat();
-        dev.clsResultat.SL_RESULTAT = "FALSE";
-        dev.clsResultat.SL_MESSAGE = x.Message;
-        lcs.Add(dev);
+        clsCinetpay_success vpiResultat = new clsCinetpay_success();
+        vpiResultat.clsResultat = new clsResultat();
+        vpiResultat.clsResultat.SL_RESULTAT = "FALSE";
+        vpiResultat.clsResultat.SL_MESSAGE = x.Message;
+        vpiListeResultat.Add(vpiResultat);
       }
       catch (Exception ex)
       {
-        clsCinetpay_success dev = new clsCinetpay_success();
-        dev.clsResultat = new clsResultat();
-        dev.clsResultat.SL_RESULTAT = "FALSE";
-        dev.clsResultat.SL_MESSAGE = ex.Message;
-        lcs.Add(dev);
+        clsCinetpay_success vpiResultat = new clsCinetpay_success();
+        vpiResultat.clsResultat = new clsResultat();
+        vpiResultat.clsResultat.SL_RESULTAT = "FALSE";
+        vpiResultat.clsResultat.SL_MESSAGE = ex.Message;
+        vpiListeResultat.Add(vpiResultat);
       }
       finally
       {
         clsDonnee.pvgTerminerTransaction(!vpiObjetRetour.OR_BOOLEEN);
       }
-      return lcs;
+      return vpiListeResultat;
     }
   }
 }
