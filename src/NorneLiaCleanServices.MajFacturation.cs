@@ -26,7 +26,6 @@ namespace DrariRex.WCF
             String VLsFacturation_CS = "";
 
             clsObjetEnvoi OE = new clsObjetEnvoi();
-            clsObjetEnvoi OES = new clsObjetEnvoi();
             OE.OE_D = System.Configuration.ConfigurationManager.AppSettings["OE_D"];
             OE.OE_X = System.Configuration.ConfigurationManager.AppSettings["OE_X"];
 
