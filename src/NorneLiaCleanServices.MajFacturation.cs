@@ -362,7 +362,7 @@ namespace DrariRex.WCF
                         MsgBodyPwd = Item.CU_CONTACT;
                     }
 
-                    ///Acquisition
+                    ///Facturation
                     OE = new clsObjetEnvoi();
                     var VLdsFacturation = new clsFacturationWSBLL();
                     var VLsFacturation = new clsFacturation();
@@ -392,7 +392,7 @@ namespace DrariRex.WCF
                                 "Operation successfully completed !!!");
                     if (OR.OR_BOOLEEN)
                     {
-                        //Recuperer le code acquisition actuel
+                        //Recuperer le code facturation actuel
                         VLsFacturation_CS = OR.OR_STRING;
 
                         if (Item.clsFacturationdetailstocks != null)
@@ -430,12 +430,12 @@ namespace DrariRex.WCF
                             }
                         }
 
-                        var VLsacquisition = new DrariRex.DTO.clsFacturation();
-                        VLsacquisition.clsResultat = new DrariRex.DTO.Common.clsResultat();
-                        VLsacquisition.clsResultat.SL_CODEMESSAGE = "SUCCESS";
-                        VLsacquisition.clsResultat.SL_RESULTAT = "TRUE";
-                        VLsacquisition.clsResultat.SL_MESSAGE = "Operation successfully completed !!!";
-                        VLsFacturationsR.Add(VLsacquisition);
+                        var VLsFacturationR = new DrariRex.DTO.clsFacturation();
+                        VLsFacturationR.clsResultat = new DrariRex.DTO.Common.clsResultat();
+                        VLsFacturationR.clsResultat.SL_CODEMESSAGE = "SUCCESS";
+                        VLsFacturationR.clsResultat.SL_RESULTAT = "TRUE";
+                        VLsFacturationR.clsResultat.SL_MESSAGE = "Operation successfully completed !!!";
+                        VLsFacturationsR.Add(VLsFacturationR);
 
                         //SendEmail
                         string Email = FromEmail;
