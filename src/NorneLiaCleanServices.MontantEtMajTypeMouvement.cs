@@ -249,7 +249,7 @@ namespace DrariRex.WCF
 
                 clsDonnee.pvgDemarrerTransaction();
 
-                #region mettre a jour tous les enregistrements dans la liste
+                #region charger les enregistrements pour chaque element de la liste
                 foreach (clsObjetEnvoiListe lclsObjetEnvoiListe in Objets)
                 {
                     lclsObjetEnvoi = new DrariRex.BOJ.clsObjetEnvoi();
@@ -304,7 +304,7 @@ namespace DrariRex.WCF
                         lclsObjetclsMontantRetours.Add(lclsObjetclsMontantRetour);
                     }
                 }
-                #endregion mettre a jour tous les enregistrements dans la liste
+                #endregion charger les enregistrements pour chaque element de la liste
             }
             catch (System.Data.SqlClient.SqlException ex)
             {
@@ -386,7 +386,7 @@ namespace DrariRex.WCF
 
                 clsDonnee.pvgDemarrerTransaction();
 
-                #region mettre a jour tous les enregistrements dans la liste
+                #region charger les enregistrements pour chaque element de la liste
                 foreach (clsObjetEnvoiListe lclsObjetEnvoiListe in Objets)
                 {
                     lclsObjetEnvoi = new DrariRex.BOJ.clsObjetEnvoi();
@@ -438,7 +438,7 @@ namespace DrariRex.WCF
                         lclsObjetclsMontantRetours.Add(lclsObjetclsMontantRetour);
                     }
                 }
-                #endregion mettre a jour tous les enregistrements dans la liste
+                #endregion charger les enregistrements pour chaque element de la liste
             }
             catch (System.Data.SqlClient.SqlException ex)
             {
