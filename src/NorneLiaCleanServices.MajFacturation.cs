@@ -454,7 +454,6 @@ namespace DrariRex.WCF
 
                         string pMsgSubject = "Acknowledge received";
                         string pSenderNameAdmin = "";
-                        string pMsgBody = pEmailAdmin;
                         string pNomUtilisateurAdmin = "";
                         string pEmailClient = "";
                         string pNomUtilisateur = "";
@@ -477,7 +476,6 @@ namespace DrariRex.WCF
                                     pHtmlTemplate = "EmailAdmin.html";
                                     pMsgSubject = "";
                                     pSenderNameAdmin = ".";
-                                    pMsgBody = row["CU_EMAILADMIN"].ToString();
                                     pEmailAdmin = row["CU_EMAILADMIN"].ToString();
                                     pNomUtilisateurAdmin = row["CU_NOMUTILISATEURADMIN"].ToString();
                                     pNomUtilisateur = row["CU_NOMUTILISATEUR"].ToString();
@@ -492,7 +490,7 @@ namespace DrariRex.WCF
                         }
                         if (pEmailAdmin.Contains("@"))
                         {
-                            SendEmailBooking(pHtmlTemplate, pMsgSubject, pSenderNameAdmin, pMsgBody, pNomUtilisateurAdmin, pNomUtilisateur, pAdresseGeographique, pEmailClient, pTelephone, pPrestation, pDateEnvoi, pFrequence);
+                            SendEmailBooking(pHtmlTemplate, pMsgSubject, pSenderNameAdmin, pEmailAdmin, pNomUtilisateurAdmin, pNomUtilisateur, pAdresseGeographique, pEmailClient, pTelephone, pPrestation, pDateEnvoi, pFrequence);
                         }
                     }
                 }
