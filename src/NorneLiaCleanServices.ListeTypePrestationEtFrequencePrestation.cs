@@ -27,30 +27,30 @@ namespace DrariRex.WCF
             objenvoi.OE_X = ConfigurationManager.AppSettings["OE_X"];
             clsDonnee.vogCleCryptage = objenvoi.OE_D;
             clsDonnee.vogUtilisateur = objenvoi.OE_X;
-            List<clsCleapartypeprestations> lstExpediteur = new List<clsCleapartypeprestations>();
-            CultureInfo US = new CultureInfo("fr-FR");
-            Thread.CurrentThread.CurrentCulture = US;
+            List<clsCleapartypeprestations> lstTypePrestation = new List<clsCleapartypeprestations>();
+            CultureInfo culture = new CultureInfo("fr-FR");
+            Thread.CurrentThread.CurrentCulture = culture;
             foreach (clsObjetEnvoiListe itemListes in Objets)
             {
                 if (itemListes.clsObjetEnvoi == null)
                 {
-                    clsCleapartypeprestations clsFactureLigneTmp = new clsCleapartypeprestations();
-                    clsFactureLigneTmp.clsResultat = new clsResultat();
-                    clsFactureLigneTmp.clsResultat.SL_CODEMESSAGE = "GNE0001";
-                    clsFactureLigneTmp.clsResultat.SL_RESULTAT = "FALSE";
-                    clsFactureLigneTmp.clsResultat.SL_MESSAGE = "Mandatory input !!! clsObjetEnvoi";
-                    lstExpediteur.Add(clsFactureLigneTmp);
-                    return lstExpediteur;
+                    clsCleapartypeprestations clsTypePrestation = new clsCleapartypeprestations();
+                    clsTypePrestation.clsResultat = new clsResultat();
+                    clsTypePrestation.clsResultat.SL_CODEMESSAGE = "GNE0001";
+                    clsTypePrestation.clsResultat.SL_RESULTAT = "FALSE";
+                    clsTypePrestation.clsResultat.SL_MESSAGE = "Mandatory input !!! clsObjetEnvoi";
+                    lstTypePrestation.Add(clsTypePrestation);
+                    return lstTypePrestation;
                 }
                 if (string.IsNullOrEmpty(itemListes.clsObjetEnvoi.TYPEOPERATION))
                 {
-                    clsCleapartypeprestations clsFactureLigneTmp = new clsCleapartypeprestations();
-                    clsFactureLigneTmp.clsResultat = new clsResultat();
-                    clsFactureLigneTmp.clsResultat.SL_CODEMESSAGE = "GNE0001";
-                    clsFactureLigneTmp.clsResultat.SL_RESULTAT = "FALSE";
-                    clsFactureLigneTmp.clsResultat.SL_MESSAGE = "Mandatory input !!! TYPEOPERATION";
-                    lstExpediteur.Add(clsFactureLigneTmp);
-                    return lstExpediteur;
+                    clsCleapartypeprestations clsTypePrestation = new clsCleapartypeprestations();
+                    clsTypePrestation.clsResultat = new clsResultat();
+                    clsTypePrestation.clsResultat.SL_CODEMESSAGE = "GNE0001";
+                    clsTypePrestation.clsResultat.SL_RESULTAT = "FALSE";
+                    clsTypePrestation.clsResultat.SL_MESSAGE = "Mandatory input !!! TYPEOPERATION";
+                    lstTypePrestation.Add(clsTypePrestation);
+                    return lstTypePrestation;
                 }
             }
             try
@@ -68,60 +68,60 @@ namespace DrariRex.WCF
                         {
                             foreach (DataRow item in objRetour.OR_DATASET.Tables[0].Rows)
                             {
-                                clsCleapartypeprestations clsFactureLigneTmp = new clsCleapartypeprestations();
-                                clsFactureLigneTmp.clsResultat = new clsResultat();
-                                clsFactureLigneTmp.TP_CODETYPEPRESTATION = item["TP_CODETYPEPRESTATION"].ToString();
-                                clsFactureLigneTmp.NP_CODENATUREPRESTATION = item["NP_CODENATUREPRESTATION"].ToString();
-                                clsFactureLigneTmp.TP_LIBELLETYPEPRESTATION = item["TP_LIBELLETYPEPRESTATION"].ToString();
-                                clsFactureLigneTmp.TP_ACTIF = item["TP_ACTIF"].ToString();
-                                clsFactureLigneTmp.clsResultat.SL_CODEMESSAGE = "SUCCESS";
-                                clsFactureLigneTmp.clsResultat.SL_RESULTAT = "TRUE";
-                                clsFactureLigneTmp.clsResultat.SL_MESSAGE = "Operation successfully completed !!!";
-                                lstExpediteur.Add(clsFactureLigneTmp);
+                                clsCleapartypeprestations clsTypePrestation = new clsCleapartypeprestations();
+                                clsTypePrestation.clsResultat = new clsResultat();
+                                clsTypePrestation.TP_CODETYPEPRESTATION = item["TP_CODETYPEPRESTATION"].ToString();
+                                clsTypePrestation.NP_CODENATUREPRESTATION = item["NP_CODENATUREPRESTATION"].ToString();
+                                clsTypePrestation.TP_LIBELLETYPEPRESTATION = item["TP_LIBELLETYPEPRESTATION"].ToString();
+                                clsTypePrestation.TP_ACTIF = item["TP_ACTIF"].ToString();
+                                clsTypePrestation.clsResultat.SL_CODEMESSAGE = "SUCCESS";
+                                clsTypePrestation.clsResultat.SL_RESULTAT = "TRUE";
+                                clsTypePrestation.clsResultat.SL_MESSAGE = "Operation successfully completed !!!";
+                                lstTypePrestation.Add(clsTypePrestation);
                             }
                         }
                         else
                         {
-                            clsCleapartypeprestations clsFactureLigneTmp = new clsCleapartypeprestations();
-                            clsFactureLigneTmp.clsResultat = new clsResultat();
-                            clsFactureLigneTmp.clsResultat.SL_CODEMESSAGE = "GNE0280";
-                            clsFactureLigneTmp.clsResultat.SL_RESULTAT = "FALSE";
-                            clsFactureLigneTmp.clsResultat.SL_MESSAGE = "No items found !!!";
-                            lstExpediteur.Add(clsFactureLigneTmp);
+                            clsCleapartypeprestations clsTypePrestation = new clsCleapartypeprestations();
+                            clsTypePrestation.clsResultat = new clsResultat();
+                            clsTypePrestation.clsResultat.SL_CODEMESSAGE = "GNE0280";
+                            clsTypePrestation.clsResultat.SL_RESULTAT = "FALSE";
+                            clsTypePrestation.clsResultat.SL_MESSAGE = "No items found !!!";
+                            lstTypePrestation.Add(clsTypePrestation);
                         }
                     }
                     else
                     {
-                        clsCleapartypeprestations clsFactureLigneTmp = new clsCleapartypeprestations();
-                        clsFactureLigneTmp.clsResultat = new clsResultat();
-                        clsFactureLigneTmp.clsResultat.SL_CODEMESSAGE = "GNE0280";
-                        clsFactureLigneTmp.clsResultat.SL_RESULTAT = "FALSE";
-                        clsFactureLigneTmp.clsResultat.SL_MESSAGE = "No items found !!!";
-                        lstExpediteur.Add(clsFactureLigneTmp);
+                        clsCleapartypeprestations clsTypePrestation = new clsCleapartypeprestations();
+                        clsTypePrestation.clsResultat = new clsResultat();
+                        clsTypePrestation.clsResultat.SL_CODEMESSAGE = "GNE0280";
+                        clsTypePrestation.clsResultat.SL_RESULTAT = "FALSE";
+                        clsTypePrestation.clsResultat.SL_MESSAGE = "No items found !!!";
+                        lstTypePrestation.Add(clsTypePrestation);
                     }
                 }
             }
             catch (SqlException sqlex)
             {
-                clsCleapartypeprestations clsFactureLigneTmp = new clsCleapartypeprestations();
-                clsFactureLigneTmp.clsResultat = new clsResultat();
-                clsFactureLigneTmp.clsResultat.SL_RESULTAT = "FALSE";
-                clsFactureLigneTmp.clsResultat.SL_MESSAGE = sqlex.Message;
-                lstExpediteur.Add(clsFactureLigneTmp);
+                clsCleapartypeprestations clsTypePrestation = new clsCleapartypeprestations();
+                clsTypePrestation.clsResultat = new clsResultat();
+                clsTypePrestation.clsResultat.SL_RESULTAT = "FALSE";
+                clsTypePrestation.clsResultat.SL_MESSAGE = sqlex.Message;
+                lstTypePrestation.Add(clsTypePrestation);
             }
             catch (Exception ex)
             {
-                clsCleapartypeprestations clsFactureLigneTmp = new clsCleapartypeprestations();
-                clsFactureLigneTmp.clsResultat = new clsResultat();
-                clsFactureLigneTmp.clsResultat.SL_RESULTAT = "FALSE";
-                clsFactureLigneTmp.clsResultat.SL_MESSAGE = ex.Message;
-                lstExpediteur.Add(clsFactureLigneTmp);
+                clsCleapartypeprestations clsTypePrestation = new clsCleapartypeprestations();
+                clsTypePrestation.clsResultat = new clsResultat();
+                clsTypePrestation.clsResultat.SL_RESULTAT = "FALSE";
+                clsTypePrestation.clsResultat.SL_MESSAGE = ex.Message;
+                lstTypePrestation.Add(clsTypePrestation);
             }
             finally
             {
                 clsDonnee.pvgTerminerTransaction(!objRetour.OR_BOOLEEN);
             }
-            return lstExpediteur;
+            return lstTypePrestation;
         }
 
         public List<clsCleapartypeprestations> pvgListeTypePrestationCombo(List<clsObjetEnvoiListe> Objets)
@@ -132,30 +132,30 @@ namespace DrariRex.WCF
             objenvoi.OE_X = ConfigurationManager.AppSettings["OE_X"];
             clsDonnee.vogCleCryptage = objenvoi.OE_D;
             clsDonnee.vogUtilisateur = objenvoi.OE_X;
-            List<clsCleapartypeprestations> lstExpediteur = new List<clsCleapartypeprestations>();
-            CultureInfo US = new CultureInfo("fr-FR");
-            Thread.CurrentThread.CurrentCulture = US;
+            List<clsCleapartypeprestations> lstTypePrestation = new List<clsCleapartypeprestations>();
+            CultureInfo culture = new CultureInfo("fr-FR");
+            Thread.CurrentThread.CurrentCulture = culture;
             foreach (clsObjetEnvoiListe itemListes in Objets)
             {
                 if (itemListes.clsObjetEnvoi == null)
                 {
-                    clsCleapartypeprestations clsFactureLigneTmp = new clsCleapartypeprestations();
-                    clsFactureLigneTmp.clsResultat = new clsResultat();
-                    clsFactureLigneTmp.clsResultat.SL_CODEMESSAGE = "GNE0001";
-                    clsFactureLigneTmp.clsResultat.SL_RESULTAT = "FALSE";
-                    clsFactureLigneTmp.clsResultat.SL_MESSAGE = "Mandatory input !!! clsObjetEnvoi";
-                    lstExpediteur.Add(clsFactureLigneTmp);
-                    return lstExpediteur;
+                    clsCleapartypeprestations clsTypePrestation = new clsCleapartypeprestations();
+                    clsTypePrestation.clsResultat = new clsResultat();
+                    clsTypePrestation.clsResultat.SL_CODEMESSAGE = "GNE0001";
+                    clsTypePrestation.clsResultat.SL_RESULTAT = "FALSE";
+                    clsTypePrestation.clsResultat.SL_MESSAGE = "Mandatory input !!! clsObjetEnvoi";
+                    lstTypePrestation.Add(clsTypePrestation);
+                    return lstTypePrestation;
                 }
                 if (string.IsNullOrEmpty(itemListes.clsObjetEnvoi.TYPEOPERATION))
                 {
-                    clsCleapartypeprestations clsFactureLigneTmp = new clsCleapartypeprestations();
-                    clsFactureLigneTmp.clsResultat = new clsResultat();
-                    clsFactureLigneTmp.clsResultat.SL_CODEMESSAGE = "GNE0001";
-                    clsFactureLigneTmp.clsResultat.SL_RESULTAT = "FALSE";
-                    clsFactureLigneTmp.clsResultat.SL_MESSAGE = "Mandatory input !!! TYPEOPERATION";
-                    lstExpediteur.Add(clsFactureLigneTmp);
-                    return lstExpediteur;
+                    clsCleapartypeprestations clsTypePrestation = new clsCleapartypeprestations();
+                    clsTypePrestation.clsResultat = new clsResultat();
+                    clsTypePrestation.clsResultat.SL_CODEMESSAGE = "GNE0001";
+                    clsTypePrestation.clsResultat.SL_RESULTAT = "FALSE";
+                    clsTypePrestation.clsResultat.SL_MESSAGE = "Mandatory input !!! TYPEOPERATION";
+                    lstTypePrestation.Add(clsTypePrestation);
+                    return lstTypePrestation;
                 }
             }
             try
@@ -173,58 +173,58 @@ namespace DrariRex.WCF
                         {
                             foreach (DataRow item in objRetour.OR_DATASET.Tables[0].Rows)
                             {
-                                clsCleapartypeprestations clsFactureLigneTmp = new clsCleapartypeprestations();
-                                clsFactureLigneTmp.clsResultat = new clsResultat();
-                                clsFactureLigneTmp.TP_CODETYPEPRESTATION = item["TP_CODETYPEPRESTATION"].ToString();
-                                clsFactureLigneTmp.TP_LIBELLETYPEPRESTATION = item["TP_LIBELLETYPEPRESTATION"].ToString();
-                                clsFactureLigneTmp.clsResultat.SL_CODEMESSAGE = "SUCCESS";
-                                clsFactureLigneTmp.clsResultat.SL_RESULTAT = "TRUE";
-                                clsFactureLigneTmp.clsResultat.SL_MESSAGE = "Operation successfully completed !!!";
-                                lstExpediteur.Add(clsFactureLigneTmp);
+                                clsCleapartypeprestations clsTypePrestation = new clsCleapartypeprestations();
+                                clsTypePrestation.clsResultat = new clsResultat();
+                                clsTypePrestation.TP_CODETYPEPRESTATION = item["TP_CODETYPEPRESTATION"].ToString();
+                                clsTypePrestation.TP_LIBELLETYPEPRESTATION = item["TP_LIBELLETYPEPRESTATION"].ToString();
+                                clsTypePrestation.clsResultat.SL_CODEMESSAGE = "SUCCESS";
+                                clsTypePrestation.clsResultat.SL_RESULTAT = "TRUE";
+                                clsTypePrestation.clsResultat.SL_MESSAGE = "Operation successfully completed !!!";
+                                lstTypePrestation.Add(clsTypePrestation);
                             }
                         }
                         else
                         {
-                            clsCleapartypeprestations clsFactureLigneTmp = new clsCleapartypeprestations();
-                            clsFactureLigneTmp.clsResultat = new clsResultat();
-                            clsFactureLigneTmp.clsResultat.SL_CODEMESSAGE = "GNE0280";
-                            clsFactureLigneTmp.clsResultat.SL_RESULTAT = "FALSE";
-                            clsFactureLigneTmp.clsResultat.SL_MESSAGE = "No items found !!!";
-                            lstExpediteur.Add(clsFactureLigneTmp);
+                            clsCleapartypeprestations clsTypePrestation = new clsCleapartypeprestations();
+                            clsTypePrestation.clsResultat = new clsResultat();
+                            clsTypePrestation.clsResultat.SL_CODEMESSAGE = "GNE0280";
+                            clsTypePrestation.clsResultat.SL_RESULTAT = "FALSE";
+                            clsTypePrestation.clsResultat.SL_MESSAGE = "No items found !!!";
+                            lstTypePrestation.Add(clsTypePrestation);
                         }
                     }
                     else
                     {
-                        clsCleapartypeprestations clsFactureLigneTmp = new clsCleapartypeprestations();
-                        clsFactureLigneTmp.clsResultat = new clsResultat();
-                        clsFactureLigneTmp.clsResultat.SL_CODEMESSAGE = "GNE0280";
-                        clsFactureLigneTmp.clsResultat.SL_RESULTAT = "FALSE";
-                        clsFactureLigneTmp.clsResultat.SL_MESSAGE = "No items found !!!";
-                        lstExpediteur.Add(clsFactureLigneTmp);
+                        clsCleapartypeprestations clsTypePrestation = new clsCleapartypeprestations();
+                        clsTypePrestation.clsResultat = new clsResultat();
+                        clsTypePrestation.clsResultat.SL_CODEMESSAGE = "GNE0280";
+                        clsTypePrestation.clsResultat.SL_RESULTAT = "FALSE";
+                        clsTypePrestation.clsResultat.SL_MESSAGE = "No items found !!!";
+                        lstTypePrestation.Add(clsTypePrestation);
                     }
                 }
             }
             catch (SqlException sqlex)
             {
-                clsCleapartypeprestations clsFactureLigneTmp = new clsCleapartypeprestations();
-                clsFactureLigneTmp.clsResultat = new clsResultat();
-                clsFactureLigneTmp.clsResultat.SL_RESULTAT = "FALSE";
-                clsFactureLigneTmp.clsResultat.SL_MESSAGE = sqlex.Message;
-                lstExpediteur.Add(clsFactureLigneTmp);
+                clsCleapartypeprestations clsTypePrestation = new clsCleapartypeprestations();
+                clsTypePrestation.clsResultat = new clsResultat();
+                clsTypePrestation.clsResultat.SL_RESULTAT = "FALSE";
+                clsTypePrestation.clsResultat.SL_MESSAGE = sqlex.Message;
+                lstTypePrestation.Add(clsTypePrestation);
             }
             catch (Exception ex)
             {
-                clsCleapartypeprestations clsFactureLigneTmp = new clsCleapartypeprestations();
-                clsFactureLigneTmp.clsResultat = new clsResultat();
-                clsFactureLigneTmp.clsResultat.SL_RESULTAT = "FALSE";
-                clsFactureLigneTmp.clsResultat.SL_MESSAGE = ex.Message;
-                lstExpediteur.Add(clsFactureLigneTmp);
+                clsCleapartypeprestations clsTypePrestation = new clsCleapartypeprestations();
+                clsTypePrestation.clsResultat = new clsResultat();
+                clsTypePrestation.clsResultat.SL_RESULTAT = "FALSE";
+                clsTypePrestation.clsResultat.SL_MESSAGE = ex.Message;
+                lstTypePrestation.Add(clsTypePrestation);
             }
             finally
             {
                 clsDonnee.pvgTerminerTransaction(!objRetour.OR_BOOLEEN);
             }
-            return lstExpediteur;
+            return lstTypePrestation;
         }
 
 
@@ -236,60 +236,60 @@ namespace DrariRex.WCF
             objenvoi.OE_X = ConfigurationManager.AppSettings["OE_X"];
             clsDonnee.vogCleCryptage = objenvoi.OE_D;
             clsDonnee.vogUtilisateur = objenvoi.OE_X;
-            List<clsCleaprestationfrequence> lstExpediteur = new List<clsCleaprestationfrequence>();
-            CultureInfo US = new CultureInfo("fr-FR");
-            Thread.CurrentThread.CurrentCulture = US;
+            List<clsCleaprestationfrequence> lstFrequencePrestation = new List<clsCleaprestationfrequence>();
+            CultureInfo culture = new CultureInfo("fr-FR");
+            Thread.CurrentThread.CurrentCulture = culture;
             foreach (clsCleaprestationfrequence item in Objets)
             {
                 if (item.clsObjetEnvoi == null)
                 {
-                    clsCleaprestationfrequence clsFactureLigneTmp = new clsCleaprestationfrequence();
-                    clsFactureLigneTmp.clsResultat = new clsResultat();
-                    clsFactureLigneTmp.clsResultat.SL_CODEMESSAGE = "GNE0001";
-                    clsFactureLigneTmp.clsResultat.SL_RESULTAT = "FALSE";
-                    clsFactureLigneTmp.clsResultat.SL_MESSAGE = "Mandatory input !!! clsObjetEnvoi";
-                    lstExpediteur.Add(clsFactureLigneTmp);
-                    return lstExpediteur[0];
+                    clsCleaprestationfrequence clsFrequencePrestation = new clsCleaprestationfrequence();
+                    clsFrequencePrestation.clsResultat = new clsResultat();
+                    clsFrequencePrestation.clsResultat.SL_CODEMESSAGE = "GNE0001";
+                    clsFrequencePrestation.clsResultat.SL_RESULTAT = "FALSE";
+                    clsFrequencePrestation.clsResultat.SL_MESSAGE = "Mandatory input !!! clsObjetEnvoi";
+                    lstFrequencePrestation.Add(clsFrequencePrestation);
+                    return lstFrequencePrestation[0];
                 }
                 if (string.IsNullOrEmpty(item.clsObjetEnvoi.TYPEOPERATION))
                 {
-                    clsCleaprestationfrequence clsFactureLigneTmp = new clsCleaprestationfrequence();
-                    clsFactureLigneTmp.clsResultat = new clsResultat();
-                    clsFactureLigneTmp.clsResultat.SL_CODEMESSAGE = "GNE0001";
-                    clsFactureLigneTmp.clsResultat.SL_RESULTAT = "FALSE";
-                    clsFactureLigneTmp.clsResultat.SL_MESSAGE = "Mandatory input !!! TYPEOPERATION";
-                    lstExpediteur.Add(clsFactureLigneTmp);
-                    return lstExpediteur[0];
+                    clsCleaprestationfrequence clsFrequencePrestation = new clsCleaprestationfrequence();
+                    clsFrequencePrestation.clsResultat = new clsResultat();
+                    clsFrequencePrestation.clsResultat.SL_CODEMESSAGE = "GNE0001";
+                    clsFrequencePrestation.clsResultat.SL_RESULTAT = "FALSE";
+                    clsFrequencePrestation.clsResultat.SL_MESSAGE = "Mandatory input !!! TYPEOPERATION";
+                    lstFrequencePrestation.Add(clsFrequencePrestation);
+                    return lstFrequencePrestation[0];
                 }
                 if (string.IsNullOrEmpty(item.PF_CODENATUREPRESTATIONFREQUENCE) && (item.clsObjetEnvoi.TYPEOPERATION == "1" || item.clsObjetEnvoi.TYPEOPERATION == "2"))
                 {
-                    clsCleaprestationfrequence clsFactureLigneTmp = new clsCleaprestationfrequence();
-                    clsFactureLigneTmp.clsResultat = new clsResultat();
-                    clsFactureLigneTmp.clsResultat.SL_CODEMESSAGE = "GNE0001";
-                    clsFactureLigneTmp.clsResultat.SL_RESULTAT = "FALSE";
-                    clsFactureLigneTmp.clsResultat.SL_MESSAGE = "Mandatory input !!! PF_CODENATUREPRESTATIONFREQUENCE";
-                    lstExpediteur.Add(clsFactureLigneTmp);
-                    return lstExpediteur[0];
+                    clsCleaprestationfrequence clsFrequencePrestation = new clsCleaprestationfrequence();
+                    clsFrequencePrestation.clsResultat = new clsResultat();
+                    clsFrequencePrestation.clsResultat.SL_CODEMESSAGE = "GNE0001";
+                    clsFrequencePrestation.clsResultat.SL_RESULTAT = "FALSE";
+                    clsFrequencePrestation.clsResultat.SL_MESSAGE = "Mandatory input !!! PF_CODENATUREPRESTATIONFREQUENCE";
+                    lstFrequencePrestation.Add(clsFrequencePrestation);
+                    return lstFrequencePrestation[0];
                 }
                 if (string.IsNullOrEmpty(item.PF_LIBELLEPRESTATIONFREQUENCE) && (item.clsObjetEnvoi.TYPEOPERATION == "0" || item.clsObjetEnvoi.TYPEOPERATION == "1"))
                 {
-                    clsCleaprestationfrequence clsFactureLigneTmp = new clsCleaprestationfrequence();
-                    clsFactureLigneTmp.clsResultat = new clsResultat();
-                    clsFactureLigneTmp.clsResultat.SL_CODEMESSAGE = "GNE0001";
-                    clsFactureLigneTmp.clsResultat.SL_RESULTAT = "FALSE";
-                    clsFactureLigneTmp.clsResultat.SL_MESSAGE = "Mandatory input !!! PF_LIBELLEPRESTATIONFREQUENCE";
-                    lstExpediteur.Add(clsFactureLigneTmp);
-                    return lstExpediteur[0];
+                    clsCleaprestationfrequence clsFrequencePrestation = new clsCleaprestationfrequence();
+                    clsFrequencePrestation.clsResultat = new clsResultat();
+                    clsFrequencePrestation.clsResultat.SL_CODEMESSAGE = "GNE0001";
+                    clsFrequencePrestation.clsResultat.SL_RESULTAT = "FALSE";
+                    clsFrequencePrestation.clsResultat.SL_MESSAGE = "Mandatory input !!! PF_LIBELLEPRESTATIONFREQUENCE";
+                    lstFrequencePrestation.Add(clsFrequencePrestation);
+                    return lstFrequencePrestation[0];
                 }
                 if (string.IsNullOrEmpty(item.PF_ACTIF) && (item.clsObjetEnvoi.TYPEOPERATION == "0" || item.clsObjetEnvoi.TYPEOPERATION == "1"))
                 {
-                    clsCleaprestationfrequence clsFactureLigneTmp = new clsCleaprestationfrequence();
-                    clsFactureLigneTmp.clsResultat = new clsResultat();
-                    clsFactureLigneTmp.clsResultat.SL_CODEMESSAGE = "GNE0001";
-                    clsFactureLigneTmp.clsResultat.SL_RESULTAT = "FALSE";
-                    clsFactureLigneTmp.clsResultat.SL_MESSAGE = "Mandatory input !!! PF_ACTIF";
-                    lstExpediteur.Add(clsFactureLigneTmp);
-                    return lstExpediteur[0];
+                    clsCleaprestationfrequence clsFrequencePrestation = new clsCleaprestationfrequence();
+                    clsFrequencePrestation.clsResultat = new clsResultat();
+                    clsFrequencePrestation.clsResultat.SL_CODEMESSAGE = "GNE0001";
+                    clsFrequencePrestation.clsResultat.SL_RESULTAT = "FALSE";
+                    clsFrequencePrestation.clsResultat.SL_MESSAGE = "Mandatory input !!! PF_ACTIF";
+                    lstFrequencePrestation.Add(clsFrequencePrestation);
+                    return lstFrequencePrestation[0];
                 }
             }
             try
@@ -307,38 +307,38 @@ namespace DrariRex.WCF
                     objRetour.SetValue(true, clsCleaprestationfrequenceWSBLL.pvgMiseajour(clsDonnee, clsCleaprestationfrequenceBOJ, objenvoi), "Operation successfully completed !!!");
                     if (objRetour.OR_BOOLEEN)
                     {
-                        clsCleaprestationfrequence clsFactureLigneTmp = new clsCleaprestationfrequence();
-                        clsFactureLigneTmp.clsResultat = new clsResultat();
-                        clsFactureLigneTmp.clsResultat.SL_CODEMESSAGE = "SUCCESS";
-                        clsFactureLigneTmp.clsResultat.SL_RESULTAT = "TRUE";
-                        clsFactureLigneTmp.clsResultat.SL_MESSAGE = "Operation successfully completed !!!";
-                        lstExpediteur.Add(clsFactureLigneTmp);
+                        clsCleaprestationfrequence clsFrequencePrestation = new clsCleaprestationfrequence();
+                        clsFrequencePrestation.clsResultat = new clsResultat();
+                        clsFrequencePrestation.clsResultat.SL_CODEMESSAGE = "SUCCESS";
+                        clsFrequencePrestation.clsResultat.SL_RESULTAT = "TRUE";
+                        clsFrequencePrestation.clsResultat.SL_MESSAGE = "Operation successfully completed !!!";
+                        lstFrequencePrestation.Add(clsFrequencePrestation);
                     }
                 }
             }
             catch (SqlException sqlex)
             {
                 objRetour.OR_BOOLEEN = false;
-                clsCleaprestationfrequence clsFactureLigneTmp = new clsCleaprestationfrequence();
-                clsFactureLigneTmp.clsResultat = new clsResultat();
-                clsFactureLigneTmp.clsResultat.SL_RESULTAT = "FALSE";
-                clsFactureLigneTmp.clsResultat.SL_MESSAGE = sqlex.Message;
-                lstExpediteur.Add(clsFactureLigneTmp);
+                clsCleaprestationfrequence clsFrequencePrestation = new clsCleaprestationfrequence();
+                clsFrequencePrestation.clsResultat = new clsResultat();
+                clsFrequencePrestation.clsResultat.SL_RESULTAT = "FALSE";
+                clsFrequencePrestation.clsResultat.SL_MESSAGE = sqlex.Message;
+                lstFrequencePrestation.Add(clsFrequencePrestation);
             }
             catch (Exception ex)
             {
                 objRetour.OR_BOOLEEN = false;
-                clsCleaprestationfrequence clsFactureLigneTmp = new clsCleaprestationfrequence();
-                clsFactureLigneTmp.clsResultat = new clsResultat();
-                clsFactureLigneTmp.clsResultat.SL_RESULTAT = "FALSE";
-                clsFactureLigneTmp.clsResultat.SL_MESSAGE = ex.Message;
-                lstExpediteur.Add(clsFactureLigneTmp);
+                clsCleaprestationfrequence clsFrequencePrestation = new clsCleaprestationfrequence();
+                clsFrequencePrestation.clsResultat = new clsResultat();
+                clsFrequencePrestation.clsResultat.SL_RESULTAT = "FALSE";
+                clsFrequencePrestation.clsResultat.SL_MESSAGE = ex.Message;
+                lstFrequencePrestation.Add(clsFrequencePrestation);
             }
             finally
             {
                 clsDonnee.pvgTerminerTransaction(!objRetour.OR_BOOLEEN);
             }
-            return lstExpediteur[lstExpediteur.Count - 1];
+            return lstFrequencePrestation[lstFrequencePrestation.Count - 1];
         }
         public List<clsCleaprestationfrequence> pvgListeFrequencePrestation(List<clsObjetEnvoiListe> Objets)
         {
@@ -348,30 +348,30 @@ namespace DrariRex.WCF
             objenvoi.OE_X = ConfigurationManager.AppSettings["OE_X"];
             clsDonnee.vogCleCryptage = objenvoi.OE_D;
             clsDonnee.vogUtilisateur = objenvoi.OE_X;
-            List<clsCleaprestationfrequence> lstExpediteur = new List<clsCleaprestationfrequence>();
-            CultureInfo US = new CultureInfo("fr-FR");
-            Thread.CurrentThread.CurrentCulture = US;
+            List<clsCleaprestationfrequence> lstFrequencePrestation = new List<clsCleaprestationfrequence>();
+            CultureInfo culture = new CultureInfo("fr-FR");
+            Thread.CurrentThread.CurrentCulture = culture;
             foreach (clsObjetEnvoiListe itemListes in Objets)
             {
                 if (itemListes.clsObjetEnvoi == null)
                 {
-                    clsCleaprestationfrequence clsFactureLigneTmp = new clsCleaprestationfrequence();
-                    clsFactureLigneTmp.clsResultat = new clsResultat();
-                    clsFactureLigneTmp.clsResultat.SL_CODEMESSAGE = "GNE0001";
-                    clsFactureLigneTmp.clsResultat.SL_RESULTAT = "FALSE";
-                    clsFactureLigneTmp.clsResultat.SL_MESSAGE = "Mandatory input !!! clsObjetEnvoi";
-                    lstExpediteur.Add(clsFactureLigneTmp);
-                    return lstExpediteur;
+                    clsCleaprestationfrequence clsFrequencePrestation = new clsCleaprestationfrequence();
+                    clsFrequencePrestation.clsResultat = new clsResultat();
+                    clsFrequencePrestation.clsResultat.SL_CODEMESSAGE = "GNE0001";
+                    clsFrequencePrestation.clsResultat.SL_RESULTAT = "FALSE";
+                    clsFrequencePrestation.clsResultat.SL_MESSAGE = "Mandatory input !!! clsObjetEnvoi";
+                    lstFrequencePrestation.Add(clsFrequencePrestation);
+                    return lstFrequencePrestation;
                 }
                 if (string.IsNullOrEmpty(itemListes.clsObjetEnvoi.TYPEOPERATION))
                 {
-                    clsCleaprestationfrequence clsFactureLigneTmp = new clsCleaprestationfrequence();
-                    clsFactureLigneTmp.clsResultat = new clsResultat();
-                    clsFactureLigneTmp.clsResultat.SL_CODEMESSAGE = "GNE0001";
-                    clsFactureLigneTmp.clsResultat.SL_RESULTAT = "FALSE";
-                    clsFactureLigneTmp.clsResultat.SL_MESSAGE = "Mandatory input !!! TYPEOPERATION";
-                    lstExpediteur.Add(clsFactureLigneTmp);
-                    return lstExpediteur;
+                    clsCleaprestationfrequence clsFrequencePrestation = new clsCleaprestationfrequence();
+                    clsFrequencePrestation.clsResultat = new clsResultat();
+                    clsFrequencePrestation.clsResultat.SL_CODEMESSAGE = "GNE0001";
+                    clsFrequencePrestation.clsResultat.SL_RESULTAT = "FALSE";
+                    clsFrequencePrestation.clsResultat.SL_MESSAGE = "Mandatory input !!! TYPEOPERATION";
+                    lstFrequencePrestation.Add(clsFrequencePrestation);
+                    return lstFrequencePrestation;
                 }
             }
             try
@@ -389,59 +389,59 @@ namespace DrariRex.WCF
                         {
                             foreach (DataRow item in objRetour.OR_DATASET.Tables[0].Rows)
                             {
-                                clsCleaprestationfrequence clsFactureLigneTmp = new clsCleaprestationfrequence();
-                                clsFactureLigneTmp.clsResultat = new clsResultat();
-                                clsFactureLigneTmp.PF_CODENATUREPRESTATIONFREQUENCE = item["PF_CODENATUREPRESTATIONFREQUENCE"].ToString();
-                                clsFactureLigneTmp.PF_LIBELLEPRESTATIONFREQUENCE = item["PF_LIBELLEPRESTATIONFREQUENCE"].ToString();
-                                clsFactureLigneTmp.PF_ACTIF = item["PF_ACTIF"].ToString();
-                                clsFactureLigneTmp.clsResultat.SL_CODEMESSAGE = "SUCCESS";
-                                clsFactureLigneTmp.clsResultat.SL_RESULTAT = "TRUE";
-                                clsFactureLigneTmp.clsResultat.SL_MESSAGE = "Operation successfully completed !!!";
-                                lstExpediteur.Add(clsFactureLigneTmp);
+                                clsCleaprestationfrequence clsFrequencePrestation = new clsCleaprestationfrequence();
+                                clsFrequencePrestation.clsResultat = new clsResultat();
+                                clsFrequencePrestation.PF_CODENATUREPRESTATIONFREQUENCE = item["PF_CODENATUREPRESTATIONFREQUENCE"].ToString();
+                                clsFrequencePrestation.PF_LIBELLEPRESTATIONFREQUENCE = item["PF_LIBELLEPRESTATIONFREQUENCE"].ToString();
+                                clsFrequencePrestation.PF_ACTIF = item["PF_ACTIF"].ToString();
+                                clsFrequencePrestation.clsResultat.SL_CODEMESSAGE = "SUCCESS";
+                                clsFrequencePrestation.clsResultat.SL_RESULTAT = "TRUE";
+                                clsFrequencePrestation.clsResultat.SL_MESSAGE = "Operation successfully completed !!!";
+                                lstFrequencePrestation.Add(clsFrequencePrestation);
                             }
                         }
                         else
                         {
-                            clsCleaprestationfrequence clsFactureLigneTmp = new clsCleaprestationfrequence();
-                            clsFactureLigneTmp.clsResultat = new clsResultat();
-                            clsFactureLigneTmp.clsResultat.SL_CODEMESSAGE = "GNE0280";
-                            clsFactureLigneTmp.clsResultat.SL_RESULTAT = "FALSE";
-                            clsFactureLigneTmp.clsResultat.SL_MESSAGE = "No items found !!!";
-                            lstExpediteur.Add(clsFactureLigneTmp);
+                            clsCleaprestationfrequence clsFrequencePrestation = new clsCleaprestationfrequence();
+                            clsFrequencePrestation.clsResultat = new clsResultat();
+                            clsFrequencePrestation.clsResultat.SL_CODEMESSAGE = "GNE0280";
+                            clsFrequencePrestation.clsResultat.SL_RESULTAT = "FALSE";
+                            clsFrequencePrestation.clsResultat.SL_MESSAGE = "No items found !!!";
+                            lstFrequencePrestation.Add(clsFrequencePrestation);
                         }
                     }
                     else
                     {
-                        clsCleaprestationfrequence clsFactureLigneTmp = new clsCleaprestationfrequence();
-                        clsFactureLigneTmp.clsResultat = new clsResultat();
-                        clsFactureLigneTmp.clsResultat.SL_CODEMESSAGE = "GNE0280";
-                        clsFactureLigneTmp.clsResultat.SL_RESULTAT = "FALSE";
-                        clsFactureLigneTmp.clsResultat.SL_MESSAGE = "No items found !!!";
-                        lstExpediteur.Add(clsFactureLigneTmp);
+                        clsCleaprestationfrequence clsFrequencePrestation = new clsCleaprestationfrequence();
+                        clsFrequencePrestation.clsResultat = new clsResultat();
+                        clsFrequencePrestation.clsResultat.SL_CODEMESSAGE = "GNE0280";
+                        clsFrequencePrestation.clsResultat.SL_RESULTAT = "FALSE";
+                        clsFrequencePrestation.clsResultat.SL_MESSAGE = "No items found !!!";
+                        lstFrequencePrestation.Add(clsFrequencePrestation);
                     }
                 }
             }
             catch (SqlException sqlex)
             {
-                clsCleaprestationfrequence clsFactureLigneTmp = new clsCleaprestationfrequence();
-                clsFactureLigneTmp.clsResultat = new clsResultat();
-                clsFactureLigneTmp.clsResultat.SL_RESULTAT = "FALSE";
-                clsFactureLigneTmp.clsResultat.SL_MESSAGE = sqlex.Message;
-                lstExpediteur.Add(clsFactureLigneTmp);
+                clsCleaprestationfrequence clsFrequencePrestation = new clsCleaprestationfrequence();
+                clsFrequencePrestation.clsResultat = new clsResultat();
+                clsFrequencePrestation.clsResultat.SL_RESULTAT = "FALSE";
+                clsFrequencePrestation.clsResultat.SL_MESSAGE = sqlex.Message;
+                lstFrequencePrestation.Add(clsFrequencePrestation);
             }
             catch (Exception ex)
             {
-                clsCleaprestationfrequence clsFactureLigneTmp = new clsCleaprestationfrequence();
-                clsFactureLigneTmp.clsResultat = new clsResultat();
-                clsFactureLigneTmp.clsResultat.SL_RESULTAT = "FALSE";
-                clsFactureLigneTmp.clsResultat.SL_MESSAGE = ex.Message;
-                lstExpediteur.Add(clsFactureLigneTmp);
+                clsCleaprestationfrequence clsFrequencePrestation = new clsCleaprestationfrequence();
+                clsFrequencePrestation.clsResultat = new clsResultat();
+                clsFrequencePrestation.clsResultat.SL_RESULTAT = "FALSE";
+                clsFrequencePrestation.clsResultat.SL_MESSAGE = ex.Message;
+                lstFrequencePrestation.Add(clsFrequencePrestation);
             }
             finally
             {
                 clsDonnee.pvgTerminerTransaction(!objRetour.OR_BOOLEEN);
             }
-            return lstExpediteur;
+            return lstFrequencePrestation;
         }
     }
 }
