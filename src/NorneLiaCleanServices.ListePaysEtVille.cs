@@ -30,7 +30,7 @@ namespace DrariRex.WCF
             clsDonnee.vogCleCryptage = loObjetEnvoi.OE_D;
             clsDonnee.vogUtilisateur = loObjetEnvoi.OE_X;
 
-            List<clsPays1> clsPays1 = new List<clsPays1>();
+            List<clsPays1> loListePays = new List<clsPays1>();
 
             CultureInfo ci = new CultureInfo("fr-FR");
             System.Threading.Thread.CurrentThread.CurrentCulture = ci;
@@ -45,8 +45,8 @@ namespace DrariRex.WCF
                     _clsPays1.clsResultat.SL_CODEMESSAGE = "GNE0001";
                     _clsPays1.clsResultat.SL_RESULTAT = "FALSE";
                     _clsPays1.clsResultat.SL_MESSAGE = "Mandatory input !!! clsObjetEnvoi";
-                    clsPays1.Add(_clsPays1);
-                    return clsPays1;
+                    loListePays.Add(_clsPays1);
+                    return loListePays;
                 }
                 if (String.IsNullOrEmpty(loObjEnvoiListe.clsObjetEnvoi.TYPEOPERATION))
                 {
@@ -55,8 +55,8 @@ namespace DrariRex.WCF
                     _clsPays1.clsResultat.SL_CODEMESSAGE = "GNE0001";
                     _clsPays1.clsResultat.SL_RESULTAT = "FALSE";
                     _clsPays1.clsResultat.SL_MESSAGE = "Mandatory input !!! TYPEOPERATION";
-                    clsPays1.Add(_clsPays1);
-                    return clsPays1;
+                    loListePays.Add(_clsPays1);
+                    return loListePays;
                 }
             }
             try
@@ -93,7 +93,7 @@ namespace DrariRex.WCF
                                 _clsPays1.clsResultat.SL_CODEMESSAGE = "SUCCESS";
                                 _clsPays1.clsResultat.SL_RESULTAT = "TRUE";
                                 _clsPays1.clsResultat.SL_MESSAGE = "Operation successfully completed !!!";
-                                clsPays1.Add(_clsPays1);
+                                loListePays.Add(_clsPays1);
                             }
                         }
                         else
@@ -103,7 +103,7 @@ namespace DrariRex.WCF
                             _clsPays1.clsResultat.SL_CODEMESSAGE = "GNE0280";
                             _clsPays1.clsResultat.SL_RESULTAT = "FALSE";
                             _clsPays1.clsResultat.SL_MESSAGE = "No items found !!!";
-                            clsPays1.Add(_clsPays1);
+                            loListePays.Add(_clsPays1);
                         }
                     }
                     else
@@ -113,7 +113,7 @@ namespace DrariRex.WCF
                         _clsPays1.clsResultat.SL_CODEMESSAGE = "GNE0280";
                         _clsPays1.clsResultat.SL_RESULTAT = "FALSE";
                         _clsPays1.clsResultat.SL_MESSAGE = "No items found !!!";
-                        clsPays1.Add(_clsPays1);
+                        loListePays.Add(_clsPays1);
                     }
                 }
             }
@@ -123,7 +123,7 @@ namespace DrariRex.WCF
                 _clsPays1.clsResultat = new clsResultat();
                 _clsPays1.clsResultat.SL_RESULTAT = "FALSE";
                 _clsPays1.clsResultat.SL_MESSAGE = err.Message;
-                clsPays1.Add(_clsPays1);
+                loListePays.Add(_clsPays1);
             }
             catch (Exception Err)
             {
@@ -131,7 +131,7 @@ namespace DrariRex.WCF
                 _clsPays1.clsResultat = new clsResultat();
                 _clsPays1.clsResultat.SL_RESULTAT = "FALSE";
                 _clsPays1.clsResultat.SL_MESSAGE = Err.Message;
-                clsPays1.Add(_clsPays1);
+                loListePays.Add(_clsPays1);
 
             }
 
@@ -140,7 +140,7 @@ namespace DrariRex.WCF
                 clsDonnee.pvgTerminerTransaction(!loObjetRetour.OR_BOOLEEN);
             }
 
-            return clsPays1;
+            return loListePays;
         }
 
         public List<clsPays1> pvgListePaysCombo(List<clsObjetEnvoiListe> Objets)
@@ -152,7 +152,7 @@ namespace DrariRex.WCF
             clsDonnee.vogCleCryptage = loObjetEnvoi.OE_D;
             clsDonnee.vogUtilisateur = loObjetEnvoi.OE_X;
 
-            List<clsPays1> clsPays1 = new List<clsPays1>();
+            List<clsPays1> loListePays = new List<clsPays1>();
 
             CultureInfo ci = new CultureInfo("fr-FR");
             System.Threading.Thread.CurrentThread.CurrentCulture = ci;
@@ -167,8 +167,8 @@ namespace DrariRex.WCF
                     _clsPays1.clsResultat.SL_CODEMESSAGE = "GNE0001";
                     _clsPays1.clsResultat.SL_RESULTAT = "FALSE";
                     _clsPays1.clsResultat.SL_MESSAGE = "Mandatory input !!! clsObjetEnvoi";
-                    clsPays1.Add(_clsPays1);
-                    return clsPays1;
+                    loListePays.Add(_clsPays1);
+                    return loListePays;
                 }
                 if (String.IsNullOrEmpty(loObjEnvoiListe.clsObjetEnvoi.TYPEOPERATION))
                 {
@@ -177,8 +177,8 @@ namespace DrariRex.WCF
                     _clsPays1.clsResultat.SL_CODEMESSAGE = "GNE0001";
                     _clsPays1.clsResultat.SL_RESULTAT = "FALSE";
                     _clsPays1.clsResultat.SL_MESSAGE = "Mandatory input !!! TYPEOPERATION";
-                    clsPays1.Add(_clsPays1);
-                    return clsPays1;
+                    loListePays.Add(_clsPays1);
+                    return loListePays;
                 }
             }
             try
@@ -211,7 +211,7 @@ namespace DrariRex.WCF
                                 _clsPays1.clsResultat.SL_CODEMESSAGE = "SUCCESS";
                                 _clsPays1.clsResultat.SL_RESULTAT = "TRUE";
                                 _clsPays1.clsResultat.SL_MESSAGE = "Operation successfully completed !!!";
-                                clsPays1.Add(_clsPays1);
+                                loListePays.Add(_clsPays1);
                             }
                         }
                         else
@@ -221,7 +221,7 @@ namespace DrariRex.WCF
                             _clsPays1.clsResultat.SL_CODEMESSAGE = "GNE0280";
                             _clsPays1.clsResultat.SL_RESULTAT = "FALSE";
                             _clsPays1.clsResultat.SL_MESSAGE = "No items found !!!";
-                            clsPays1.Add(_clsPays1);
+                            loListePays.Add(_clsPays1);
                         }
                     }
                     else
@@ -231,7 +231,7 @@ namespace DrariRex.WCF
                         _clsPays1.clsResultat.SL_CODEMESSAGE = "GNE0280";
                         _clsPays1.clsResultat.SL_RESULTAT = "FALSE";
                         _clsPays1.clsResultat.SL_MESSAGE = "No items found !!!";
-                        clsPays1.Add(_clsPays1);
+                        loListePays.Add(_clsPays1);
                     }
                 }
             }
@@ -241,7 +241,7 @@ namespace DrariRex.WCF
                 _clsPays1.clsResultat = new clsResultat();
                 _clsPays1.clsResultat.SL_RESULTAT = "FALSE";
                 _clsPays1.clsResultat.SL_MESSAGE = err.Message;
-                clsPays1.Add(_clsPays1);
+                loListePays.Add(_clsPays1);
             }
             catch (Exception Err)
             {
@@ -249,7 +249,7 @@ namespace DrariRex.WCF
                 _clsPays1.clsResultat = new clsResultat();
                 _clsPays1.clsResultat.SL_RESULTAT = "FALSE";
                 _clsPays1.clsResultat.SL_MESSAGE = Err.Message;
-                clsPays1.Add(_clsPays1);
+                loListePays.Add(_clsPays1);
 
             }
 
@@ -258,7 +258,7 @@ namespace DrariRex.WCF
                 clsDonnee.pvgTerminerTransaction(!loObjetRetour.OR_BOOLEEN);
             }
 
-            return clsPays1;
+            return loListePays;
         }
 
         public clsVilles pvgMajVille(List<clsVilles> Objets)
@@ -270,7 +270,7 @@ namespace DrariRex.WCF
             clsDonnee.vogCleCryptage = loObjetEnvoi.OE_D;
             clsDonnee.vogUtilisateur = loObjetEnvoi.OE_X;
 
-            List<clsVilles> clsVille = new List<clsVilles>();
+            List<clsVilles> loListeVille = new List<clsVilles>();
 
             CultureInfo ci = new CultureInfo("fr-FR");
             System.Threading.Thread.CurrentThread.CurrentCulture = ci;
@@ -285,8 +285,8 @@ namespace DrariRex.WCF
                     _clsVille.clsResultat.SL_CODEMESSAGE = "GNE0001";
                     _clsVille.clsResultat.SL_RESULTAT = "FALSE";
                     _clsVille.clsResultat.SL_MESSAGE = "Mandatory input !!! clsObjetEnvoi";
-                    clsVille.Add(_clsVille);
-                    return clsVille[0];
+                    loListeVille.Add(_clsVille);
+                    return loListeVille[0];
                 }
                 if (String.IsNullOrEmpty(loVilleObj.clsObjetEnvoi.TYPEOPERATION))
                 {
@@ -295,8 +295,8 @@ namespace DrariRex.WCF
                     _clsVille.clsResultat.SL_CODEMESSAGE = "GNE0001";
                     _clsVille.clsResultat.SL_RESULTAT = "FALSE";
                     _clsVille.clsResultat.SL_MESSAGE = "Mandatory input !!! TYPEOPERATION";
-                    clsVille.Add(_clsVille);
-                    return clsVille[0];
+                    loListeVille.Add(_clsVille);
+                    return loListeVille[0];
                 }
                 if (String.IsNullOrEmpty(loVilleObj.id_ville) && (loVilleObj.clsObjetEnvoi.TYPEOPERATION == "1" || loVilleObj.clsObjetEnvoi.TYPEOPERATION == "2"))
                 {
@@ -305,8 +305,8 @@ namespace DrariRex.WCF
                     _clsVille.clsResultat.SL_CODEMESSAGE = "GNE0001";
                     _clsVille.clsResultat.SL_RESULTAT = "FALSE";
                     _clsVille.clsResultat.SL_MESSAGE = "Mandatory input !!! id_ville";
-                    clsVille.Add(_clsVille);
-                    return clsVille[0];
+                    loListeVille.Add(_clsVille);
+                    return loListeVille[0];
                 }
                 if (String.IsNullOrEmpty(loVilleObj.id_pays) && (loVilleObj.clsObjetEnvoi.TYPEOPERATION == "0" || loVilleObj.clsObjetEnvoi.TYPEOPERATION == "1"))
                 {
@@ -315,8 +315,8 @@ namespace DrariRex.WCF
                     _clsVille.clsResultat.SL_CODEMESSAGE = "GNE0001";
                     _clsVille.clsResultat.SL_RESULTAT = "FALSE";
                     _clsVille.clsResultat.SL_MESSAGE = "Mandatory input !!! id_pays ou top_secondaire ou top_superieur";
-                    clsVille.Add(_clsVille);
-                    return clsVille[0];
+                    loListeVille.Add(_clsVille);
+                    return loListeVille[0];
                 }
                 if (String.IsNullOrEmpty(loVilleObj.nom_ville) && (loVilleObj.clsObjetEnvoi.TYPEOPERATION == "0" || loVilleObj.clsObjetEnvoi.TYPEOPERATION == "1"))
                 {
@@ -325,8 +325,8 @@ namespace DrariRex.WCF
                     _clsVille.clsResultat.SL_CODEMESSAGE = "GNE0001";
                     _clsVille.clsResultat.SL_RESULTAT = "FALSE";
                     _clsVille.clsResultat.SL_MESSAGE = "Mandatory input !!! nom_ville";
-                    clsVille.Add(_clsVille);
-                    return clsVille[0];
+                    loListeVille.Add(_clsVille);
+                    return loListeVille[0];
                 }
                 if (String.IsNullOrEmpty(loVilleObj.top_actif) && (loVilleObj.clsObjetEnvoi.TYPEOPERATION == "0" || loVilleObj.clsObjetEnvoi.TYPEOPERATION == "1"))
                 {
@@ -335,8 +335,8 @@ namespace DrariRex.WCF
                     _clsVille.clsResultat.SL_CODEMESSAGE = "GNE0001";
                     _clsVille.clsResultat.SL_RESULTAT = "FALSE";
                     _clsVille.clsResultat.SL_MESSAGE = "Mandatory input !!! top_actif";
-                    clsVille.Add(_clsVille);
-                    return clsVille[0];
+                    loListeVille.Add(_clsVille);
+                    return loListeVille[0];
                 }
             }
             try
@@ -367,7 +367,7 @@ namespace DrariRex.WCF
                         _clsVilles.clsResultat.SL_CODEMESSAGE = "SUCCESS";
                         _clsVilles.clsResultat.SL_RESULTAT = "TRUE";
                         _clsVilles.clsResultat.SL_MESSAGE = "Operation successfully completed !!!";
-                        clsVille.Add(_clsVilles);
+                        loListeVille.Add(_clsVilles);
                     }
                 }
             }
@@ -378,7 +378,7 @@ namespace DrariRex.WCF
                 _clsVille.clsResultat = new clsResultat();
                 _clsVille.clsResultat.SL_RESULTAT = "FALSE";
                 _clsVille.clsResultat.SL_MESSAGE = err.Message;
-                clsVille.Add(_clsVille);
+                loListeVille.Add(_clsVille);
             }
             catch (Exception Err)
             {
@@ -387,7 +387,7 @@ namespace DrariRex.WCF
                 _clsVille.clsResultat = new clsResultat();
                 _clsVille.clsResultat.SL_RESULTAT = "FALSE";
                 _clsVille.clsResultat.SL_MESSAGE = Err.Message;
-                clsVille.Add(_clsVille);
+                loListeVille.Add(_clsVille);
 
             }
 
@@ -396,7 +396,7 @@ namespace DrariRex.WCF
                 clsDonnee.pvgTerminerTransaction(!loObjetRetour.OR_BOOLEEN);
             }
 
-            return clsVille[clsVille.Count - 1];
+            return loListeVille[loListeVille.Count - 1];
         }
 
         public List<clsVilles> pvgListeVille(List<clsObjetEnvoiListe> Objets)
@@ -408,7 +408,7 @@ namespace DrariRex.WCF
             clsDonnee.vogCleCryptage = loObjetEnvoi.OE_D;
             clsDonnee.vogUtilisateur = loObjetEnvoi.OE_X;
 
-            List<clsVilles> clsVille = new List<clsVilles>();
+            List<clsVilles> loListeVille = new List<clsVilles>();
 
             CultureInfo ci = new CultureInfo("fr-FR");
             System.Threading.Thread.CurrentThread.CurrentCulture = ci;
@@ -423,8 +423,8 @@ namespace DrariRex.WCF
                     _clsVille.clsResultat.SL_CODEMESSAGE = "GNE0001";
                     _clsVille.clsResultat.SL_RESULTAT = "FALSE";
                     _clsVille.clsResultat.SL_MESSAGE = "Mandatory input !!! clsObjetEnvoi";
-                    clsVille.Add(_clsVille);
-                    return clsVille;
+                    loListeVille.Add(_clsVille);
+                    return loListeVille;
                 }
                 if (String.IsNullOrEmpty(loObjEnvoiListe.clsObjetEnvoi.TYPEOPERATION))
                 {
@@ -433,8 +433,8 @@ namespace DrariRex.WCF
                     _clsVille.clsResultat.SL_CODEMESSAGE = "GNE0001";
                     _clsVille.clsResultat.SL_RESULTAT = "FALSE";
                     _clsVille.clsResultat.SL_MESSAGE = "Mandatory input !!! TYPEOPERATION";
-                    clsVille.Add(_clsVille);
-                    return clsVille;
+                    loListeVille.Add(_clsVille);
+                    return loListeVille;
                 }
             }
             try
@@ -469,7 +469,7 @@ namespace DrariRex.WCF
                                 _clsVille.clsResultat.SL_CODEMESSAGE = "SUCCESS";
                                 _clsVille.clsResultat.SL_RESULTAT = "TRUE";
                                 _clsVille.clsResultat.SL_MESSAGE = "Operation successfully completed !!!";
-                                clsVille.Add(_clsVille);
+                                loListeVille.Add(_clsVille);
                             }
                         }
                         else
@@ -479,7 +479,7 @@ namespace DrariRex.WCF
                             _clsVille.clsResultat.SL_CODEMESSAGE = "GNE0280";
                             _clsVille.clsResultat.SL_RESULTAT = "FALSE";
                             _clsVille.clsResultat.SL_MESSAGE = "No items found !!!";
-                            clsVille.Add(_clsVille);
+                            loListeVille.Add(_clsVille);
                         }
                     }
                     else
@@ -489,7 +489,7 @@ namespace DrariRex.WCF
                         _clsVille.clsResultat.SL_CODEMESSAGE = "GNE0280";
                         _clsVille.clsResultat.SL_RESULTAT = "FALSE";
                         _clsVille.clsResultat.SL_MESSAGE = "No items found !!!";
-                        clsVille.Add(_clsVille);
+                        loListeVille.Add(_clsVille);
                     }
                 }
             }
@@ -499,7 +499,7 @@ namespace DrariRex.WCF
                 _clsVille.clsResultat = new clsResultat();
                 _clsVille.clsResultat.SL_RESULTAT = "FALSE";
                 _clsVille.clsResultat.SL_MESSAGE = err.Message;
-                clsVille.Add(_clsVille);
+                loListeVille.Add(_clsVille);
             }
             catch (Exception Err)
             {
@@ -507,7 +507,7 @@ namespace DrariRex.WCF
                 _clsVille.clsResultat = new clsResultat();
                 _clsVille.clsResultat.SL_RESULTAT = "FALSE";
                 _clsVille.clsResultat.SL_MESSAGE = Err.Message;
-                clsVille.Add(_clsVille);
+                loListeVille.Add(_clsVille);
 
             }
 
@@ -516,7 +516,7 @@ namespace DrariRex.WCF
                 clsDonnee.pvgTerminerTransaction(!loObjetRetour.OR_BOOLEEN);
             }
 
-            return clsVille;
+            return loListeVille;
         }
 
         public List<clsVilles> pvgListeVilleCombo(List<clsObjetEnvoiListe> Objets)
@@ -528,7 +528,7 @@ namespace DrariRex.WCF
             clsDonnee.vogCleCryptage = loObjetEnvoi.OE_D;
             clsDonnee.vogUtilisateur = loObjetEnvoi.OE_X;
 
-            List<clsVilles> clsVille = new List<clsVilles>();
+            List<clsVilles> loListeVille = new List<clsVilles>();
 
             CultureInfo ci = new CultureInfo("fr-FR");
             System.Threading.Thread.CurrentThread.CurrentCulture = ci;
@@ -543,8 +543,8 @@ namespace DrariRex.WCF
                     _clsVille.clsResultat.SL_CODEMESSAGE = "GNE0001";
                     _clsVille.clsResultat.SL_RESULTAT = "FALSE";
                     _clsVille.clsResultat.SL_MESSAGE = "Mandatory input !!! clsObjetEnvoi";
-                    clsVille.Add(_clsVille);
-                    return clsVille;
+                    loListeVille.Add(_clsVille);
+                    return loListeVille;
                 }
                 if (String.IsNullOrEmpty(loObjEnvoiListe.clsObjetEnvoi.TYPEOPERATION))
                 {
@@ -553,8 +553,8 @@ namespace DrariRex.WCF
                     _clsVille.clsResultat.SL_CODEMESSAGE = "GNE0001";
                     _clsVille.clsResultat.SL_RESULTAT = "FALSE";
                     _clsVille.clsResultat.SL_MESSAGE = "Mandatory input !!! TYPEOPERATION";
-                    clsVille.Add(_clsVille);
-                    return clsVille;
+                    loListeVille.Add(_clsVille);
+                    return loListeVille;
                 }
             }
             try
@@ -587,7 +587,7 @@ namespace DrariRex.WCF
                                 _clsVille.clsResultat.SL_CODEMESSAGE = "SUCCESS";
                                 _clsVille.clsResultat.SL_RESULTAT = "TRUE";
                                 _clsVille.clsResultat.SL_MESSAGE = "Operation successfully completed !!!";
-                                clsVille.Add(_clsVille);
+                                loListeVille.Add(_clsVille);
                             }
                         }
                         else
@@ -597,7 +597,7 @@ namespace DrariRex.WCF
                             _clsVille.clsResultat.SL_CODEMESSAGE = "GNE0280";
                             _clsVille.clsResultat.SL_RESULTAT = "FALSE";
                             _clsVille.clsResultat.SL_MESSAGE = "No items found !!!";
-                            clsVille.Add(_clsVille);
+                            loListeVille.Add(_clsVille);
                         }
                     }
                     else
@@ -607,7 +607,7 @@ namespace DrariRex.WCF
                         _clsVille.clsResultat.SL_CODEMESSAGE = "GNE0280";
                         _clsVille.clsResultat.SL_RESULTAT = "FALSE";
                         _clsVille.clsResultat.SL_MESSAGE = "No items found !!!";
-                        clsVille.Add(_clsVille);
+                        loListeVille.Add(_clsVille);
                     }
                 }
             }
@@ -617,7 +617,7 @@ namespace DrariRex.WCF
                 _clsVille.clsResultat = new clsResultat();
                 _clsVille.clsResultat.SL_RESULTAT = "FALSE";
                 _clsVille.clsResultat.SL_MESSAGE = err.Message;
-                clsVille.Add(_clsVille);
+                loListeVille.Add(_clsVille);
             }
             catch (Exception Err)
             {
@@ -625,7 +625,7 @@ namespace DrariRex.WCF
                 _clsVille.clsResultat = new clsResultat();
                 _clsVille.clsResultat.SL_RESULTAT = "FALSE";
                 _clsVille.clsResultat.SL_MESSAGE = Err.Message;
-                clsVille.Add(_clsVille);
+                loListeVille.Add(_clsVille);
 
             }
 
@@ -634,7 +634,7 @@ namespace DrariRex.WCF
                 clsDonnee.pvgTerminerTransaction(!loObjetRetour.OR_BOOLEEN);
             }
 
-            return clsVille;
+            return loListeVille;
         }
     }
 }
