@@ -35,7 +35,7 @@ namespace DrariRex.WCF
             Thread.CurrentThread.CurrentCulture = ci;
             foreach (clsObjetEnvoiListe clsObjetEnvoiListe in Objets)
             {
-                if ((object)clsObjetEnvoiListe.clsObjetEnvoi == null)
+                if (clsObjetEnvoiListe.clsObjetEnvoi == null)
                 {
                     clsCompte clsCompte = new clsCompte();
                     clsCompte.clsResultat = new clsResultat();
@@ -141,7 +141,7 @@ namespace DrariRex.WCF
             Thread.CurrentThread.CurrentCulture = ci;
             foreach (clsObjetEnvoiListe clsObjetEnvoiListe in Objets)
             {
-                if ((object)clsObjetEnvoiListe.clsObjetEnvoi == null)
+                if (clsObjetEnvoiListe.clsObjetEnvoi == null)
                 {
                     clsCompte clsCompte = new clsCompte();
                     clsCompte.clsResultat = new clsResultat();
@@ -247,7 +247,7 @@ namespace DrariRex.WCF
             Thread.CurrentThread.CurrentCulture = ci;
             foreach (clsObjetEnvoiListe clsObjetEnvoiListe in Objets)
             {
-                if ((object)clsObjetEnvoiListe.clsObjetEnvoi == null)
+                if (clsObjetEnvoiListe.clsObjetEnvoi == null)
                 {
                     clsServices clsServices = new clsServices();
                     clsServices.clsResultat = new clsResultat();
@@ -352,7 +352,7 @@ namespace DrariRex.WCF
             Thread.CurrentThread.CurrentCulture = ci;
             foreach (clsPays1 clsWS in Objets)
             {
-                if ((object)clsWS.clsObjetEnvoi == null)
+                if (clsWS.clsObjetEnvoi == null)
                 {
                     clsPays1 clsObjet = new clsPays1();
                     clsObjet.clsResultat = new clsResultat();
