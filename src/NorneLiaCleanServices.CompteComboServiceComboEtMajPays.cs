@@ -105,19 +105,19 @@ namespace DrariRex.WCF
             }
             catch (SqlException sqe)
             {
-                clsCompte sp = new clsCompte();
-                sp.clsResultat = new clsResultat();
-                sp.clsResultat.SL_RESULTAT = "FALSE";
-                sp.clsResultat.SL_MESSAGE = sqe.Message;
-                clsObjetRetourListe.Add(sp);
+                clsCompte clsCompte = new clsCompte();
+                clsCompte.clsResultat = new clsResultat();
+                clsCompte.clsResultat.SL_RESULTAT = "FALSE";
+                clsCompte.clsResultat.SL_MESSAGE = sqe.Message;
+                clsObjetRetourListe.Add(clsCompte);
             }
             catch (Exception ex)
             {
-                clsCompte sp = new clsCompte();
-                sp.clsResultat = new clsResultat();
-                sp.clsResultat.SL_RESULTAT = "FALSE";
-                sp.clsResultat.SL_MESSAGE = ex.Message;
-                clsObjetRetourListe.Add(sp);
+                clsCompte clsCompte = new clsCompte();
+                clsCompte.clsResultat = new clsResultat();
+                clsCompte.clsResultat.SL_RESULTAT = "FALSE";
+                clsCompte.clsResultat.SL_MESSAGE = ex.Message;
+                clsObjetRetourListe.Add(clsCompte);
             }
             finally
             {
@@ -211,19 +211,19 @@ namespace DrariRex.WCF
             }
             catch (SqlException sqe)
             {
-                clsCompte sp = new clsCompte();
-                sp.clsResultat = new clsResultat();
-                sp.clsResultat.SL_RESULTAT = "FALSE";
-                sp.clsResultat.SL_MESSAGE = sqe.Message;
-                clsObjetRetourListe.Add(sp);
+                clsCompte clsCompte = new clsCompte();
+                clsCompte.clsResultat = new clsResultat();
+                clsCompte.clsResultat.SL_RESULTAT = "FALSE";
+                clsCompte.clsResultat.SL_MESSAGE = sqe.Message;
+                clsObjetRetourListe.Add(clsCompte);
             }
             catch (Exception ex)
             {
-                clsCompte sp = new clsCompte();
-                sp.clsResultat = new clsResultat();
-                sp.clsResultat.SL_RESULTAT = "FALSE";
-                sp.clsResultat.SL_MESSAGE = ex.Message;
-                clsObjetRetourListe.Add(sp);
+                clsCompte clsCompte = new clsCompte();
+                clsCompte.clsResultat = new clsResultat();
+                clsCompte.clsResultat.SL_RESULTAT = "FALSE";
+                clsCompte.clsResultat.SL_MESSAGE = ex.Message;
+                clsObjetRetourListe.Add(clsCompte);
             }
             finally
             {
@@ -316,19 +316,19 @@ namespace DrariRex.WCF
             }
             catch (SqlException sqe)
             {
-                clsServices sp = new clsServices();
-                sp.clsResultat = new clsResultat();
-                sp.clsResultat.SL_RESULTAT = "FALSE";
-                sp.clsResultat.SL_MESSAGE = sqe.Message;
-                clsObjetRetourListe.Add(sp);
+                clsServices clsServices = new clsServices();
+                clsServices.clsResultat = new clsResultat();
+                clsServices.clsResultat.SL_RESULTAT = "FALSE";
+                clsServices.clsResultat.SL_MESSAGE = sqe.Message;
+                clsObjetRetourListe.Add(clsServices);
             }
             catch (Exception ex)
             {
-                clsServices sp = new clsServices();
-                sp.clsResultat = new clsResultat();
-                sp.clsResultat.SL_RESULTAT = "FALSE";
-                sp.clsResultat.SL_MESSAGE = ex.Message;
-                clsObjetRetourListe.Add(sp);
+                clsServices clsServices = new clsServices();
+                clsServices.clsResultat = new clsResultat();
+                clsServices.clsResultat.SL_RESULTAT = "FALSE";
+                clsServices.clsResultat.SL_MESSAGE = ex.Message;
+                clsObjetRetourListe.Add(clsServices);
             }
             finally
             {
@@ -466,20 +466,20 @@ namespace DrariRex.WCF
             catch (SqlException sqe)
             {
                 clsObjetRetour.OR_BOOLEEN = false;
-                clsPays1 sp = new clsPays1();
-                sp.clsResultat = new clsResultat();
-                sp.clsResultat.SL_RESULTAT = "FALSE";
-                sp.clsResultat.SL_MESSAGE = sqe.Message;
-                clsObjetRetourListe.Add(sp);
+                clsPays1 clsObjet = new clsPays1();
+                clsObjet.clsResultat = new clsResultat();
+                clsObjet.clsResultat.SL_RESULTAT = "FALSE";
+                clsObjet.clsResultat.SL_MESSAGE = sqe.Message;
+                clsObjetRetourListe.Add(clsObjet);
             }
             catch (Exception ex)
             {
                 clsObjetRetour.OR_BOOLEEN = false;
-                clsPays1 sp = new clsPays1();
-                sp.clsResultat = new clsResultat();
-                sp.clsResultat.SL_RESULTAT = "FALSE";
-                sp.clsResultat.SL_MESSAGE = ex.Message;
-                clsObjetRetourListe.Add(sp);
+                clsPays1 clsObjet = new clsPays1();
+                clsObjet.clsResultat = new clsResultat();
+                clsObjet.clsResultat.SL_RESULTAT = "FALSE";
+                clsObjet.clsResultat.SL_MESSAGE = ex.Message;
+                clsObjetRetourListe.Add(clsObjet);
             }
             finally
             {
