@@ -292,21 +292,21 @@ namespace DrariRex.WCF
                     {
                         if (laObjetRetour.OR_DATASET.Tables[0].Rows.Count > 0)
                         {
-                            foreach (var laLigne in laObjetRetour.OR_DATASET.Tables[0].Rows)
+                            foreach (System.Data.DataRow laLigne in laObjetRetour.OR_DATASET.Tables[0].Rows)
                             {
                                 clsAntenne item1 = new clsAntenne();
                                 item1.clsResultat = new clsResultat();
 
-                                item1.AN_CODEANTENNE = ((System.Data.DataRow)laLigne)["AN_CODEANTENNE"].ToString();
-                                item1.AG_CODEAGENT = ((System.Data.DataRow)laLigne)["AG_CODEAGENT"].ToString();
-                                item1.ET_CODEETABLISSEMENT = ((System.Data.DataRow)laLigne)["ET_CODEETABLISSEMENT"].ToString();
-                                item1.AN_LIBELLEANTENNE = ((System.Data.DataRow)laLigne)["AN_LIBELLEANTENNE"].ToString();
-                                item1.AN_CONTACT = ((System.Data.DataRow)laLigne)["AN_CONTACT"].ToString();
-                                item1.AN_EMAIL = ((System.Data.DataRow)laLigne)["AN_EMAIL"].ToString();
-                                item1.AN_MOTDEPASSEEMAIL = ((System.Data.DataRow)laLigne)["AN_MOTDEPASSEEMAIL"].ToString();
-                                item1.AN_ADRESSEGEOGRAPHIQUE = ((System.Data.DataRow)laLigne)["AN_ADRESSEGEOGRAPHIQUE"].ToString();
-                                item1.AN_DATECREATION = ClasseDate.pvgFormaterDate(((System.Data.DataRow)laLigne)["AN_DATECREATION"].ToString());
-                                item1.AN_DATESAISIE = ClasseDate.pvgFormaterDate(((System.Data.DataRow)laLigne)["AN_DATESAISIE"].ToString());
+                                item1.AN_CODEANTENNE = laLigne["AN_CODEANTENNE"].ToString();
+                                item1.AG_CODEAGENT = laLigne["AG_CODEAGENT"].ToString();
+                                item1.ET_CODEETABLISSEMENT = laLigne["ET_CODEETABLISSEMENT"].ToString();
+                                item1.AN_LIBELLEANTENNE = laLigne["AN_LIBELLEANTENNE"].ToString();
+                                item1.AN_CONTACT = laLigne["AN_CONTACT"].ToString();
+                                item1.AN_EMAIL = laLigne["AN_EMAIL"].ToString();
+                                item1.AN_MOTDEPASSEEMAIL = laLigne["AN_MOTDEPASSEEMAIL"].ToString();
+                                item1.AN_ADRESSEGEOGRAPHIQUE = laLigne["AN_ADRESSEGEOGRAPHIQUE"].ToString();
+                                item1.AN_DATECREATION = ClasseDate.pvgFormaterDate(laLigne["AN_DATECREATION"].ToString());
+                                item1.AN_DATESAISIE = ClasseDate.pvgFormaterDate(laLigne["AN_DATESAISIE"].ToString());
 
                                 item1.clsResultat.SL_CODEMESSAGE = "SUCCESS";
                                 item1.clsResultat.SL_RESULTAT = "TRUE";
@@ -425,13 +425,13 @@ namespace DrariRex.WCF
                     {
                         if (laObjetRetour.OR_DATASET.Tables[0].Rows.Count > 0)
                         {
-                            foreach (var laLigne in laObjetRetour.OR_DATASET.Tables[0].Rows)
+                            foreach (System.Data.DataRow laLigne in laObjetRetour.OR_DATASET.Tables[0].Rows)
                             {
                                 clsAntenne item1 = new clsAntenne();
                                 item1.clsResultat = new clsResultat();
 
-                                item1.AN_CODEANTENNE = ((System.Data.DataRow)laLigne)["AN_CODEANTENNE"].ToString();
-                                item1.AN_LIBELLEANTENNE = ((System.Data.DataRow)laLigne)["AN_LIBELLEANTENNE"].ToString();
+                                item1.AN_CODEANTENNE = laLigne["AN_CODEANTENNE"].ToString();
+                                item1.AN_LIBELLEANTENNE = laLigne["AN_LIBELLEANTENNE"].ToString();
                                 item1.clsResultat.SL_CODEMESSAGE = "SUCCESS";
                                 item1.clsResultat.SL_RESULTAT = "TRUE";
                                 item1.clsResultat.SL_MESSAGE = "Operation successfully completed !!!";
