@@ -19,12 +19,6 @@ namespace DrariRex.WCF
 {
     public partial class NorneLiaCleanServices : INorneLiaCleanServices
     {
-        #region "Propriete"
-
-        private clsDonnee vClsDonnee => clsDonnee;
-
-        #endregion
-
         #region "Profil utilisateur"
 
         public List<clsProfilutilisateur> pvgListeProfilCombo(List<clsObjetEnvoiListe> Objets)
@@ -34,8 +28,8 @@ namespace DrariRex.WCF
             clsEnvoi.OE_D = System.Configuration.ConfigurationManager.AppSettings["OE_D"];
             clsEnvoi.OE_X = System.Configuration.ConfigurationManager.AppSettings["OE_X"];
 
-            vClsDonnee.vogCleCryptage = clsEnvoi.OE_D;
-            vClsDonnee.vogUtilisateur = clsEnvoi.OE_X;
+            clsDonnee.vogCleCryptage = clsEnvoi.OE_D;
+            clsDonnee.vogUtilisateur = clsEnvoi.OE_X;
 
             var vLstProfilResultat = new List<clsProfilutilisateur>();
             //definir la culture
