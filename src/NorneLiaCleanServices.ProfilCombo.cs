@@ -69,9 +69,9 @@ namespace DrariRex.WCF
                 foreach (clsObjetEnvoiListe vItemObjets in Objets)
                 {
                     clsEnvoi = new clsObjetEnvoi();
-                    clsProfilutilisateurWSBLL vClsSiqvilleWSBLL = new clsProfilutilisateurWSBLL();
+                    clsProfilutilisateurWSBLL vClsProfilWSBLL = new clsProfilutilisateurWSBLL();
                     clsEnvoi.OE_PARAM = vItemObjets.OE_PARAM;
-                    clsReponse.SetValue(true, vClsSiqvilleWSBLL.pvgChargerDansDataSetPourCombo(clsDonnee, clsEnvoi), "Operation successfully completed !!!");
+                    clsReponse.SetValue(true, vClsProfilWSBLL.pvgChargerDansDataSetPourCombo(clsDonnee, clsEnvoi), "Operation successfully completed !!!");
 
                     if (clsReponse.OR_BOOLEEN)
                     {
