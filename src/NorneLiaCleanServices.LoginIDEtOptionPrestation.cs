@@ -66,10 +66,10 @@ namespace DrariRex.WCF
                 foreach (var item in Objets)
                 {
                     loObjEnvoi = new clsObjetEnvoi();
-                    clsCompteutilisateurWSBLL loBllTiers = new clsCompteutilisateurWSBLL();
+                    clsCompteutilisateurWSBLL loBllCompteutilisateur = new clsCompteutilisateurWSBLL();
                     loObjEnvoi.OE_PARAM = item.OE_PARAM;
 
-                    loObjRetour.SetValue(true, loBllTiers.pvgLoginID(clsDonnee, loObjEnvoi), "Operation successfully completed !!!");
+                    loObjRetour.SetValue(true, loBllCompteutilisateur.pvgLoginID(clsDonnee, loObjEnvoi), "Operation successfully completed !!!");
 
                     if (loObjRetour.OR_BOOLEEN)
                     {
@@ -234,7 +234,7 @@ namespace DrariRex.WCF
                 foreach (var item in Objets)
                 {
                     loObjEnvoi = new clsObjetEnvoi();
-                    clsCleaoptionprestationWSBLL loBllTiers = new clsCleaoptionprestationWSBLL();
+                    clsCleaoptionprestationWSBLL loBllOptionPrestation = new clsCleaoptionprestationWSBLL();
 
                     DrariRex.BOJ.clsCleaoptionprestation locleaoptionprestation = new DrariRex.BOJ.clsCleaoptionprestation();
                     locleaoptionprestation.OP_CODEOPTION = item.OP_CODEOPTION;
@@ -242,7 +242,7 @@ namespace DrariRex.WCF
                     locleaoptionprestation.OP_ACTIF = item.OP_ACTIF;
                     locleaoptionprestation.TYPEOPERATION = item.clsObjetEnvoi.TYPEOPERATION;
 
-                    loObjRetour.SetValue(true, loBllTiers.pvgMiseajour(clsDonnee, locleaoptionprestation, loObjEnvoi), "Operation successfully completed !!!");
+                    loObjRetour.SetValue(true, loBllOptionPrestation.pvgMiseajour(clsDonnee, locleaoptionprestation, loObjEnvoi), "Operation successfully completed !!!");
 
                     if (loObjRetour.OR_BOOLEEN)
                     {
@@ -329,10 +329,10 @@ namespace DrariRex.WCF
                 foreach (var item in Objets)
                 {
                     loObjEnvoi = new clsObjetEnvoi();
-                    clsCleaoptionprestationWSBLL loBllTiers = new clsCleaoptionprestationWSBLL();
+                    clsCleaoptionprestationWSBLL loBllOptionPrestation = new clsCleaoptionprestationWSBLL();
                     loObjEnvoi.OE_PARAM = item.OE_PARAM;
 
-                    loObjRetour.SetValue(true, loBllTiers.pvgChargerDansDataSet(clsDonnee, loObjEnvoi), "Operation successfully completed !!!");
+                    loObjRetour.SetValue(true, loBllOptionPrestation.pvgChargerDansDataSet(clsDonnee, loObjEnvoi), "Operation successfully completed !!!");
 
                     if (loObjRetour.OR_BOOLEEN)
                     {
@@ -444,10 +444,10 @@ namespace DrariRex.WCF
                 foreach (var item in Objets)
                 {
                     loObjEnvoi = new clsObjetEnvoi();
-                    clsCleaoptionprestationWSBLL loBllTiers = new clsCleaoptionprestationWSBLL();
+                    clsCleaoptionprestationWSBLL loBllOptionPrestation = new clsCleaoptionprestationWSBLL();
                     loObjEnvoi.OE_PARAM = item.OE_PARAM;
 
-                    loObjRetour.SetValue(true, loBllTiers.pvgChargerDansDataSetPourCombo(clsDonnee, loObjEnvoi), "Operation successfully completed !!!");
+                    loObjRetour.SetValue(true, loBllOptionPrestation.pvgChargerDansDataSetPourCombo(clsDonnee, loObjEnvoi), "Operation successfully completed !!!");
 
                     if (loObjRetour.OR_BOOLEEN)
                     {
