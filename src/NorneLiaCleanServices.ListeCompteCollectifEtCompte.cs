@@ -419,9 +419,9 @@ namespace DrariRex.WCF
                 foreach (clsObjetEnvoiListe item in Objets)
                 {
                     vlpObjetEnvoi = new clsObjetEnvoi();
-                    clsCompteWSBLL vllComptecollectif = new clsCompteWSBLL();
+                    clsCompteWSBLL vllCompte = new clsCompteWSBLL();
                     vlpObjetEnvoi.OE_PARAM = item.OE_PARAM;
-                    vlpObjetRetour.SetValue(true, vllComptecollectif.pvgChargerDansDataSet(clsDonnee, vlpObjetEnvoi), "Operation successfully completed !!!");
+                    vlpObjetRetour.SetValue(true, vllCompte.pvgChargerDansDataSet(clsDonnee, vlpObjetEnvoi), "Operation successfully completed !!!");
                     if (vlpObjetRetour.OR_BOOLEEN)
                     {
                         if (vlpObjetRetour.OR_DATASET.Tables[0].Rows.Count > 0)
