@@ -386,9 +386,9 @@ namespace DrariRex.WCF {
             System.Globalization.CultureInfo ci = new System.Globalization.CultureInfo("fr-FR");
             System.Threading.Thread.CurrentThread.CurrentCulture = ci;
 
-            foreach (clsObjetEnvoiListe clsDonneeEnvoiListe in Objets) {
+            foreach (clsObjetEnvoiListe clsObjetEnvoiListe in Objets) {
 
-                if (clsDonneeEnvoiListe.clsObjetEnvoi == null) {
+                if (clsObjetEnvoiListe.clsObjetEnvoi == null) {
 
                     clsEtablissement clsEtablissement = new clsEtablissement();
                     clsEtablissement.clsResultat = new clsResultat();
@@ -400,7 +400,7 @@ namespace DrariRex.WCF {
                     return lstMessages;
                 }
 
-                if (string.IsNullOrEmpty(clsDonneeEnvoiListe.clsObjetEnvoi.TYPEOPERATION)) {
+                if (string.IsNullOrEmpty(clsObjetEnvoiListe.clsObjetEnvoi.TYPEOPERATION)) {
 
                     clsEtablissement clsEtablissement = new clsEtablissement();
                     clsEtablissement.clsResultat = new clsResultat();
