@@ -32,9 +32,9 @@ namespace DrariRex.WCF
             var cult = new CultureInfo("fr-FR");
             Thread.CurrentThread.CurrentCulture = cult;
 
-            foreach (clsJourneetravail mc in Objets)
+            foreach (clsJourneetravail Objet in Objets)
             {
-                if (mc.clsObjetEnvoi == null)
+                if (Objet.clsObjetEnvoi == null)
                 {
                     clsJourneetravail objRetour = new clsJourneetravail();
                     objRetour.clsResultat = new clsResultat();
@@ -44,7 +44,7 @@ namespace DrariRex.WCF
                     list.Add(objRetour);
                     return list[0];
                 }
-                if (string.IsNullOrEmpty(mc.clsObjetEnvoi.TYPEOPERATION))
+                if (string.IsNullOrEmpty(Objet.clsObjetEnvoi.TYPEOPERATION))
                 {
                     clsJourneetravail objRetour = new clsJourneetravail();
                     objRetour.clsResultat = new clsResultat();
@@ -54,7 +54,7 @@ namespace DrariRex.WCF
                     list.Add(objRetour);
                     return list[0];
                 }
-                if ((string.IsNullOrEmpty(mc.AN_CODEANTENNE)) && (mc.clsObjetEnvoi.TYPEOPERATION == "1" || mc.clsObjetEnvoi.TYPEOPERATION == "2"))
+                if ((string.IsNullOrEmpty(Objet.AN_CODEANTENNE)) && (Objet.clsObjetEnvoi.TYPEOPERATION == "1" || Objet.clsObjetEnvoi.TYPEOPERATION == "2"))
                 {
                     clsJourneetravail objRetour = new clsJourneetravail();
                     objRetour.clsResultat = new clsResultat();
@@ -64,7 +64,7 @@ namespace DrariRex.WCF
                     list.Add(objRetour);
                     return list[0];
                 }
-                if ((string.IsNullOrEmpty(mc.JT_DATEJOURNEETRAVAIL)) && (mc.clsObjetEnvoi.TYPEOPERATION == "0" || mc.clsObjetEnvoi.TYPEOPERATION == "1"))
+                if ((string.IsNullOrEmpty(Objet.JT_DATEJOURNEETRAVAIL)) && (Objet.clsObjetEnvoi.TYPEOPERATION == "0" || Objet.clsObjetEnvoi.TYPEOPERATION == "1"))
                 {
                     clsJourneetravail objRetour = new clsJourneetravail();
                     objRetour.clsResultat = new clsResultat();
@@ -74,7 +74,7 @@ namespace DrariRex.WCF
                     list.Add(objRetour);
                     return list[0];
                 }
-                if ((string.IsNullOrEmpty(mc.JT_STATUT)) && (mc.clsObjetEnvoi.TYPEOPERATION == "0" || mc.clsObjetEnvoi.TYPEOPERATION == "1"))
+                if ((string.IsNullOrEmpty(Objet.JT_STATUT)) && (Objet.clsObjetEnvoi.TYPEOPERATION == "0" || Objet.clsObjetEnvoi.TYPEOPERATION == "1"))
                 {
                     clsJourneetravail objRetour = new clsJourneetravail();
                     objRetour.clsResultat = new clsResultat();
@@ -85,7 +85,7 @@ namespace DrariRex.WCF
                     return list[0];
                 }
 
-                if ((string.IsNullOrEmpty(mc.AG_CODEAGENT)) && (mc.clsObjetEnvoi.TYPEOPERATION == "0" || mc.clsObjetEnvoi.TYPEOPERATION == "1"))
+                if ((string.IsNullOrEmpty(Objet.AG_CODEAGENT)) && (Objet.clsObjetEnvoi.TYPEOPERATION == "0" || Objet.clsObjetEnvoi.TYPEOPERATION == "1"))
                 {
                     clsJourneetravail objRetour = new clsJourneetravail();
                     objRetour.clsResultat = new clsResultat();
@@ -175,9 +175,9 @@ namespace DrariRex.WCF
             Thread.CurrentThread.CurrentCulture = cult;
 
 
-            foreach (clsObjetEnvoiListe mc in Objets)
+            foreach (clsObjetEnvoiListe Objet in Objets)
             {
-                if (mc.clsObjetEnvoi == null)
+                if (Objet.clsObjetEnvoi == null)
                 {
                     clsJourneetravail objRetour = new clsJourneetravail();
                     objRetour.clsResultat = new clsResultat();
@@ -187,7 +187,7 @@ namespace DrariRex.WCF
                     list.Add(objRetour);
                     return list;
                 }
-                if (string.IsNullOrEmpty(mc.clsObjetEnvoi.TYPEOPERATION))
+                if (string.IsNullOrEmpty(Objet.clsObjetEnvoi.TYPEOPERATION))
                 {
                     clsJourneetravail objRetour = new clsJourneetravail();
                     objRetour.clsResultat = new clsResultat();
@@ -308,9 +308,9 @@ namespace DrariRex.WCF
             Thread.CurrentThread.CurrentCulture = cult;
 
 
-            foreach (clsObjetEnvoiListe mc in Objets)
+            foreach (clsObjetEnvoiListe Objet in Objets)
             {
-                if (mc.clsObjetEnvoi == null)
+                if (Objet.clsObjetEnvoi == null)
                 {
                     clsJourneetravail objRetour = new clsJourneetravail();
                     objRetour.clsResultat = new clsResultat();
@@ -320,7 +320,7 @@ namespace DrariRex.WCF
                     list.Add(objRetour);
                     return list;
                 }
-                if (string.IsNullOrEmpty(mc.clsObjetEnvoi.TYPEOPERATION))
+                if (string.IsNullOrEmpty(Objet.clsObjetEnvoi.TYPEOPERATION))
                 {
                     clsJourneetravail objRetour = new clsJourneetravail();
                     objRetour.clsResultat = new clsResultat();
@@ -432,9 +432,9 @@ namespace DrariRex.WCF
             var cult = new CultureInfo("fr-FR");
             Thread.CurrentThread.CurrentCulture = cult;
 
-            foreach (clsComptecollectif mc in Objets)
+            foreach (clsComptecollectif Objet in Objets)
             {
-                if (mc.clsObjetEnvoi == null)
+                if (Objet.clsObjetEnvoi == null)
                 {
                     clsComptecollectif objRetour = new clsComptecollectif();
                     objRetour.clsResultat = new clsResultat();
@@ -444,7 +444,7 @@ namespace DrariRex.WCF
                     list.Add(objRetour);
                     return list[0];
                 }
-                if (string.IsNullOrEmpty(mc.clsObjetEnvoi.TYPEOPERATION))
+                if (string.IsNullOrEmpty(Objet.clsObjetEnvoi.TYPEOPERATION))
                 {
                     clsComptecollectif objRetour = new clsComptecollectif();
                     objRetour.clsResultat = new clsResultat();
@@ -454,7 +454,7 @@ namespace DrariRex.WCF
                     list.Add(objRetour);
                     return list[0];
                 }
-                if ((string.IsNullOrEmpty(mc.CL_CODECOMPTECOLLECTIF)) && (mc.clsObjetEnvoi.TYPEOPERATION == "1" || mc.clsObjetEnvoi.TYPEOPERATION == "2"))
+                if ((string.IsNullOrEmpty(Objet.CL_CODECOMPTECOLLECTIF)) && (Objet.clsObjetEnvoi.TYPEOPERATION == "1" || Objet.clsObjetEnvoi.TYPEOPERATION == "2"))
                 {
                     clsComptecollectif objRetour = new clsComptecollectif();
                     objRetour.clsResultat = new clsResultat();
@@ -464,7 +464,7 @@ namespace DrariRex.WCF
                     list.Add(objRetour);
                     return list[0];
                 }
-                if ((string.IsNullOrEmpty(mc.ET_CODEETABLISSEMENT)) && (mc.clsObjetEnvoi.TYPEOPERATION == "0" || mc.clsObjetEnvoi.TYPEOPERATION == "1"))
+                if ((string.IsNullOrEmpty(Objet.ET_CODEETABLISSEMENT)) && (Objet.clsObjetEnvoi.TYPEOPERATION == "0" || Objet.clsObjetEnvoi.TYPEOPERATION == "1"))
                 {
                     clsComptecollectif objRetour = new clsComptecollectif();
                     objRetour.clsResultat = new clsResultat();
@@ -474,7 +474,7 @@ namespace DrariRex.WCF
                     list.Add(objRetour);
                     return list[0];
                 }
-                if ((string.IsNullOrEmpty(mc.CL_LIBELLECOMPTECOLLECTIF)) && (mc.clsObjetEnvoi.TYPEOPERATION == "0" || mc.clsObjetEnvoi.TYPEOPERATION == "1"))
+                if ((string.IsNullOrEmpty(Objet.CL_LIBELLECOMPTECOLLECTIF)) && (Objet.clsObjetEnvoi.TYPEOPERATION == "0" || Objet.clsObjetEnvoi.TYPEOPERATION == "1"))
                 {
                     clsComptecollectif objRetour = new clsComptecollectif();
                     objRetour.clsResultat = new clsResultat();
@@ -484,7 +484,7 @@ namespace DrariRex.WCF
                     list.Add(objRetour);
                     return list[0];
                 }
-                if ((string.IsNullOrEmpty(mc.CL_NUMEROCOMPTECOLLECTIF)) && (mc.clsObjetEnvoi.TYPEOPERATION == "0" || mc.clsObjetEnvoi.TYPEOPERATION == "1"))
+                if ((string.IsNullOrEmpty(Objet.CL_NUMEROCOMPTECOLLECTIF)) && (Objet.clsObjetEnvoi.TYPEOPERATION == "0" || Objet.clsObjetEnvoi.TYPEOPERATION == "1"))
                 {
                     clsComptecollectif objRetour = new clsComptecollectif();
                     objRetour.clsResultat = new clsResultat();
