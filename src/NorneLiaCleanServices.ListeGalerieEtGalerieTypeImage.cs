@@ -392,7 +392,6 @@ namespace DrariRex.WCF
                     #region Paramètres Obligatoire
                     vlpCleaprestationsgalerietypeimage.TI_CODETYPEIMAGE = clsCleaprestationsgalerietypeimageLists.TI_CODETYPEIMAGE;
                     vlpCleaprestationsgalerietypeimage.TI_LIBELLE = clsCleaprestationsgalerietypeimageLists.TI_LIBELLE;
-                    vlpCleaprestationsgalerietypeimage.TI_CODETYPEIMAGE = clsCleaprestationsgalerietypeimageLists.TI_CODETYPEIMAGE;
                     vlpCleaprestationsgalerietypeimage.TYPEOPERATION = clsCleaprestationsgalerietypeimageLists.clsObjetEnvoi.TYPEOPERATION;
                     #endregion
 
@@ -518,7 +517,6 @@ namespace DrariRex.WCF
                                 vlpCleaprestationsgalerietypeimage.clsResultat = new clsResultat();
                                 vlpCleaprestationsgalerietypeimage.TI_CODETYPEIMAGE = _Row["TI_CODETYPEIMAGE"].ToString();
                                 vlpCleaprestationsgalerietypeimage.TI_LIBELLE = _Row["TI_LIBELLE"].ToString();
-                                vlpCleaprestationsgalerietypeimage.TI_CODETYPEIMAGE = _Row["TI_CODETYPEIMAGE"].ToString();
                                 vlpCleaprestationsgalerietypeimage.clsResultat.SL_CODEMESSAGE = "SUCCESS";
                                 vlpCleaprestationsgalerietypeimage.clsResultat.SL_RESULTAT = "TRUE";
                                 vlpCleaprestationsgalerietypeimage.clsResultat.SL_MESSAGE = "Operation successfully completed !!!";
