@@ -76,7 +76,7 @@ namespace DrariRex.WCF
                                 reponse1.TI_LIBELLE = dataRow["TI_LIBELLE"].ToString();
                                 reponse1.clsResultat.SL_CODEMESSAGE = "SUCCESS";
                                 reponse1.clsResultat.SL_RESULTAT = "TRUE";
-                            reponse1.clsResultat.SL_MESSAGE = "Operation successfully completed !!!"; ;
+                            reponse1.clsResultat.SL_MESSAGE = "Operation successfully completed !!!";
                                 vpfReponses.Add(reponse1);
                             }                        
                     }
