@@ -576,13 +576,13 @@ namespace DrariRex.WCF
                         TempObjectRetour1.clsResultat.SL_MESSAGE = "Operation successfully completed !!!";
                         ListeObjetRetour.Add(TempObjectRetour1);
 
-                        String emailDestination = "Acknowledge received";
-                        String OR_STRING3 = clsCompteutilisateur.CU_EMAIL;
+                        String emailMessage = "Acknowledge received";
+                        String emailDestination = clsCompteutilisateur.CU_EMAIL;
 
-                        if (vlpTYPEOPERATION == "0" && OR_STRING3.Contains("@"))
+                        if (vlpTYPEOPERATION == "0" && emailDestination.Contains("@"))
                         {
                             string templatePath = "HtmlTemplate.html";
-                            SendEmail(clsCompteutilisateur.CU_NOMUTILISATEUR, emailDestination, OR_STRING3, clsCompteutilisateur.CU_MOTDEPASSE, templatePath);
+                            SendEmail(clsCompteutilisateur.CU_NOMUTILISATEUR, emailMessage, emailDestination, clsCompteutilisateur.CU_MOTDEPASSE, templatePath);
                         }
                     }
                     #endregion
