@@ -18,11 +18,6 @@ namespace DrariRex.WCF
 {
     public partial class NorneLiaCleanServices : INorneLiaCleanServices
     {
-        #region Déclaration
-
-
-        #endregion Déclaration
-
         #region COMPTEUTILISATEUR
 
         public List<clsCompteutilisateur> pvgListeUtilisateurs(List<clsObjetEnvoiListe> Objets)
