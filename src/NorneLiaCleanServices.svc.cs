@@ -10,8 +10,6 @@ using DrariRex.WSTOOLS;
 using clsDate = WEB.WSTOOLS.clsDate;
 using clsEtablissement = DrariRex.DTO.clsEtablissement;
 using clsObjetEnvoi = DrariRex.BOJ.clsObjetEnvoi;
-using CrystalDecisions.Shared;
-using CrystalDecisions.CrystalReports.Engine;
 
 using Newtonsoft.Json;
 using System.ServiceModel;
