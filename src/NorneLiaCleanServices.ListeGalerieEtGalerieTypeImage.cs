@@ -381,7 +381,7 @@ namespace DrariRex.WCF
             try
             {
                 clsDonnee.pvgDemarrerTransaction();
-                foreach (clsCleaprestationsgalerietypeimage clsCleaprestationsgalerietypeimageLists in Objets)
+                foreach (clsCleaprestationsgalerietypeimage clsCleaprestationsgalerietypeimage in Objets)
                 {
                     vlpObjetEnvoi = new clsObjetEnvoi();
                     #region Déclaration des variables
@@ -390,9 +390,9 @@ namespace DrariRex.WCF
                     #endregion
 
                     #region Paramètres Obligatoire
-                    vlpCleaprestationsgalerietypeimage.TI_CODETYPEIMAGE = clsCleaprestationsgalerietypeimageLists.TI_CODETYPEIMAGE;
-                    vlpCleaprestationsgalerietypeimage.TI_LIBELLE = clsCleaprestationsgalerietypeimageLists.TI_LIBELLE;
-                    vlpCleaprestationsgalerietypeimage.TYPEOPERATION = clsCleaprestationsgalerietypeimageLists.clsObjetEnvoi.TYPEOPERATION;
+                    vlpCleaprestationsgalerietypeimage.TI_CODETYPEIMAGE = clsCleaprestationsgalerietypeimage.TI_CODETYPEIMAGE;
+                    vlpCleaprestationsgalerietypeimage.TI_LIBELLE = clsCleaprestationsgalerietypeimage.TI_LIBELLE;
+                    vlpCleaprestationsgalerietypeimage.TYPEOPERATION = clsCleaprestationsgalerietypeimage.clsObjetEnvoi.TYPEOPERATION;
                     #endregion
 
 
