@@ -19,12 +19,6 @@ namespace DrariRex.WCF
 {
     public partial class NorneLiaCleanServices : INorneLiaCleanServices
     {
-        #region "Propriete"
-
-        private clsDonnee vClsDonnee => clsDonnee;
-
-        #endregion
-
         #region "Profil utilisateur"
 
         public List<clsProfilutilisateur> pvgListeProfilCombo(List<clsObjetEnvoiListe> Objets)
@@ -34,8 +28,8 @@ namespace DrariRex.WCF
             clsEnvoi.OE_D = System.Configuration.ConfigurationManager.AppSettings["OE_D"];
             clsEnvoi.OE_X = System.Configuration.ConfigurationManager.AppSettings["OE_X"];
 
-            vClsDonnee.vogCleCryptage = clsEnvoi.OE_D;
-            vClsDonnee.vogUtilisateur = clsEnvoi.OE_X;
+            clsDonnee.vogCleCryptage = clsEnvoi.OE_D;
+            clsDonnee.vogUtilisateur = clsEnvoi.OE_X;
 
             var vLstProfilResultat = new List<clsProfilutilisateur>();
             //definir la culture
@@ -75,9 +69,9 @@ namespace DrariRex.WCF
                 foreach (clsObjetEnvoiListe vItemObjets in Objets)
                 {
                     clsEnvoi = new clsObjetEnvoi();
-                    clsProfilutilisateurWSBLL vClsSiqvilleWSBLL = new clsProfilutilisateurWSBLL();
+                    clsProfilutilisateurWSBLL vClsProfilWSBLL = new clsProfilutilisateurWSBLL();
                     clsEnvoi.OE_PARAM = vItemObjets.OE_PARAM;
-                    clsReponse.SetValue(true, vClsSiqvilleWSBLL.pvgChargerDansDataSetPourCombo(clsDonnee, clsEnvoi), "Operation successfully completed !!!");
+                    clsReponse.SetValue(true, vClsProfilWSBLL.pvgChargerDansDataSetPourCombo(clsDonnee, clsEnvoi), "Operation successfully completed !!!");
 
                     if (clsReponse.OR_BOOLEEN)
                     {

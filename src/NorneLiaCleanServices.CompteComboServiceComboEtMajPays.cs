@@ -35,7 +35,7 @@ namespace DrariRex.WCF
             Thread.CurrentThread.CurrentCulture = ci;
             foreach (clsObjetEnvoiListe clsObjetEnvoiListe in Objets)
             {
-                if ((object)clsObjetEnvoiListe.clsObjetEnvoi == null)
+                if (clsObjetEnvoiListe.clsObjetEnvoi == null)
                 {
                     clsCompte clsCompte = new clsCompte();
                     clsCompte.clsResultat = new clsResultat();
@@ -105,19 +105,19 @@ namespace DrariRex.WCF
             }
             catch (SqlException sqe)
             {
-                clsCompte sp = new clsCompte();
-                sp.clsResultat = new clsResultat();
-                sp.clsResultat.SL_RESULTAT = "FALSE";
-                sp.clsResultat.SL_MESSAGE = sqe.Message;
-                clsObjetRetourListe.Add(sp);
+                clsCompte clsCompte = new clsCompte();
+                clsCompte.clsResultat = new clsResultat();
+                clsCompte.clsResultat.SL_RESULTAT = "FALSE";
+                clsCompte.clsResultat.SL_MESSAGE = sqe.Message;
+                clsObjetRetourListe.Add(clsCompte);
             }
             catch (Exception ex)
             {
-                clsCompte sp = new clsCompte();
-                sp.clsResultat = new clsResultat();
-                sp.clsResultat.SL_RESULTAT = "FALSE";
-                sp.clsResultat.SL_MESSAGE = ex.Message;
-                clsObjetRetourListe.Add(sp);
+                clsCompte clsCompte = new clsCompte();
+                clsCompte.clsResultat = new clsResultat();
+                clsCompte.clsResultat.SL_RESULTAT = "FALSE";
+                clsCompte.clsResultat.SL_MESSAGE = ex.Message;
+                clsObjetRetourListe.Add(clsCompte);
             }
             finally
             {
@@ -141,7 +141,7 @@ namespace DrariRex.WCF
             Thread.CurrentThread.CurrentCulture = ci;
             foreach (clsObjetEnvoiListe clsObjetEnvoiListe in Objets)
             {
-                if ((object)clsObjetEnvoiListe.clsObjetEnvoi == null)
+                if (clsObjetEnvoiListe.clsObjetEnvoi == null)
                 {
                     clsCompte clsCompte = new clsCompte();
                     clsCompte.clsResultat = new clsResultat();
@@ -211,19 +211,19 @@ namespace DrariRex.WCF
             }
             catch (SqlException sqe)
             {
-                clsCompte sp = new clsCompte();
-                sp.clsResultat = new clsResultat();
-                sp.clsResultat.SL_RESULTAT = "FALSE";
-                sp.clsResultat.SL_MESSAGE = sqe.Message;
-                clsObjetRetourListe.Add(sp);
+                clsCompte clsCompte = new clsCompte();
+                clsCompte.clsResultat = new clsResultat();
+                clsCompte.clsResultat.SL_RESULTAT = "FALSE";
+                clsCompte.clsResultat.SL_MESSAGE = sqe.Message;
+                clsObjetRetourListe.Add(clsCompte);
             }
             catch (Exception ex)
             {
-                clsCompte sp = new clsCompte();
-                sp.clsResultat = new clsResultat();
-                sp.clsResultat.SL_RESULTAT = "FALSE";
-                sp.clsResultat.SL_MESSAGE = ex.Message;
-                clsObjetRetourListe.Add(sp);
+                clsCompte clsCompte = new clsCompte();
+                clsCompte.clsResultat = new clsResultat();
+                clsCompte.clsResultat.SL_RESULTAT = "FALSE";
+                clsCompte.clsResultat.SL_MESSAGE = ex.Message;
+                clsObjetRetourListe.Add(clsCompte);
             }
             finally
             {
@@ -247,7 +247,7 @@ namespace DrariRex.WCF
             Thread.CurrentThread.CurrentCulture = ci;
             foreach (clsObjetEnvoiListe clsObjetEnvoiListe in Objets)
             {
-                if ((object)clsObjetEnvoiListe.clsObjetEnvoi == null)
+                if (clsObjetEnvoiListe.clsObjetEnvoi == null)
                 {
                     clsServices clsServices = new clsServices();
                     clsServices.clsResultat = new clsResultat();
@@ -316,19 +316,19 @@ namespace DrariRex.WCF
             }
             catch (SqlException sqe)
             {
-                clsServices sp = new clsServices();
-                sp.clsResultat = new clsResultat();
-                sp.clsResultat.SL_RESULTAT = "FALSE";
-                sp.clsResultat.SL_MESSAGE = sqe.Message;
-                clsObjetRetourListe.Add(sp);
+                clsServices clsServices = new clsServices();
+                clsServices.clsResultat = new clsResultat();
+                clsServices.clsResultat.SL_RESULTAT = "FALSE";
+                clsServices.clsResultat.SL_MESSAGE = sqe.Message;
+                clsObjetRetourListe.Add(clsServices);
             }
             catch (Exception ex)
             {
-                clsServices sp = new clsServices();
-                sp.clsResultat = new clsResultat();
-                sp.clsResultat.SL_RESULTAT = "FALSE";
-                sp.clsResultat.SL_MESSAGE = ex.Message;
-                clsObjetRetourListe.Add(sp);
+                clsServices clsServices = new clsServices();
+                clsServices.clsResultat = new clsResultat();
+                clsServices.clsResultat.SL_RESULTAT = "FALSE";
+                clsServices.clsResultat.SL_MESSAGE = ex.Message;
+                clsObjetRetourListe.Add(clsServices);
             }
             finally
             {
@@ -352,7 +352,7 @@ namespace DrariRex.WCF
             Thread.CurrentThread.CurrentCulture = ci;
             foreach (clsPays1 clsWS in Objets)
             {
-                if ((object)clsWS.clsObjetEnvoi == null)
+                if (clsWS.clsObjetEnvoi == null)
                 {
                     clsPays1 clsObjet = new clsPays1();
                     clsObjet.clsResultat = new clsResultat();
@@ -466,20 +466,20 @@ namespace DrariRex.WCF
             catch (SqlException sqe)
             {
                 clsObjetRetour.OR_BOOLEEN = false;
-                clsPays1 sp = new clsPays1();
-                sp.clsResultat = new clsResultat();
-                sp.clsResultat.SL_RESULTAT = "FALSE";
-                sp.clsResultat.SL_MESSAGE = sqe.Message;
-                clsObjetRetourListe.Add(sp);
+                clsPays1 clsObjet = new clsPays1();
+                clsObjet.clsResultat = new clsResultat();
+                clsObjet.clsResultat.SL_RESULTAT = "FALSE";
+                clsObjet.clsResultat.SL_MESSAGE = sqe.Message;
+                clsObjetRetourListe.Add(clsObjet);
             }
             catch (Exception ex)
             {
                 clsObjetRetour.OR_BOOLEEN = false;
-                clsPays1 sp = new clsPays1();
-                sp.clsResultat = new clsResultat();
-                sp.clsResultat.SL_RESULTAT = "FALSE";
-                sp.clsResultat.SL_MESSAGE = ex.Message;
-                clsObjetRetourListe.Add(sp);
+                clsPays1 clsObjet = new clsPays1();
+                clsObjet.clsResultat = new clsResultat();
+                clsObjet.clsResultat.SL_RESULTAT = "FALSE";
+                clsObjet.clsResultat.SL_MESSAGE = ex.Message;
+                clsObjetRetourListe.Add(clsObjet);
             }
             finally
             {
