@@ -36,22 +36,22 @@ namespace DrariRex.WCF
             {
                 if (item_OE.clsObjetEnvoi == null)
                 {
-                    clsType_mouvement cros = new clsType_mouvement();
-                    cros.clsResultat = new clsResultat();
-                    cros.clsResultat.SL_CODEMESSAGE = "GNE0001";
-                    cros.clsResultat.SL_RESULTAT = "FALSE";
-                    cros.clsResultat.SL_MESSAGE = "Mandatory input !!! clsObjetEnvoi";
-                    OR.Add(cros);
+                    clsType_mouvement clsTypeMouvementRetour = new clsType_mouvement();
+                    clsTypeMouvementRetour.clsResultat = new clsResultat();
+                    clsTypeMouvementRetour.clsResultat.SL_CODEMESSAGE = "GNE0001";
+                    clsTypeMouvementRetour.clsResultat.SL_RESULTAT = "FALSE";
+                    clsTypeMouvementRetour.clsResultat.SL_MESSAGE = "Mandatory input !!! clsObjetEnvoi";
+                    OR.Add(clsTypeMouvementRetour);
                     return OR;
                 }
                 if (string.IsNullOrEmpty(item_OE.clsObjetEnvoi.TYPEOPERATION))
                 {
-                    clsType_mouvement cros = new clsType_mouvement();
-                    cros.clsResultat = new clsResultat();
-                    cros.clsResultat.SL_CODEMESSAGE = "GNE0001";
-                    cros.clsResultat.SL_RESULTAT = "FALSE";
-                    cros.clsResultat.SL_MESSAGE = "Mandatory input !!! TYPEOPERATION";
-                    OR.Add(cros);
+                    clsType_mouvement clsTypeMouvementRetour = new clsType_mouvement();
+                    clsTypeMouvementRetour.clsResultat = new clsResultat();
+                    clsTypeMouvementRetour.clsResultat.SL_CODEMESSAGE = "GNE0001";
+                    clsTypeMouvementRetour.clsResultat.SL_RESULTAT = "FALSE";
+                    clsTypeMouvementRetour.clsResultat.SL_MESSAGE = "Mandatory input !!! TYPEOPERATION";
+                    OR.Add(clsTypeMouvementRetour);
                     return OR;
                 }
             }
@@ -73,53 +73,53 @@ namespace DrariRex.WCF
                         {
                             foreach (DataRow dr in clsObjetRetour.OR_DATASET.Tables[0].Rows)
                             {
-                                clsType_mouvement cros = new clsType_mouvement();
-                                cros.clsResultat = new clsResultat();
-                                cros.id_type_mouvement = dr["id_type_mouvement"].ToString();
-                                cros.libelle_type_mouvement = dr["libelle_type_mouvement"].ToString();
-                                cros.abreviation_type_mouvement = dr["abreviation_type_mouvement"].ToString();
-                                cros.clsResultat.SL_CODEMESSAGE = "SUCCESS";
-                                cros.clsResultat.SL_RESULTAT = "TRUE";
-                                cros.clsResultat.SL_MESSAGE = "Operation successfully completed !!!";
-                                OR.Add(cros);
+                                clsType_mouvement clsTypeMouvementRetour = new clsType_mouvement();
+                                clsTypeMouvementRetour.clsResultat = new clsResultat();
+                                clsTypeMouvementRetour.id_type_mouvement = dr["id_type_mouvement"].ToString();
+                                clsTypeMouvementRetour.libelle_type_mouvement = dr["libelle_type_mouvement"].ToString();
+                                clsTypeMouvementRetour.abreviation_type_mouvement = dr["abreviation_type_mouvement"].ToString();
+                                clsTypeMouvementRetour.clsResultat.SL_CODEMESSAGE = "SUCCESS";
+                                clsTypeMouvementRetour.clsResultat.SL_RESULTAT = "TRUE";
+                                clsTypeMouvementRetour.clsResultat.SL_MESSAGE = "Operation successfully completed !!!";
+                                OR.Add(clsTypeMouvementRetour);
                             }
                         }
                         else
                         {
-                            clsType_mouvement cros = new clsType_mouvement();
-                            cros.clsResultat = new clsResultat();
-                            cros.clsResultat.SL_CODEMESSAGE = "GNE0280";
-                            cros.clsResultat.SL_RESULTAT = "FALSE";
-                            cros.clsResultat.SL_MESSAGE = "No items found !!!";
-                            OR.Add(cros);
+                            clsType_mouvement clsTypeMouvementRetour = new clsType_mouvement();
+                            clsTypeMouvementRetour.clsResultat = new clsResultat();
+                            clsTypeMouvementRetour.clsResultat.SL_CODEMESSAGE = "GNE0280";
+                            clsTypeMouvementRetour.clsResultat.SL_RESULTAT = "FALSE";
+                            clsTypeMouvementRetour.clsResultat.SL_MESSAGE = "No items found !!!";
+                            OR.Add(clsTypeMouvementRetour);
                         }
                     }
                     else
                     {
-                        clsType_mouvement cros = new clsType_mouvement();
-                        cros.clsResultat = new clsResultat();
-                        cros.clsResultat.SL_CODEMESSAGE = "GNE0280";
-                        cros.clsResultat.SL_RESULTAT = "FALSE";
-                        cros.clsResultat.SL_MESSAGE = "No items found !!!";
-                        OR.Add(cros);
+                        clsType_mouvement clsTypeMouvementRetour = new clsType_mouvement();
+                        clsTypeMouvementRetour.clsResultat = new clsResultat();
+                        clsTypeMouvementRetour.clsResultat.SL_CODEMESSAGE = "GNE0280";
+                        clsTypeMouvementRetour.clsResultat.SL_RESULTAT = "FALSE";
+                        clsTypeMouvementRetour.clsResultat.SL_MESSAGE = "No items found !!!";
+                        OR.Add(clsTypeMouvementRetour);
                     }
                 }
             }
             catch (SqlException ex)
             {
-                clsType_mouvement cros = new clsType_mouvement();
-                cros.clsResultat = new clsResultat();
-                cros.clsResultat.SL_RESULTAT = "FALSE";
-                cros.clsResultat.SL_MESSAGE = ex.Message;
-                OR.Add(cros);
+                clsType_mouvement clsTypeMouvementRetour = new clsType_mouvement();
+                clsTypeMouvementRetour.clsResultat = new clsResultat();
+                clsTypeMouvementRetour.clsResultat.SL_RESULTAT = "FALSE";
+                clsTypeMouvementRetour.clsResultat.SL_MESSAGE = ex.Message;
+                OR.Add(clsTypeMouvementRetour);
             }
             catch (Exception ex)
             {
-                clsType_mouvement cros = new clsType_mouvement();
-                cros.clsResultat = new clsResultat();
-                cros.clsResultat.SL_RESULTAT = "FALSE";
-                cros.clsResultat.SL_MESSAGE = ex.Message;
-                OR.Add(cros);
+                clsType_mouvement clsTypeMouvementRetour = new clsType_mouvement();
+                clsTypeMouvementRetour.clsResultat = new clsResultat();
+                clsTypeMouvementRetour.clsResultat.SL_RESULTAT = "FALSE";
+                clsTypeMouvementRetour.clsResultat.SL_MESSAGE = ex.Message;
+                OR.Add(clsTypeMouvementRetour);
             }
             finally
             {
@@ -147,22 +147,22 @@ namespace DrariRex.WCF
             {
                 if (item_OE.clsObjetEnvoi == null)
                 {
-                    clsType_mouvement cros = new clsType_mouvement();
-                    cros.clsResultat = new clsResultat();
-                    cros.clsResultat.SL_CODEMESSAGE = "GNE0001";
-                    cros.clsResultat.SL_RESULTAT = "FALSE";
-                    cros.clsResultat.SL_MESSAGE = "Mandatory input !!! clsObjetEnvoi";
-                    OR.Add(cros);
+                    clsType_mouvement clsTypeMouvementRetour = new clsType_mouvement();
+                    clsTypeMouvementRetour.clsResultat = new clsResultat();
+                    clsTypeMouvementRetour.clsResultat.SL_CODEMESSAGE = "GNE0001";
+                    clsTypeMouvementRetour.clsResultat.SL_RESULTAT = "FALSE";
+                    clsTypeMouvementRetour.clsResultat.SL_MESSAGE = "Mandatory input !!! clsObjetEnvoi";
+                    OR.Add(clsTypeMouvementRetour);
                     return OR;
                 }
                 if (string.IsNullOrEmpty(item_OE.clsObjetEnvoi.TYPEOPERATION))
                 {
-                    clsType_mouvement cros = new clsType_mouvement();
-                    cros.clsResultat = new clsResultat();
-                    cros.clsResultat.SL_CODEMESSAGE = "GNE0001";
-                    cros.clsResultat.SL_RESULTAT = "FALSE";
-                    cros.clsResultat.SL_MESSAGE = "Mandatory input !!! TYPEOPERATION";
-                    OR.Add(cros);
+                    clsType_mouvement clsTypeMouvementRetour = new clsType_mouvement();
+                    clsTypeMouvementRetour.clsResultat = new clsResultat();
+                    clsTypeMouvementRetour.clsResultat.SL_CODEMESSAGE = "GNE0001";
+                    clsTypeMouvementRetour.clsResultat.SL_RESULTAT = "FALSE";
+                    clsTypeMouvementRetour.clsResultat.SL_MESSAGE = "Mandatory input !!! TYPEOPERATION";
+                    OR.Add(clsTypeMouvementRetour);
                     return OR;
                 }
             }
@@ -184,52 +184,52 @@ namespace DrariRex.WCF
                         {
                             foreach (DataRow dr in clsObjetRetour.OR_DATASET.Tables[0].Rows)
                             {
-                                clsType_mouvement cros = new clsType_mouvement();
-                                cros.clsResultat = new clsResultat();
-                                cros.id_type_mouvement = dr["id_type_mouvement"].ToString();
-                                cros.libelle_type_mouvement = dr["libelle_type_mouvement"].ToString();
-                                cros.clsResultat.SL_CODEMESSAGE = "SUCCESS";
-                                cros.clsResultat.SL_RESULTAT = "TRUE";
-                                cros.clsResultat.SL_MESSAGE = "Operation successfully completed !!!";
-                                OR.Add(cros);
+                                clsType_mouvement clsTypeMouvementRetour = new clsType_mouvement();
+                                clsTypeMouvementRetour.clsResultat = new clsResultat();
+                                clsTypeMouvementRetour.id_type_mouvement = dr["id_type_mouvement"].ToString();
+                                clsTypeMouvementRetour.libelle_type_mouvement = dr["libelle_type_mouvement"].ToString();
+                                clsTypeMouvementRetour.clsResultat.SL_CODEMESSAGE = "SUCCESS";
+                                clsTypeMouvementRetour.clsResultat.SL_RESULTAT = "TRUE";
+                                clsTypeMouvementRetour.clsResultat.SL_MESSAGE = "Operation successfully completed !!!";
+                                OR.Add(clsTypeMouvementRetour);
                             }
                         }
                         else
                         {
-                            clsType_mouvement cros = new clsType_mouvement();
-                            cros.clsResultat = new clsResultat();
-                            cros.clsResultat.SL_CODEMESSAGE = "GNE0280";
-                            cros.clsResultat.SL_RESULTAT = "FALSE";
-                            cros.clsResultat.SL_MESSAGE = "No items found !!!";
-                            OR.Add(cros);
+                            clsType_mouvement clsTypeMouvementRetour = new clsType_mouvement();
+                            clsTypeMouvementRetour.clsResultat = new clsResultat();
+                            clsTypeMouvementRetour.clsResultat.SL_CODEMESSAGE = "GNE0280";
+                            clsTypeMouvementRetour.clsResultat.SL_RESULTAT = "FALSE";
+                            clsTypeMouvementRetour.clsResultat.SL_MESSAGE = "No items found !!!";
+                            OR.Add(clsTypeMouvementRetour);
                         }
                     }
                     else
                     {
-                        clsType_mouvement cros = new clsType_mouvement();
-                        cros.clsResultat = new clsResultat();
-                        cros.clsResultat.SL_CODEMESSAGE = "GNE0280";
-                        cros.clsResultat.SL_RESULTAT = "FALSE";
-                        cros.clsResultat.SL_MESSAGE = "No items found !!!";
-                        OR.Add(cros);
+                        clsType_mouvement clsTypeMouvementRetour = new clsType_mouvement();
+                        clsTypeMouvementRetour.clsResultat = new clsResultat();
+                        clsTypeMouvementRetour.clsResultat.SL_CODEMESSAGE = "GNE0280";
+                        clsTypeMouvementRetour.clsResultat.SL_RESULTAT = "FALSE";
+                        clsTypeMouvementRetour.clsResultat.SL_MESSAGE = "No items found !!!";
+                        OR.Add(clsTypeMouvementRetour);
                     }
                 }
             }
             catch (SqlException ex)
             {
-                clsType_mouvement cros = new clsType_mouvement();
-                cros.clsResultat = new clsResultat();
-                cros.clsResultat.SL_RESULTAT = "FALSE";
-                cros.clsResultat.SL_MESSAGE = ex.Message;
-                OR.Add(cros);
+                clsType_mouvement clsTypeMouvementRetour = new clsType_mouvement();
+                clsTypeMouvementRetour.clsResultat = new clsResultat();
+                clsTypeMouvementRetour.clsResultat.SL_RESULTAT = "FALSE";
+                clsTypeMouvementRetour.clsResultat.SL_MESSAGE = ex.Message;
+                OR.Add(clsTypeMouvementRetour);
             }
             catch (Exception ex)
             {
-                clsType_mouvement cros = new clsType_mouvement();
-                cros.clsResultat = new clsResultat();
-                cros.clsResultat.SL_RESULTAT = "FALSE";
-                cros.clsResultat.SL_MESSAGE = ex.Message;
-                OR.Add(cros);
+                clsType_mouvement clsTypeMouvementRetour = new clsType_mouvement();
+                clsTypeMouvementRetour.clsResultat = new clsResultat();
+                clsTypeMouvementRetour.clsResultat.SL_RESULTAT = "FALSE";
+                clsTypeMouvementRetour.clsResultat.SL_MESSAGE = ex.Message;
+                OR.Add(clsTypeMouvementRetour);
             }
             finally
             {
@@ -257,62 +257,62 @@ namespace DrariRex.WCF
             {
                 if (item_OE.clsObjetEnvoi == null)
                 {
-                    clsType_mouvement_detail cros = new clsType_mouvement_detail();
-                    cros.clsResultat = new clsResultat();
-                    cros.clsResultat.SL_CODEMESSAGE = "GNE0001";
-                    cros.clsResultat.SL_RESULTAT = "FALSE";
-                    cros.clsResultat.SL_MESSAGE = "Mandatory input !!! clsObjetEnvoi";
-                    OR.Add(cros);
+                    clsType_mouvement_detail clsTypeMouvementDetailRetour = new clsType_mouvement_detail();
+                    clsTypeMouvementDetailRetour.clsResultat = new clsResultat();
+                    clsTypeMouvementDetailRetour.clsResultat.SL_CODEMESSAGE = "GNE0001";
+                    clsTypeMouvementDetailRetour.clsResultat.SL_RESULTAT = "FALSE";
+                    clsTypeMouvementDetailRetour.clsResultat.SL_MESSAGE = "Mandatory input !!! clsObjetEnvoi";
+                    OR.Add(clsTypeMouvementDetailRetour);
                     return OR[0];
                 }
                 if (string.IsNullOrEmpty(item_OE.clsObjetEnvoi.TYPEOPERATION))
                 {
-                    clsType_mouvement_detail cros = new clsType_mouvement_detail();
-                    cros.clsResultat = new clsResultat();
-                    cros.clsResultat.SL_CODEMESSAGE = "GNE0001";
-                    cros.clsResultat.SL_RESULTAT = "FALSE";
-                    cros.clsResultat.SL_MESSAGE = "Mandatory input !!! TYPEOPERATION";
-                    OR.Add(cros);
+                    clsType_mouvement_detail clsTypeMouvementDetailRetour = new clsType_mouvement_detail();
+                    clsTypeMouvementDetailRetour.clsResultat = new clsResultat();
+                    clsTypeMouvementDetailRetour.clsResultat.SL_CODEMESSAGE = "GNE0001";
+                    clsTypeMouvementDetailRetour.clsResultat.SL_RESULTAT = "FALSE";
+                    clsTypeMouvementDetailRetour.clsResultat.SL_MESSAGE = "Mandatory input !!! TYPEOPERATION";
+                    OR.Add(clsTypeMouvementDetailRetour);
                     return OR[0];
                 }
                 if (string.IsNullOrEmpty(item_OE.id_type_mouvement_detail) && (item_OE.clsObjetEnvoi.TYPEOPERATION == "1" || item_OE.clsObjetEnvoi.TYPEOPERATION=="2"))
                 {
-                    clsType_mouvement_detail cros = new clsType_mouvement_detail();
-                    cros.clsResultat = new clsResultat();
-                    cros.clsResultat.SL_CODEMESSAGE = "GNE0001";
-                    cros.clsResultat.SL_RESULTAT = "FALSE";
-                    cros.clsResultat.SL_MESSAGE = "Mandatory input !!! id_type_mouvement_detail";
-                    OR.Add(cros);
+                    clsType_mouvement_detail clsTypeMouvementDetailRetour = new clsType_mouvement_detail();
+                    clsTypeMouvementDetailRetour.clsResultat = new clsResultat();
+                    clsTypeMouvementDetailRetour.clsResultat.SL_CODEMESSAGE = "GNE0001";
+                    clsTypeMouvementDetailRetour.clsResultat.SL_RESULTAT = "FALSE";
+                    clsTypeMouvementDetailRetour.clsResultat.SL_MESSAGE = "Mandatory input !!! id_type_mouvement_detail";
+                    OR.Add(clsTypeMouvementDetailRetour);
                     return OR[0];
                 }
                 if (string.IsNullOrEmpty(item_OE.id_type_mouvement) && (item_OE.clsObjetEnvoi.TYPEOPERATION == "0" || item_OE.clsObjetEnvoi.TYPEOPERATION == "1"))
                 {
-                    clsType_mouvement_detail cros = new clsType_mouvement_detail();
-                    cros.clsResultat = new clsResultat();
-                    cros.clsResultat.SL_CODEMESSAGE = "GNE0001";
-                    cros.clsResultat.SL_RESULTAT = "FALSE";
-                    cros.clsResultat.SL_MESSAGE = "Mandatory input !!! id_type_mouvement";
-                    OR.Add(cros);
+                    clsType_mouvement_detail clsTypeMouvementDetailRetour = new clsType_mouvement_detail();
+                    clsTypeMouvementDetailRetour.clsResultat = new clsResultat();
+                    clsTypeMouvementDetailRetour.clsResultat.SL_CODEMESSAGE = "GNE0001";
+                    clsTypeMouvementDetailRetour.clsResultat.SL_RESULTAT = "FALSE";
+                    clsTypeMouvementDetailRetour.clsResultat.SL_MESSAGE = "Mandatory input !!! id_type_mouvement";
+                    OR.Add(clsTypeMouvementDetailRetour);
                     return OR[0];
                 }
                 if (string.IsNullOrEmpty(item_OE.libelle_type_mouvement_detail) && (item_OE.clsObjetEnvoi.TYPEOPERATION == "0" || item_OE.clsObjetEnvoi.TYPEOPERATION == "1"))
                 {
-                    clsType_mouvement_detail cros = new clsType_mouvement_detail();
-                    cros.clsResultat = new clsResultat();
-                    cros.clsResultat.SL_CODEMESSAGE = "GNE0001";
-                    cros.clsResultat.SL_RESULTAT = "FALSE";
-                    cros.clsResultat.SL_MESSAGE = "Mandatory input !!! libelle_type_mouvement_detail";
-                    OR.Add(cros);
+                    clsType_mouvement_detail clsTypeMouvementDetailRetour = new clsType_mouvement_detail();
+                    clsTypeMouvementDetailRetour.clsResultat = new clsResultat();
+                    clsTypeMouvementDetailRetour.clsResultat.SL_CODEMESSAGE = "GNE0001";
+                    clsTypeMouvementDetailRetour.clsResultat.SL_RESULTAT = "FALSE";
+                    clsTypeMouvementDetailRetour.clsResultat.SL_MESSAGE = "Mandatory input !!! libelle_type_mouvement_detail";
+                    OR.Add(clsTypeMouvementDetailRetour);
                     return OR[0];
                 }
                 if (string.IsNullOrEmpty(item_OE.abreviation_type_mouvement_detail) && (item_OE.clsObjetEnvoi.TYPEOPERATION == "0" || item_OE.clsObjetEnvoi.TYPEOPERATION == "1"))
                 {
-                    clsType_mouvement_detail cros = new clsType_mouvement_detail();
-                    cros.clsResultat = new clsResultat();
-                    cros.clsResultat.SL_CODEMESSAGE = "GNE0001";
-                    cros.clsResultat.SL_RESULTAT = "FALSE";
-                    cros.clsResultat.SL_MESSAGE = "Mandatory input !!! abreviation_type_mouvement_detail";
-                    OR.Add(cros);
+                    clsType_mouvement_detail clsTypeMouvementDetailRetour = new clsType_mouvement_detail();
+                    clsTypeMouvementDetailRetour.clsResultat = new clsResultat();
+                    clsTypeMouvementDetailRetour.clsResultat.SL_CODEMESSAGE = "GNE0001";
+                    clsTypeMouvementDetailRetour.clsResultat.SL_RESULTAT = "FALSE";
+                    clsTypeMouvementDetailRetour.clsResultat.SL_MESSAGE = "Mandatory input !!! abreviation_type_mouvement_detail";
+                    OR.Add(clsTypeMouvementDetailRetour);
                     return OR[0];
                 }
             }
@@ -335,33 +335,33 @@ namespace DrariRex.WCF
                     clsObjetRetour.SetValue(true, clsType_mouvement_detailWSBLL.pvgMiseajour(clsDonnee, clsType_mouvement_detail, clsObjetEnvoi), "Operation successfully completed !!!");
                     if (clsObjetRetour.OR_BOOLEEN == true)
                     {
-                        clsType_mouvement_detail cros = new clsType_mouvement_detail();
-                        cros.clsResultat = new clsResultat();
+                        clsType_mouvement_detail clsTypeMouvementDetailRetour = new clsType_mouvement_detail();
+                        clsTypeMouvementDetailRetour.clsResultat = new clsResultat();
 
-                        cros.clsResultat.SL_CODEMESSAGE = "SUCCESS";
-                        cros.clsResultat.SL_RESULTAT = "TRUE";
-                        cros.clsResultat.SL_MESSAGE = "Operation successfully completed !!!";
-                        OR.Add(cros);
+                        clsTypeMouvementDetailRetour.clsResultat.SL_CODEMESSAGE = "SUCCESS";
+                        clsTypeMouvementDetailRetour.clsResultat.SL_RESULTAT = "TRUE";
+                        clsTypeMouvementDetailRetour.clsResultat.SL_MESSAGE = "Operation successfully completed !!!";
+                        OR.Add(clsTypeMouvementDetailRetour);
                     }
                 }
             }
             catch (SqlException ex)
             {
                 clsObjetRetour.OR_BOOLEEN = false;
-                clsType_mouvement_detail cros = new clsType_mouvement_detail();
-                cros.clsResultat = new clsResultat();
-                cros.clsResultat.SL_RESULTAT = "FALSE";
-                cros.clsResultat.SL_MESSAGE = ex.Message;
-                OR.Add(cros);
+                clsType_mouvement_detail clsTypeMouvementDetailRetour = new clsType_mouvement_detail();
+                clsTypeMouvementDetailRetour.clsResultat = new clsResultat();
+                clsTypeMouvementDetailRetour.clsResultat.SL_RESULTAT = "FALSE";
+                clsTypeMouvementDetailRetour.clsResultat.SL_MESSAGE = ex.Message;
+                OR.Add(clsTypeMouvementDetailRetour);
             }
             catch (Exception ex)
             {
                 clsObjetRetour.OR_BOOLEEN = false;
-                clsType_mouvement_detail cros = new clsType_mouvement_detail();
-                cros.clsResultat = new clsResultat();
-                cros.clsResultat.SL_RESULTAT = "FALSE";
-                cros.clsResultat.SL_MESSAGE = ex.Message;
-                OR.Add(cros);
+                clsType_mouvement_detail clsTypeMouvementDetailRetour = new clsType_mouvement_detail();
+                clsTypeMouvementDetailRetour.clsResultat = new clsResultat();
+                clsTypeMouvementDetailRetour.clsResultat.SL_RESULTAT = "FALSE";
+                clsTypeMouvementDetailRetour.clsResultat.SL_MESSAGE = ex.Message;
+                OR.Add(clsTypeMouvementDetailRetour);
             }
             finally
             {
@@ -389,22 +389,22 @@ namespace DrariRex.WCF
             {
                 if (item_OE.clsObjetEnvoi == null)
                 {
-                    clsType_mouvement_detail cros = new clsType_mouvement_detail();
-                    cros.clsResultat = new clsResultat();
-                    cros.clsResultat.SL_CODEMESSAGE = "GNE0001";
-                    cros.clsResultat.SL_RESULTAT = "FALSE";
-                    cros.clsResultat.SL_MESSAGE = "Mandatory input !!! clsObjetEnvoi";
-                    OR.Add(cros);
+                    clsType_mouvement_detail clsTypeMouvementDetailRetour = new clsType_mouvement_detail();
+                    clsTypeMouvementDetailRetour.clsResultat = new clsResultat();
+                    clsTypeMouvementDetailRetour.clsResultat.SL_CODEMESSAGE = "GNE0001";
+                    clsTypeMouvementDetailRetour.clsResultat.SL_RESULTAT = "FALSE";
+                    clsTypeMouvementDetailRetour.clsResultat.SL_MESSAGE = "Mandatory input !!! clsObjetEnvoi";
+                    OR.Add(clsTypeMouvementDetailRetour);
                     return OR;
                 }
                 if (string.IsNullOrEmpty(item_OE.clsObjetEnvoi.TYPEOPERATION))
                 {
-                    clsType_mouvement_detail cros = new clsType_mouvement_detail();
-                    cros.clsResultat = new clsResultat();
-                    cros.clsResultat.SL_CODEMESSAGE = "GNE0001";
-                    cros.clsResultat.SL_RESULTAT = "FALSE";
-                    cros.clsResultat.SL_MESSAGE = "Mandatory input !!! TYPEOPERATION";
-                    OR.Add(cros);
+                    clsType_mouvement_detail clsTypeMouvementDetailRetour = new clsType_mouvement_detail();
+                    clsTypeMouvementDetailRetour.clsResultat = new clsResultat();
+                    clsTypeMouvementDetailRetour.clsResultat.SL_CODEMESSAGE = "GNE0001";
+                    clsTypeMouvementDetailRetour.clsResultat.SL_RESULTAT = "FALSE";
+                    clsTypeMouvementDetailRetour.clsResultat.SL_MESSAGE = "Mandatory input !!! TYPEOPERATION";
+                    OR.Add(clsTypeMouvementDetailRetour);
                     return OR;
                 }
             }
@@ -426,54 +426,54 @@ namespace DrariRex.WCF
                         {
                             foreach (DataRow dr in clsObjetRetour.OR_DATASET.Tables[0].Rows)
                             {
-                                clsType_mouvement_detail cros = new clsType_mouvement_detail();
-                                cros.clsResultat = new clsResultat();
-                                cros.id_type_mouvement_detail = dr["id_type_mouvement_detail"].ToString();
-                                cros.id_type_mouvement = dr["id_type_mouvement"].ToString();
-                                cros.libelle_type_mouvement_detail = dr["libelle_type_mouvement_detail"].ToString();
-                                cros.abreviation_type_mouvement_detail = dr["abreviation_type_mouvement_detail"].ToString();
-                                cros.clsResultat.SL_CODEMESSAGE = "SUCCESS";
-                                cros.clsResultat.SL_RESULTAT = "TRUE";
-                                cros.clsResultat.SL_MESSAGE = "Operation successfully completed !!!";
-                                OR.Add(cros);
+                                clsType_mouvement_detail clsTypeMouvementDetailRetour = new clsType_mouvement_detail();
+                                clsTypeMouvementDetailRetour.clsResultat = new clsResultat();
+                                clsTypeMouvementDetailRetour.id_type_mouvement_detail = dr["id_type_mouvement_detail"].ToString();
+                                clsTypeMouvementDetailRetour.id_type_mouvement = dr["id_type_mouvement"].ToString();
+                                clsTypeMouvementDetailRetour.libelle_type_mouvement_detail = dr["libelle_type_mouvement_detail"].ToString();
+                                clsTypeMouvementDetailRetour.abreviation_type_mouvement_detail = dr["abreviation_type_mouvement_detail"].ToString();
+                                clsTypeMouvementDetailRetour.clsResultat.SL_CODEMESSAGE = "SUCCESS";
+                                clsTypeMouvementDetailRetour.clsResultat.SL_RESULTAT = "TRUE";
+                                clsTypeMouvementDetailRetour.clsResultat.SL_MESSAGE = "Operation successfully completed !!!";
+                                OR.Add(clsTypeMouvementDetailRetour);
                             }
                         }
                         else
                         {
-                            clsType_mouvement_detail cros = new clsType_mouvement_detail();
-                            cros.clsResultat = new clsResultat();
-                            cros.clsResultat.SL_CODEMESSAGE = "GNE0280";
-                            cros.clsResultat.SL_RESULTAT = "FALSE";
-                            cros.clsResultat.SL_MESSAGE = "No items found !!!";
-                            OR.Add(cros);
+                            clsType_mouvement_detail clsTypeMouvementDetailRetour = new clsType_mouvement_detail();
+                            clsTypeMouvementDetailRetour.clsResultat = new clsResultat();
+                            clsTypeMouvementDetailRetour.clsResultat.SL_CODEMESSAGE = "GNE0280";
+                            clsTypeMouvementDetailRetour.clsResultat.SL_RESULTAT = "FALSE";
+                            clsTypeMouvementDetailRetour.clsResultat.SL_MESSAGE = "No items found !!!";
+                            OR.Add(clsTypeMouvementDetailRetour);
                         }
                     }
                     else
                     {
-                        clsType_mouvement_detail cros = new clsType_mouvement_detail();
-                        cros.clsResultat = new clsResultat();
-                        cros.clsResultat.SL_CODEMESSAGE = "GNE0280";
-                        cros.clsResultat.SL_RESULTAT = "FALSE";
-                        cros.clsResultat.SL_MESSAGE = "No items found !!!";
-                        OR.Add(cros);
+                        clsType_mouvement_detail clsTypeMouvementDetailRetour = new clsType_mouvement_detail();
+                        clsTypeMouvementDetailRetour.clsResultat = new clsResultat();
+                        clsTypeMouvementDetailRetour.clsResultat.SL_CODEMESSAGE = "GNE0280";
+                        clsTypeMouvementDetailRetour.clsResultat.SL_RESULTAT = "FALSE";
+                        clsTypeMouvementDetailRetour.clsResultat.SL_MESSAGE = "No items found !!!";
+                        OR.Add(clsTypeMouvementDetailRetour);
                     }
                 }
             }
             catch (SqlException ex)
             {
-                clsType_mouvement_detail cros = new clsType_mouvement_detail();
-                cros.clsResultat = new clsResultat();
-                cros.clsResultat.SL_RESULTAT = "FALSE";
-                cros.clsResultat.SL_MESSAGE = ex.Message;
-                OR.Add(cros);
+                clsType_mouvement_detail clsTypeMouvementDetailRetour = new clsType_mouvement_detail();
+                clsTypeMouvementDetailRetour.clsResultat = new clsResultat();
+                clsTypeMouvementDetailRetour.clsResultat.SL_RESULTAT = "FALSE";
+                clsTypeMouvementDetailRetour.clsResultat.SL_MESSAGE = ex.Message;
+                OR.Add(clsTypeMouvementDetailRetour);
             }
             catch (Exception ex)
             {
-                clsType_mouvement_detail cros = new clsType_mouvement_detail();
-                cros.clsResultat = new clsResultat();
-                cros.clsResultat.SL_RESULTAT = "FALSE";
-                cros.clsResultat.SL_MESSAGE = ex.Message;
-                OR.Add(cros);
+                clsType_mouvement_detail clsTypeMouvementDetailRetour = new clsType_mouvement_detail();
+                clsTypeMouvementDetailRetour.clsResultat = new clsResultat();
+                clsTypeMouvementDetailRetour.clsResultat.SL_RESULTAT = "FALSE";
+                clsTypeMouvementDetailRetour.clsResultat.SL_MESSAGE = ex.Message;
+                OR.Add(clsTypeMouvementDetailRetour);
             }
             finally
             {
