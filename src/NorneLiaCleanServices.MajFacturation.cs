@@ -357,7 +357,7 @@ namespace DrariRex.WCF
                     }
                     else
                     {
-                        FromEmail = Item.CU_EMAIL;
+                        FromEmail = Item.CU_EMAIL ?? "";
 
                         MsgBodyPwd = Item.CU_CONTACT;
                     }

@@ -369,6 +369,25 @@ namespace DrariRex.WCF.Tests
         }
 
         [Fact]
+        public void Bookings_OfAKnownClientWithoutEmailAreSavedAndMailTheAdmin()
+        {
+            NorneLiaCleanServices s = Outils.Service();
+            string vlsAdmin = Outils.Unique("CU"), vlsClient = Outils.Unique("CU");
+            clsCompteutilisateur vloAdmin = Utilisateur("0", vlsAdmin, "01", "Admin " + vlsAdmin, vlsAdmin + "@admin.test");
+            clsCompteutilisateur vloClient = Utilisateur("0", vlsClient, "01", "Client " + vlsClient, vlsClient + "@clients.test");
+            Assert.Equal(Succes, s.pvgMajUtilisateurs(new List<clsCompteutilisateur> { vloAdmin, vloClient }).clsResultat.SL_CODEMESSAGE);
+            clsFacturation vloReservation = Reservation("01", vlsAdmin, vlsClient, Outils.Unique("Menage "), Ligne(Outils.Unique("FS"), "01", "PR1", "20/06/2024"));
+            vloReservation.CU_EMAIL = vloReservation.CU_CONTACT = null;
+            Assert.Equal(Succes, MajReservation(s, vloReservation, "0"));
+            Assert.True(Outils.MailRecu("Hello Admin " + vlsAdmin + ",</p>\n<p>A new booking has been registered.</p>\n<p>Client: Client " + vlsClient));
+
+            vloReservation.FA_CODEFACTURATION = s.pvgListeFacturation(Outils.Liste(vlsClient)).Single().FA_CODEFACTURATION;
+            Assert.Equal(Succes, MajReservation(s, vloReservation, "2"));
+            vloAdmin.clsObjetEnvoi = vloClient.clsObjetEnvoi = Outils.Operation("2");
+            Assert.Equal(Succes, s.pvgMajUtilisateurs(new List<clsCompteutilisateur> { vloAdmin, vloClient }).clsResultat.SL_CODEMESSAGE);
+        }
+
+        [Fact]
         public void BookingLists_ShowTheClientsBookingsTheirLinesAndTheCombo()
         {
             NorneLiaCleanServices s = Outils.Service();
